@@ -1,0 +1,572 @@
+namespace Galtarix.DES.Input.Pelvitia.Controller
+{
+    using Galtarix.DES.Input.Common;
+    using Galtarix.DES.Input.Common.Model;
+    using Galtarix.DES.Input.Common.Model.Shortcut;
+    using Galtarix.DES.Input.Common.Scan;
+    using Galtarix.DES.Input.Common.Scan.Controller;
+    using Galtarix.DES.Input.Pelvitia;
+    using Galtarix.DES.Input.Pelvitia.Properties;
+    using Galtarix.DES.Input.Pelvitia.UI.Dialogs;
+    using Galtarix.DES.Input.Pelvitia.UI.Forms;
+    using log4net;
+    using System;
+    using System.Collections.Generic;
+    using System.Threading;
+    using System.Windows.Forms;
+
+    public class ScanJobUIController
+    {
+        protected Galtarix.DES.Input.Common.Model.Shortcut.Shortcut destination;
+        public ScanJobUIController.ExitEventHandler ExitEventCallBack;
+        protected Galtarix.DES.Input.Pelvitia.UI.Forms.BaseMainMenuForm formOwner;
+        private int jobCount;
+        protected volatile ScanJobUIController.Result scanResult;
+        protected Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob userScanJob;
+        protected static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(ScanJobUIController));
+        protected readonly Galtarix.DES.Input.Common.Model.Shortcut.Shortcut originalDestination;
+
+        public ScanJobUIController(Galtarix.DES.Input.Common.Model.Shortcut.Shortcut destination, Galtarix.DES.Input.Pelvitia.UI.Forms.BaseMainMenuForm owner)
+        {
+            this.originalDestination = destination;
+            this.formOwner = owner;
+            this.jobCount = 0;
+        }
+
+        protected virtual void createDocTracker(Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob)
+        {
+            string currentScanJobId = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentScanJobId;
+            string currentlyLoggedInUserName = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentlyLoggedInUserName;
+            Galtarix.DES.Input.Common.Scan.ScanJobTracker tracker = new Galtarix.DES.Input.Common.Scan.ScanJobTracker(currentScanJobId, currentlyLoggedInUserName, this.destination);
+            // The listener is created only for its side effect of attaching to the job; no
+            // reference is kept here.
+            new DocTrackerScanJobListener(scanJob, tracker);
+        }
+
+        protected virtual Galtarix.DES.Input.Pelvitia.UI.Forms.ScanCompleteForm GetScanCompleteForm(Galtarix.DES.Input.Common.Model.ScanCompleteData scanCompleteData)
+        {
+            Galtarix.DES.Input.Pelvitia.UI.Forms.ScanCompleteForm form = new Galtarix.DES.Input.Pelvitia.UI.Forms.ScanCompleteForm(scanCompleteData);
+            return form;
+        }
+
+        protected virtual Galtarix.DES.Input.Pelvitia.UI.Dialogs.IndexFieldDialog GetIndexFieldDialog()
+        {
+            return new Galtarix.DES.Input.Pelvitia.UI.Dialogs.IndexFieldDialog(this.destination);
+        }
+
+        protected virtual Galtarix.DES.Input.Pelvitia.UI.Dialogs.SelectUserDialog GetSelectUserDialog()
+        {
+            // The cast throws when destination is not a SendToInboxShortcut. ShowIndexDialog calls
+            // this only after checking the type.
+            return new Galtarix.DES.Input.Pelvitia.UI.Dialogs.SelectUserDialog((Galtarix.DES.Input.Common.Model.Shortcut.SendToInboxShortcut) this.destination);
+        }
+
+        protected virtual bool HasSufficientStorageSpace()
+        {
+            return PelvitiaUserScanJob.HasSufficientStorageSpace();
+        }
+
+        private void InitSendToInboxShortcut()
+        {
+            Galtarix.DES.Input.Common.Model.Shortcut.SendToInboxShortcut shortcut = this.destination as Galtarix.DES.Input.Common.Model.Shortcut.SendToInboxShortcut;
+            if (shortcut != null)
+            {
+                shortcut.InboxUserName = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentInboxUserName;
+                if (string.IsNullOrEmpty(shortcut.InboxUserName))
+                {
+                    shortcut.InboxUserName = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentlyLoggedInUserName;
+                }
+            }
+        }
+
+        private void InitSendToMeShortcut()
+        {
+            Galtarix.DES.Input.Common.Model.Shortcut.SendToMeShortcut shortcut = this.destination as Galtarix.DES.Input.Common.Model.Shortcut.SendToMeShortcut;
+            if (shortcut != null)
+            {
+                shortcut.InboxUserName = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentlyLoggedInUserName;
+            }
+        }
+
+        protected virtual bool IsServerConnectionOk()
+        {
+            return Galtarix.DES.Input.Common.ApplicationResources.Instance.ServerConnectionOk;
+        }
+
+        private void CallExitEventCallback()
+        {
+            logger.Debug("-> CallExitEventCallback");
+            if (this.ExitEventCallBack != null)
+            {
+                this.ExitEventCallBack(this.scanResult);
+            }
+            logger.Debug("<- CallExitEventCallback");
+        }
+
+        protected virtual void ScanBatch(Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob)
+        {
+            logger.Debug("-> userScanJob.Scan: " + scanJob.UserScanJobInfo);
+            scanJob.Scan();
+            logger.Debug("<- userScanJob.Scan: " + scanJob.UserScanJobInfo);
+            this.scanResult = new ScanJobUIController.Result(scanJob);
+        }
+
+        protected virtual void ScanBatchInNewThread()
+        {
+            logger.Debug("-> ScanBatchInNewThread");
+            // The scan runs on a separate thread, and scanResult is written there; the field is
+            // volatile so this thread sees the new reference after Join returns.
+            Thread thread = new Thread(new ThreadStart(this.ScanBatchSafely));
+            thread.Start();
+            int timeout = 100;
+            // Blocks the UI thread until the scan thread ends, but pumps the message loop every
+            // 100 ms so the progress dialog keeps painting and taking input. Because of DoEvents,
+            // other UI events can run re-entrantly while the scan is in progress.
+            while (!thread.Join(timeout))
+            {
+                Application.DoEvents();
+            }
+            logger.Debug("<- ScanBatchInNewThread: scanResult: " + this.scanResult);
+        }
+
+        protected virtual void ScanBatchSafely()
+        {
+            logger.Debug("-> ScanBatchSafely");
+            try
+            {
+                this.ScanBatch(this.userScanJob);
+            }
+            catch (Exception exception)
+            {
+                logger.Error("ScanBatchSafely", exception);
+                // Any exception from the scan becomes a failure result here. The thread therefore
+                // always ends with scanResult set and never takes down the process with an
+                // unhandled exception.
+                this.scanResult = ScanJobUIController.Result.CreateFailureResult(this.userScanJob, exception.Message);
+            }
+            logger.Debug("<- ScanBatchSafely: scanResult: " + this.scanResult);
+        }
+
+        protected virtual void ScanBatchWithUI()
+        {
+            logger.Debug("-> ScanBatchWithUI");
+            DialogResult error = System.Windows.Forms.DialogResult.None;
+            do
+            {
+                ScanInProgressDialog dialog = new ScanInProgressDialog(this.destination);
+                this.ShowScanInProgressDialog(dialog);
+                this.ScanBatchInNewThread();
+                if (this.scanResult.IsSuccess)
+                {
+                    // Marks the progress as complete only on success, before the dialog is closed.
+                    dialog.ShowProgressComplete();
+                }
+                dialog.Close();
+                dialog.Dispose();
+                if (this.scanResult.IsSuccess)
+                {
+                    break;
+                }
+                error = this.ShowResultMessageWithRetry(this.scanResult);
+                // The failure is cleared after the retry prompt, so a later Abort or completion
+                // path starts from a success state. Only the Action set below decides what happens
+                // next.
+                this.scanResult.IsSuccess = true;
+                this.scanResult.FailureReason = null;
+            }
+            while (error == System.Windows.Forms.DialogResult.Retry);
+            if (error == System.Windows.Forms.DialogResult.Abort)
+            {
+                this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Logout;
+                logger.Debug("ShowResultMessageWithRetry timed out. scanResult=" + this.scanResult);
+            }
+            else
+            {
+                // The completion screen is also shown after a declined retry, so the user still
+                // chooses the next step for the pages already scanned.
+                Galtarix.DES.Input.Common.Model.ScanCompleteData scanCompleteData = new Galtarix.DES.Input.Common.Model.ScanCompleteData(this.scanResult.ScanJob.UserScanJobInfo, this.destination);
+                ScanCompleteForm form = this.GetScanCompleteForm(scanCompleteData);
+                this.ShowScanCompleteForm(form);
+                this.scanResult.Action = form.Action;
+                form.Close();
+                form.Dispose();
+            }
+            logger.Debug("<- ScanBatchWithUI: scanResult: " + this.scanResult);
+        }
+
+        public virtual ScanJobUIController.Result ScanJobsWithUI()
+        {
+            logger.Info("-> ScanJobsWithUI: destination: " + this.originalDestination.DisplayValue);
+            // Works on a copy so that index values and inbox user settings from this run never
+            // change the shortcut the controller was created with.
+            this.destination = this.originalDestination.Copy;
+            this.InitSendToMeShortcut();
+            // SendToMe is always the logged-in user; SendToInbox prefers the inbox user remembered
+            // from an earlier run and falls back to the logged-in user.
+            this.InitSendToInboxShortcut();
+            ScanJobUIController.Result result;
+            do
+            {
+                logger.Info("-> ScanJobWithUI: destination: " + this.destination.DisplayValue);
+                result = this.ScanJobWithUI();
+                logger.Info("<- ScanJobWithUI: result: " + result);
+            }
+            while (result.Action == Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Repeat);
+            // Clears the remembered inbox user once the Repeat loop ends, so the next session does
+            // not inherit it.
+            Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentInboxUserName = "";
+            logger.Info("<- ScanJobsWithUI: result: " + result);
+            return result;
+        }
+
+        protected virtual ScanJobUIController.Result ScanJobWithUI()
+        {
+            if (!this.HasSufficientStorageSpace())
+            {
+                string message = PelvitiaApplicationResources.Instance.ErrorMessage("dialog_message_low_storage_error");
+                this.ShowErrorMessage(PelvitiaApplicationResources.Instance.ErrorMessage("dialog_title_low_storage_error"), message);
+                // The job is refused before any dialog if storage is low. The null job and the
+                // None action end the ScanJobsWithUI loop.
+                return ScanJobUIController.Result.CreateFailureResult(null, message);
+            }
+            DialogResult result = this.ShowIndexDialog();
+            switch (result)
+            {
+                case System.Windows.Forms.DialogResult.Abort:
+                    // scanResult here is the empty Result that ShowIndexDialog set before showing
+                    // a dialog. When no dialog was needed, OK is returned, so these branches are
+                    // reached only after a dialog ran.
+                    this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Logout;
+                    return this.scanResult;
+
+                case System.Windows.Forms.DialogResult.Cancel:
+                    this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Cancel;
+                    this.CallExitEventCallback();
+                    return this.scanResult;
+
+                case System.Windows.Forms.DialogResult.OK:
+                    try
+                    {
+                        PelvitiaUserScanJobManager.Instance.CreateNewCurrentUserScanJob(this.destination);
+                        this.userScanJob = PelvitiaUserScanJobManager.Instance.CurrentUserScanJob;
+                        this.userScanJob.StateEventHandler += new ScanJobStateEventHandler(this.HandleStateChanged);
+                        this.createDocTracker(this.userScanJob);
+                        this.scanResult = new ScanJobUIController.Result(this.userScanJob);
+                    }
+                    catch (Exception exception)
+                    {
+                        logger.Error("ScanJobWithUI caught an exception.", exception);
+                        this.ShowErrorMessage(null, exception.Message);
+                        return ScanJobUIController.Result.CreateFailureResult(null, exception.Message);
+                    }
+                    this.jobCount++;
+                    // Repeats ScanBatchWithUI for each ScanMore choice within the same scan job.
+                    // Every other action ends the job, either through Cancel or through Done, and
+                    // returns.
+                    while (true)
+                    {
+                        try
+                        {
+                            this.ScanBatchWithUI();
+                        }
+                        catch (Exception batchException)
+                        {
+                            logger.Error("ScanBatchWithUI threw an exception.", batchException);
+                            // An exception outside the scan thread is turned into a cancel, so the
+                            // job is cancelled rather than finished with Done.
+                            this.scanResult = ScanJobUIController.Result.CreateFailureResult(this.userScanJob, batchException.Message);
+                            this.ShowErrorMessage(null, batchException.Message);
+                            this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Cancel;
+                        }
+                        switch (this.scanResult.Action)
+                        {
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Cancel:
+                                this.CallExitEventCallback();
+                                // The server warning on cancel is shown only from the second job
+                                // onward; ScanNext always checks the connection.
+                                if (this.jobCount > 1)
+                                {
+                                    this.ShowServerConnectionWarning();
+                                }
+                                this.userScanJob.Cancel();
+                                return this.scanResult;
+
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.ScanNext:
+                                this.CallExitEventCallback();
+                                this.ShowServerConnectionWarning();
+                                this.userScanJob.Done();
+                                return this.scanResult;
+
+                            // Repeat finishes this job; ScanJobsWithUI then loops and starts
+                            // another one with the same destination copy.
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Repeat:
+                                this.CallExitEventCallback();
+                                this.userScanJob.Done();
+                                return this.scanResult;
+
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.ScanMore:
+                                break;
+
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Logout:
+                                this.CallExitEventCallback();
+                                this.userScanJob.Done();
+                                return this.scanResult;
+
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.TimedOut:
+                                this.CallExitEventCallback();
+                                this.userScanJob.Done();
+                                return this.scanResult;
+
+                            default:
+                                throw new InvalidOperationException("Invalid ScanCompleteData.Action=" + this.scanResult.Action);
+                        }
+                        Application.DoEvents();
+                    }
+
+                default:
+                    // ShowIndexDialog can return values other than Abort, Cancel or OK, for
+                    // example when a dialog is closed in another way. These are reported as
+                    // failures without an Action.
+                    return ScanJobUIController.Result.CreateFailureResult(null, "Invalid DialogResult from the IndexFieldDialog.");
+            }
+        }
+
+        protected virtual System.Windows.Forms.DialogResult ShowErrorMessageWithRetry(string title, string message)
+        {
+            return RetryMessageDialog.ShowRetryMessage(title, message, PelvitiaClientUIText.screen_home_button_retry_name, DialogConfiguration.LargeMessageConfiguration);
+        }
+
+        protected virtual System.Windows.Forms.DialogResult ShowIndexDialog()
+        {
+            System.Windows.Forms.DialogResult ok;
+            try
+            {
+                IList<IndexField> indexFields = this.destination.VisibleIndexFields;
+                // SendToInbox destinations always go through user selection instead of the index
+                // dialog, even when they have visible index fields.
+                if (this.destination is Galtarix.DES.Input.Common.Model.Shortcut.SendToInboxShortcut)
+                {
+                    this.scanResult = new ScanJobUIController.Result(null);
+                    using (Galtarix.DES.Input.Pelvitia.UI.Dialogs.SelectUserDialog selectUserDialog = this.GetSelectUserDialog())
+                    {
+                        ok = selectUserDialog.ShowDialog(this.formOwner);
+                        if (ok == System.Windows.Forms.DialogResult.OK)
+                        {
+                            // Remembered so that a Repeat run starts with the same inbox user
+                            // selected.
+                            Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentInboxUserName = selectUserDialog.Destination.InboxUserName;
+                        }
+                        return ok;
+                    }
+                }
+                if ((indexFields != null) && (indexFields.Count > 0))
+                {
+                    this.scanResult = new ScanJobUIController.Result(null);
+                    using (Galtarix.DES.Input.Pelvitia.UI.Dialogs.IndexFieldDialog indexFieldDialog = this.GetIndexFieldDialog())
+                    {
+                        return indexFieldDialog.ShowDialog(this.formOwner);
+                    }
+                }
+                // Without visible index fields no dialog is shown, and scanning starts at once.
+                ok = System.Windows.Forms.DialogResult.OK;
+            }
+            catch (Exception exception)
+            {
+                logger.Error("Error showing index dialog.", exception);
+                // Passes a resource key, unlike other calls that pass exception text. How it is
+                // displayed depends on ErrorMessageDialog.
+                this.ShowErrorMessage(null, "dialog_index_dialog_exception");
+                ok = System.Windows.Forms.DialogResult.Cancel;
+            }
+            return ok;
+        }
+
+        protected virtual void ShowResultMessage(ScanJobUIController.Result result)
+        {
+            if (!result.IsSuccess)
+            {
+                this.ShowErrorMessage(null, result.FailureReason);
+            }
+        }
+
+        protected virtual System.Windows.Forms.DialogResult ShowResultMessageWithRetry(ScanJobUIController.Result result)
+        {
+            // When the result is not a failure, this returns Cancel, so no retry loop follows.
+            System.Windows.Forms.DialogResult cancel = System.Windows.Forms.DialogResult.Cancel;
+            if (!result.IsSuccess)
+            {
+                cancel = this.ShowErrorMessageWithRetry(null, result.FailureReason);
+            }
+            return cancel;
+        }
+
+        protected virtual void ShowScanCompleteForm(ScanCompleteForm scanCompleteForm)
+        {
+            scanCompleteForm.ShowDialog(this.formOwner);
+        }
+
+        protected virtual void ShowScanInProgressDialog(ScanInProgressDialog scanInProgressDialog)
+        {
+            scanInProgressDialog.Show(this.formOwner);
+            // Show is modeless, so Refresh forces a paint before the calling thread blocks in
+            // ScanBatchInNewThread.
+            scanInProgressDialog.Refresh();
+        }
+
+        protected virtual void ShowServerConnectionWarning()
+        {
+            if (!this.IsServerConnectionOk())
+            {
+                string title = "dialog_title_server_unreachable_warning";
+                string message = "dialog_message_server_unreachable_warning";
+                this.ShowWarningMessage(title, message);
+            }
+        }
+
+        protected virtual void ShowWarningMessage(string title, string message)
+        {
+            using (WarningMessageDialog dialog = new WarningMessageDialog(title, message, null))
+            {
+                dialog.ShowDialog(this.formOwner);
+            }
+        }
+
+        protected virtual void HandleStateChanged(object sender, Galtarix.DES.Input.Common.Scan.Controller.UserScanJobEvent userScanJobEvent)
+        {
+            logger.Debug("sender: " + sender + ", userScanJobEvent: " + userScanJobEvent);
+            logger.Debug("this.scanResult: " + this.scanResult);
+        }
+
+        protected virtual void ShowErrorMessage(string title, string message)
+        {
+            ErrorMessageDialog.ShowErrorMessage(this.formOwner, title, message);
+        }
+
+        public delegate void ExitEventHandler(ScanJobUIController.Result result);
+
+        /// <summary>
+        /// Outcome of one scan job and the next step the user chose. Each member takes a lock on
+        /// the instance, because the scan thread and the UI thread both reach the object.
+        /// </summary>
+        public class Result
+        {
+            private Galtarix.DES.Input.Common.Model.ScanCompleteData.Action action;
+            private string failureReason;
+            private bool isSuccess;
+            private readonly Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob;
+
+            /// <summary>
+            /// A null job or null job info gives a successful result with Action None. A cancelled
+            /// job gets Action Cancel but stays a success; only a failed job carries a failure
+            /// reason.
+            /// </summary>
+            public Result(Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob)
+            {
+                this.scanJob = scanJob;
+                this.action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.None;
+                this.IsSuccess = true;
+                if ((scanJob != null) && (scanJob.UserScanJobInfo != null))
+                {
+                    if (scanJob.UserScanJobInfo.Cancelled)
+                    {
+                        this.action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Cancel;
+                    }
+                    else if (scanJob.UserScanJobInfo.Failed)
+                    {
+                        this.isSuccess = false;
+                        this.failureReason = scanJob.UserScanJobInfo.FailureReason;
+                    }
+                }
+            }
+
+            public static ScanJobUIController.Result CreateFailureResult(Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob, string reason)
+            {
+                // Still derives Action from the job's state, so a cancelled job yields a failure
+                // with Action Cancel.
+                return new ScanJobUIController.Result(scanJob) { isSuccess = false, FailureReason = reason };
+            }
+
+            public override string ToString()
+            {
+                System.Text.StringBuilder builder = new System.Text.StringBuilder();
+                builder.Append("IsSuccess=").Append(this.isSuccess);
+                // FailureReason appears in the log text only for failures.
+                if (!this.isSuccess)
+                {
+                    builder.Append(", FailureReason=").Append(this.failureReason);
+                }
+                builder.Append(", Action=").Append(Enum.GetName(typeof(Galtarix.DES.Input.Common.Model.ScanCompleteData.Action), this.action));
+                if ((this.scanJob != null) && (this.scanJob.UserScanJobInfo != null))
+                {
+                    builder.Append(", userScanJob.UserScanJobInfo: [").Append(this.scanJob.UserScanJobInfo.ToString()).Append("]");
+                }
+                return builder.ToString();
+            }
+
+            public Galtarix.DES.Input.Common.Model.ScanCompleteData.Action Action
+            {
+                get
+                {
+                    lock (this)
+                    {
+                        return this.action;
+                    }
+                }
+                set
+                {
+                    lock (this)
+                    {
+                        this.action = value;
+                    }
+                }
+            }
+
+            public Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob ScanJob
+            {
+                get
+                {
+                    lock (this)
+                    {
+                        return this.scanJob;
+                    }
+                }
+            }
+
+            public bool IsSuccess
+            {
+                get
+                {
+                    lock (this)
+                    {
+                        return this.isSuccess;
+                    }
+                }
+                set
+                {
+                    lock (this)
+                    {
+                        this.isSuccess = value;
+                    }
+                }
+            }
+
+            public string FailureReason
+            {
+                get
+                {
+                    lock (this)
+                    {
+                        return this.failureReason;
+                    }
+                }
+                set
+                {
+                    lock (this)
+                    {
+                        this.failureReason = value;
+                    }
+                }
+            }
+        }
+    }
+}

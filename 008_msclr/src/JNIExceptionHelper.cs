@@ -1,0 +1,102 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Runtime.CompilerServices;
+using Galtarix.IKFSLib;
+using Galtarix.IKFSLib.Diagnostics;
+using Galtarix.KFSNative;
+
+internal static class JNIExceptionHelper
+{
+    /// <summary>
+    /// Builds the Java-side frame list from a .NET exception and stores it on jThrowable.
+    /// </summary>
+    public static unsafe void SetNativeStack(JNIEnv_* pEnv, _jobject* jThrowable, Exception e)
+    {
+        _jobject* exceptionClass = Module1.CreateJavaList(pEnv);
+        var kfse = e as KFSException;
+
+        // A KFSException carries frames recorded where it was raised, so those are copied as they
+        // are instead of walking the local trace.
+        if (kfse != null)
+        {
+            foreach (var mf in kfse.Frames)
+            {
+                _jstring* javaType = Module1.oi(pEnv, mf.Type);
+                _jstring* javaMethod = Module1.oi(pEnv, mf.Method);
+                _jstring* javaFile = Module1.oi(pEnv, mf.File);
+
+                int javaLineNumber = mf.Line;
+
+                _jthrowable* exceptionFrame = (_jthrowable*)Module1.po(pEnv, Module1.gl, Module1.gk, javaType, javaMethod, javaFile, javaLineNumber);
+
+                Module1.pp(pEnv, exceptionClass, Module1.gp, (_jobject*)exceptionFrame);
+
+                // Each frame object is released after it is added, so a long trace does not use up
+                // the JNI local reference table.
+                Module1.nx(pEnv, (_jobject*)exceptionFrame);
+            }
+        }
+        else
+        {
+            // Passing true requests file and line details; without symbols GetFileName returns
+            // null and the line number is 0.
+            var st = new StackTrace(e, true);
+            var frames = st.GetFrames();
+
+            for (int i = 0; i < frames.Length; ++i)
+            {
+                var sf = frames[i];
+
+                // Methods with no declaring type get an empty type name.
+                String cliType = sf.GetMethod().DeclaringType == null ? "" : sf.GetMethod().DeclaringType.FullName;
+                _jstring* javaType = Module1.oi(pEnv, cliType);
+                _jstring* javaMethod = Module1.oi(pEnv, sf.GetMethod().Name);
+                // Only the file name is kept, so the Java trace does not show the build machine's
+                // folders.
+                _jstring* javaFile = Module1.oi(pEnv, Path.GetFileName(sf.GetFileName()));
+                int javaLineNumber = sf.GetFileLineNumber();
+                _jthrowable* exceptionFrame = (_jthrowable*)Module1.po(pEnv, Module1.gl, Module1.gk, javaType, javaMethod, javaFile, javaLineNumber);
+
+                Module1.pp(pEnv, exceptionClass, Module1.gp, (_jobject*)exceptionFrame);
+                Module1.nx(pEnv, (_jobject*)exceptionFrame);
+            }
+        }
+
+        // The list is attached only after every frame is added.
+        Module1.pq(pEnv, jThrowable, Module1.gm, exceptionClass);
+    }
+
+    public static unsafe void ThrowJavaException(JNIEnv_* pEnv, _jclass* javaExceptionClass, _jmethodID* javaExceptionConstructor, Exception cliException, int errorCode)
+    {
+        _jstring* message = Module1.oi(pEnv, cliException.Message);
+        _jthrowable* ex = (_jthrowable*)Module1.po(pEnv, javaExceptionClass, javaExceptionConstructor, message, errorCode);
+
+        // Frames are copied only when the check on the new Java exception returns true; otherwise
+        // it is thrown with just the message.
+        if (Module1.JByteToBool(Module1.ny(pEnv, (_jobject*)ex, Module1.gn)))
+        {
+            SetNativeStack(pEnv, (_jobject*)ex, cliException);
+        }
+
+        // This throw only marks the exception as pending; control goes back to native code, and
+        // Java raises it when the native call returns.
+        Module1.nw(pEnv, ex);
+    }
+
+    /// <summary>
+    /// Same as the overload above, for exception classes whose constructor takes only a message.
+    /// </summary>
+    public static unsafe void ThrowJavaException(JNIEnv_* pEnv, _jclass* javaExceptionClass, _jmethodID* javaExceptionConstructor, Exception cliException)
+    {
+        _jstring* message = Module1.oi(pEnv, cliException.Message);
+        _jthrowable* ex = (_jthrowable*)Module1.po(pEnv, javaExceptionClass, javaExceptionConstructor, message);
+
+        if (Module1.JByteToBool(Module1.ny(pEnv, (_jobject*)ex, Module1.gn)))
+        {
+            SetNativeStack(pEnv, (_jobject*)ex, cliException);
+        }
+
+        Module1.nw(pEnv, ex);
+    }
+}

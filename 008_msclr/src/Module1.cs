@@ -1,0 +1,1886 @@
+internal partial class Module1 {
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int ExitGuard;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static Interop.Progress.State UnloadProgress;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool ExitHooked;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static Interop.Progress.State ShutdownProgress;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int ExitPending;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static Interop.Progress.State LoadProgress;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static Interop.Progress.State RegisterProgress;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static uint __exit_list_size_app_domain;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitend_app_domain;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static unsafe void* ManagedHandle;
+
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int LockDepth;
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* _getFiberPtrId();
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void _amsg_exit(int errorNumber);
+
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void __security_init_cookie();
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void Sleep(uint milliseconds);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowModuleLoadException(string message, System.Exception innerException);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowModuleLoadException(string message);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void InvokeNativeRoutine();
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void RegisterModuleUninitializer(System.EventHandler handler);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void _cexit();
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* _encode_pointer(void* pointer);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* _decode_pointer(void* pointer);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* _encoded_null();
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* AllocateNativeMemory(uint size);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int WideCharToMultiByte(uint codePage, uint flags, char* wideChars, int wideCharCount, sbyte* multiBytes, int multiByteCount, sbyte* defaultChar, int* usedDefaultChar);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe uint wcslen(char* text);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void FreeNativeMemory(void* pointer);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void delete(void* pointer);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int _purecall();
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void __CxxUnregisterExceptionObject(void* exceptionObject, int state);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxQueryExceptionSize();
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxDetectRethrow(void* exceptionPointers);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage);
+
+    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxExceptionFilter(void* exceptionPointers, void* type, int adjustments, void* buildObject);
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsDllMainReasonSet() {
+        int num;
+        // uint.MaxValue marks the DllMain reason as not yet recorded. Any other value counts as
+        // set.
+        if (__native_dllmain_reason == uint.MaxValue) {
+            num = 0;
+        } else {
+            num = 1;
+        }
+        return (byte)num != 0;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsProcessAttach() {
+        // Reason 1 is DLL_PROCESS_ATTACH in the Windows DllMain protocol.
+        byte b = (byte)((__native_dllmain_reason == 1u) ? 1 : 0);
+        return (byte)b != 0;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsProcessDetach() {
+        // Reason 0 is DLL_PROCESS_DETACH in the Windows DllMain protocol.
+        byte b = (byte)((__native_dllmain_reason == 0u) ? 1 : 0);
+        return (byte)b != 0;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsVcclritReasonSet() {
+        int num;
+        // uint.MaxValue marks the vcclrit reason as unset, the same convention as the DllMain
+        // reason.
+        if (__native_vcclrit_reason == uint.MaxValue) {
+            num = 0;
+        } else {
+            num = 1;
+        }
+        return (byte)num != 0;
+    }
+
+    /// <summary>
+    /// This returns true when the DllMain reason is unset, or when the vcclrit reason is set.
+    /// Otherwise it is true only when the DllMain reason is neither 1 nor 0.
+    /// </summary>
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsNativeShutdownPending() {
+        int num;
+        if (__native_dllmain_reason == uint.MaxValue) {
+            num = 0;
+        } else {
+            num = 1;
+        }
+        if ((byte)num == 0) {
+            return true;
+        } else {
+            int num2;
+            if (__native_vcclrit_reason == uint.MaxValue) {
+                num2 = 0;
+            } else {
+                num2 = 1;
+            }
+            if ((byte)num2 != 0) {
+                return true;
+            } else {
+                byte b = (byte)((__native_dllmain_reason == 1u) ? 1 : 0);
+                int num3;
+                if ((byte)b == 0) {
+                    b = (byte)((__native_dllmain_reason == 0u) ? 1 : 0);
+                    if ((byte)b == 0) {
+                        num3 = 1;
+                    } else {
+                        num3 = 0;
+                    }
+                } else {
+                    num3 = 0;
+                }
+                return (byte)num3 != 0;
+            }
+        }
+    }
+
+    internal static unsafe int NoOpCookieCallback(void* cookie) {
+        // The callback keeps a fixed method body and always reports 0.
+        System.GC.KeepAlive(int.MaxValue);
+        return 0;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool ShouldRunStartup() {
+        int num;
+        // Startup runs in one of two cases. The first is mb() holding while cq is clear. The
+        // second is mc() holding while cs is clear and native startup is still uninitialized.
+        if ((mb() && !cq) || (mc() && !cs && (__native_startup_state == __enative_startup_state.__uninitialized))) {
+            num = 1;
+        } else {
+            num = 0;
+        }
+        return (byte)num != 0;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsCleanupRequired() {
+        return cr;
+    }
+
+    internal static void ResetExitPending() {
+        ExitPending = 0;
+    }
+
+    internal static void ResetExitGuard() {
+        ExitGuard = 0;
+    }
+
+    internal static void ClearExitHooked() {
+        ExitHooked = false;
+    }
+
+    internal static void ResetLoadProgress() {
+        LoadProgress = Interop.Progress.State.DoingNothing;
+    }
+
+    internal static void ResetShutdownProgress() {
+        ShutdownProgress = Interop.Progress.State.DoingNothing;
+    }
+
+    internal static void ResetRegisterProgress() {
+        RegisterProgress = Interop.Progress.State.DoingNothing;
+    }
+
+    internal static void ResetUnloadProgress() {
+        UnloadProgress = Interop.Progress.State.DoingNothing;
+    }
+
+    internal static unsafe void ReportAppDomainInitFailure(Interop.LanguageSupport* pT) {
+        SetGcHandleTarget((GcHandleSlot*)pT, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        mf();
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void RegisterUnloadEvents(Interop.LanguageSupport* pT) {
+        SetGcHandleTarget((GcHandleSlot*)pT, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterModuleUninitializer(new System.EventHandler(Module1.OnAppDomainUnload));
+    }
+
+    internal static void InvokeAppExitCallback() {
+        _app_exit_callback();
+    }
+
+    /// <summary>
+    /// This is the process-exit hook. It runs the exit callback and then clears the startup flags.
+    /// The C runtime's _cexit is called, and the startup state reset to uninitialized, only when db
+    /// was set. The reset is what lets ShouldRunStartup pass again later.
+    /// </summary>
+    internal static unsafe int OnProcessExit(void* cookie) {
+        _exit_callback();
+        cq = false;
+        if (db) {
+            _cexit();
+            __native_startup_state = __enative_startup_state.__uninitialized;
+            db = false;
+        }
+        cs = false;
+        return 0;
+    }
+
+    [System.Runtime.ConstrainedExecution.PrePrepareMethod()]
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    internal static void OnAppDomainUnload(object source, System.EventArgs arguments) {
+        // This runs only once, even if the unload event fires more than once. ExitPending has to
+        // be set, and the atomic swap of ExitGuard from 0 to 1 lets just one caller through. The
+        // app-exit callback always runs. mw runs only when this decrement brings ct to exactly
+        // zero, meaning the last registered load has now gone.
+        if ((ExitPending != 0) && System.Threading.Interlocked.Exchange(ref ExitGuard, 1) == 0) {
+            bool b = ((System.Threading.Interlocked.Decrement(ref ct) == 0) ? true : false);
+            _app_exit_callback();
+            if ((byte)((b == false) ? 0 : 1) != 0) {
+                mw();
+            }
+        }
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    internal static unsafe void OnLoadFailureCleanup(Interop.LanguageSupport* pT, System.Exception innerException) {
+        bool b;
+        try {
+            // This is the cleanup path after a failed load. It undoes the increment made in
+            // TryLoadNativeModule with the same decrement-to-zero rule as OnAppDomainUnload. If
+            // the cleanup itself fails, both the original load exception and the cleanup exception
+            // are carried in a nested load exception.
+            b = ((System.Threading.Interlocked.Decrement(ref ct) == 0) ? true : false);
+            InvokeAppExitCallback();
+            if ((byte)((b == false) ? 0 : 1) != 0) {
+                mw();
+            }
+        } catch (System.Exception failureException) {
+            ThrowNestedModuleLoadException(innerException, failureException);
+        } catch {
+            ThrowNestedModuleLoadException(innerException, null);
+        }
+    }
+
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void TryLoadNativeModule(Interop.LanguageSupport* pT) {
+        // The flag records whether ct was incremented. The failure path then decrements only what
+        // was actually added.
+        bool b = false;
+        System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+        try {
+            // The message is stored in the GC handle before the work starts. If mt throws, the
+            // catch reads this same text back and uses it as the load-exception message.
+            SetGcHandleTarget((GcHandleSlot*)pT, "The C++ module failed to load.\n");
+            System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+            // The increment and the flag are set inside a finally block within a constrained
+            // region. A thread abort therefore cannot fall between the two and leave ct counted
+            // but b false.
+            try {
+            } finally {
+                System.Threading.Interlocked.Increment(ref ct);
+                b = true;
+            }
+            mt(pT);
+        } catch (System.Exception innerException) {
+            if (b) {
+                OnLoadFailureCleanup(pT, innerException);
+            }
+            // Cleanup runs only if the counter was raised. The load exception is thrown either
+            // way, with the handle's stored message and the original exception when there is one.
+            ThrowModuleLoadException(GetGcHandleTarget((GcHandleSlot*)pT), innerException);
+        } catch {
+            if (b) {
+                OnLoadFailureCleanup(pT, null);
+            }
+            ThrowModuleLoadException(GetGcHandleTarget((GcHandleSlot*)pT), null);
+        }
+    }
+
+    internal static unsafe Interop.LanguageSupport* InitNativeSupport(Interop.LanguageSupport* pT) {
+        AllocGcHandle((GcHandleSlot*)pT);
+        return pT;
+    }
+
+    internal static unsafe void FreeNativeHandle(Interop.LanguageSupport* pT) {
+        FreeGcHandle((GcHandleSlot*)pT);
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe GcHandleSlot* AllocGcHandle(GcHandleSlot* pT) {
+        // The handle is allocated with no target, and the string is attached later through
+        // SetGcHandleTarget. Only the low 32 bits of the handle are stored in the slot. Every
+        // accessor below rebuilds the handle from that same int.
+        System.IntPtr iPtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
+        *(int*)pT = iPtr.ToInt32();
+        return pT;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeGcHandle(GcHandleSlot* pT) {
+        // The handle is freed and then the slot is zeroed. Any later Get or Set on this slot would
+        // rebuild a handle from 0.
+        System.IntPtr iPtr = new System.IntPtr(*(int*)pT);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)iPtr;
+        gCHandle.Free();
+        *(int*)pT = 0;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe GcHandleSlot* SetGcHandleTarget(GcHandleSlot* pT, string value) {
+        System.IntPtr iPtr = new System.IntPtr(*(int*)pT);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)iPtr;
+        // Each call replaces the previous message. Only the text set by the most recent stage
+        // survives to be reported.
+        gCHandle.Target = value;
+        return pT;
+    }
+
+    internal static unsafe string GetGcHandleTarget(GcHandleSlot* pT) {
+        System.IntPtr iPtr = new System.IntPtr(*(int*)pT);
+        System.Runtime.InteropServices.GCHandle gCHandle = (System.Runtime.InteropServices.GCHandle)iPtr;
+        // The cast assumes the target is a string or null. Only strings are ever stored through
+        // SetGcHandleTarget.
+        return (string)gCHandle.Target;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe System.ValueType GetManagedHandleValue() {
+        // A null ManagedHandle means no handle was created, and the method returns null instead of
+        // a GCHandle.
+        if (Module1.ManagedHandle != null) {
+            System.IntPtr iPtr = new System.IntPtr(ManagedHandle);
+            return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(iPtr);
+        } else {
+            return null;
+        }
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void SetManagedHandleValue(object value) {
+        // The raw pointer is cleared before ni stores the new value, so nothing can read a stale
+        // handle in between.
+        ManagedHandle = null;
+        ni(value);
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool HasManagedHandle() {
+        int num;
+        if (nj() == null) {
+            num = 0;
+        } else {
+            num = 1;
+        }
+        return (byte)num != 0;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void EnsureLockObject() {
+        // The sync object is created only on first use, and LockDepth is reset to 0 at that point.
+        // After that, each call adds one level. Every EnsureLockObject must be matched by
+        // ReleaseLockScope or DecrementLockDepth, or nk is never reached.
+        if (!HasManagedHandle()) {
+            System.Object syncObject = new System.Object();
+            ManagedHandle = null;
+            ni(syncObject);
+            LockDepth = 0;
+        }
+        LockDepth++;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static void ReleaseLockScope() {
+        // nk runs only when the depth returns to exactly 0. An extra release would drive the depth
+        // negative and skip it.
+        LockDepth--;
+        if (LockDepth == 0) {
+            nk();
+        }
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static void EnterLock() {
+        System.Threading.Monitor.Enter(nj());
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static void ExitLock() {
+        System.Threading.Monitor.Exit(nj());
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool TryEnterLockIfExists() {
+        // This enters the monitor only when the sync object exists, and returns whether it did.
+        // The caller must call exit only when this returned true.
+        bool flag = false;
+        if (HasManagedHandle()) {
+            System.Threading.Monitor.Enter(nj());
+            flag = true;
+        }
+        return flag;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool TryExitLockIfExists() {
+        // The true result means a Monitor.Exit was done. If the sync object is missing, this does
+        // nothing and returns false.
+        bool flag = false;
+        if (HasManagedHandle()) {
+            System.Threading.Monitor.Exit(nj());
+            flag = true;
+        }
+        return flag;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool EnsureLockAndCheck() {
+        EnsureLockObject();
+        return HasManagedHandle();
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static void DecrementLockDepth() {
+        // This follows the same depth rule as ReleaseLockScope: nk runs only on the transition to
+        // zero.
+        LockDepth--;
+        if (LockDepth == 0) {
+            nk();
+        }
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe int _initatexit_m() {
+        bool flag = true;
+        int num = 0;
+        if (EnsureLockAndCheck() == flag) {
+            // 128 bytes gives room for 32 four-byte entries, which is why the size field is set to
+            // 32. The begin and end pointers start out equal, meaning the list is empty. The
+            // pointer is stored encoded, so it has to be decoded before use.
+            System.IntPtr iPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+            dg = (delegate*<void>*)_encode_pointer(iPtr.ToPointer());
+            dh = dg;
+            df = 32u;
+            num = 1;
+        }
+        return (int)num;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe int _initatexit_app_domain() {
+        bool flag = true;
+        if (EnsureLockAndCheck() == flag) {
+            // This uses the same layout as _initatexit_m: 128 bytes, or 32 slots of four bytes
+            // each, stored encoded, with begin equal to end for an empty list. Unlike that method,
+            // it returns 1 even when the lock check fails and nothing is allocated.
+            System.IntPtr iPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(iPtr.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32u;
+        }
+        return 1;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static System.ModuleHandle GetThisModuleHandle() {
+        return typeof(Interop.ThisModule).Module.ModuleHandle;
+    }
+
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe delegate*<void*> ResolveMethodPointer(delegate*<void*> methodToken) {
+        System.IntPtr functionPointer;
+        System.RuntimeMethodHandle runtimeMethodHandle;
+        System.ModuleHandle moduleHandle = GetThisModuleHandle();
+        // The pointer's value is taken as a metadata method token in this module and resolved to a
+        // callable entry point. A token that is not a method in this module throws from
+        // ResolveMethodHandle.
+        runtimeMethodHandle = moduleHandle.ResolveMethodHandle((int)methodToken);
+        functionPointer = runtimeMethodHandle.GetFunctionPointer();
+        return (delegate*<void*>)functionPointer.ToPointer();
+    }
+
+    internal static unsafe char* ToNativeChars(ushort* javaChars) {
+        char* result;
+        // Java chars and .NET chars are both 16-bit UTF-16 units, so the pointer is reinterpreted
+        // directly and no conversion happens.
+        char* num = (char*)javaChars;
+        result = num;
+        return result;
+    }
+
+    internal static unsafe ushort* ToJavaChars(char* nativeChars) {
+        ushort* result;
+        // The reverse cast works for the same reason: both sides use 16-bit code units.
+        ushort* num = (ushort*)nativeChars;
+        result = num;
+        return result;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    internal static unsafe Standard._Container_base_aux* ContainerAuxIdentity(Standard._Container_base_aux* thisPtr, Standard._Container_base_aux* _Proxy) {
+        return thisPtr;
+    }
+
+    internal static unsafe string JStringToString(JNIEnv_* pEnv, _jstring* javaString) {
+        string text = null;
+        text = null;
+        string result;
+        // A null jstring becomes a null .NET string, not an empty one. Callers pass that null
+        // straight on to the back end.
+        if (!(0 == (nint)javaString)) {
+            int num = oa(pEnv, javaString);
+            ushort* javaChars = ob(pEnv, javaString, 0);
+            char* ptr = ToNativeChars(javaChars);
+            // The string is built from the reported length, not from a terminator, because JNI
+            // string characters are not NUL-terminated. The copy must finish before the characters
+            // are released on the next line.
+            text = new string(ptr, 0, num);
+            oc(pEnv, javaString, javaChars);
+        }
+        result = text;
+        return result;
+    }
+
+    internal static byte BoolToJByte([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool cbool) {
+        byte b;
+        // Any true value becomes 1 and false becomes 0, which matches the JNI values for jboolean.
+        if (!cbool) {
+            b = 0;
+        } else {
+            b = 1;
+        }
+        return b;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool JByteToBool(byte jBool) {
+        int num;
+        // Any nonzero byte counts as true, not just 1.
+        if (jBool != 0) {
+            num = 1;
+        } else {
+            num = 0;
+        }
+        bool result = num != 0;
+        return result;
+    }
+
+    internal static unsafe Standard.StringWrapper* InitStringWrapper(Standard.StringWrapper* thisPtr, sbyte* _Ptr) {
+        *(sbyte**)thisPtr = _Ptr;
+        return thisPtr;
+    }
+
+    internal static unsafe void FreeStringWrapper(Standard.StringWrapper* thisPtr) {
+        delete(*(void**)thisPtr);
+    }
+
+    internal static unsafe sbyte* GetStringWrapperPointer(Standard.StringWrapper* thisPtr) {
+        sbyte* ptr = *(sbyte**)thisPtr;
+        return ptr;
+    }
+
+    internal static unsafe sbyte* ReleaseStringWrapperPointer(Standard.StringWrapper* thisPtr) {
+        sbyte* ptr;
+        sbyte* num = *(sbyte**)thisPtr;
+        *(sbyte**)thisPtr = null;
+        ptr = num;
+        return ptr;
+    }
+
+    internal static unsafe _jobject* ToJavaSecurityObject(JNIEnv_* pEnv, Galtarix.IKFSLib.Security.IKFSSecurityObject kfsObject) {
+        _jobject* result;
+        // A null security object comes back as a Java null rather than an error. For that reason
+        // the authenticate and authorize callers need no separate null check.
+        if (null == kfsObject) {
+            result = null;
+        } else {
+            _jstring* ptr = oi(pEnv, kfsObject.ObjectID);
+            _jstring* ptr2 = oi(pEnv, kfsObject.Name);
+            _jstring* ptr3 = oi(pEnv, kfsObject.Description);
+            byte by = BoolToJByte(kfsObject.IsLinked);
+            byte by2 = BoolToJByte(kfsObject.IsLocal);
+            byte by3 = BoolToJByte(kfsObject.IsAdmin);
+            byte by4 = BoolToJByte(kfsObject.IsAdminUtil);
+            // Four flags go to the constructor in a fixed order: linked, local, admin, then
+            // admin-util. Profile id and user id are set as fields afterwards, not passed to the
+            // constructor.
+            _jobject* ptr4 = po(pEnv, gj, Module1.gi, ptr, ptr2, ptr3, by, by2, by3, by4);
+            _jstring* ptr5 = oi(pEnv, kfsObject.UserID);
+            pq(pEnv, ptr4, du, kfsObject.ProfileID);
+            pq(pEnv, ptr4, dv, ptr5);
+            result = ptr4;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* ToJavaExplicitSecurityObject(JNIEnv_* pEnv, Galtarix.IKFSLib.Security.IKFSSecurityObject kfsObject) {
+        // Unlike ToJavaSecurityObject, there is no null check here. A null entry throws a
+        // NullReferenceException, which the caller's handler turns into a Java exception with code
+        // 0.
+        _jobject* result;
+        _jstring* ptr = oi(pEnv, kfsObject.ObjectID);
+        _jstring* ptr2 = oi(pEnv, kfsObject.Name);
+        _jstring* ptr3 = oi(pEnv, kfsObject.Description);
+        byte by = BoolToJByte(kfsObject.IsLinked);
+        byte by2 = BoolToJByte(kfsObject.IsLocal);
+        byte by3 = BoolToJByte(kfsObject.IsAdmin);
+        byte by4 = BoolToJByte(kfsObject.IsAdminUtil);
+        _jobject* ptr4 = po(pEnv, gh, Module1.gg, ptr, ptr2, ptr3, by, by2, by3, by4);
+        _jstring* ptr5 = oi(pEnv, kfsObject.UserID);
+        pq(pEnv, ptr4, du, kfsObject.ProfileID);
+        pq(pEnv, ptr4, dv, ptr5);
+        result = ptr4;
+        return result;
+    }
+
+    internal static unsafe _jobject* ToJavaFormType(JNIEnv_* pEnv, Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType) {
+        Galtarix.IKFSLib.FormTypes.IKFSIndexField current = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSIndexField> enumerator = null;
+        current = null;
+        _jobject* result;
+        _jstring* ptr = oi(pEnv, kfsFormType.FormTypeName);
+        _jstring* ptr2 = oi(pEnv, kfsFormType.BatchClassName);
+        _jobject* ptr3 = CreateJavaList(pEnv);
+        _jstring* ptr4 = oi(pEnv, kfsFormType.ValidationAssemblyPath);
+        enumerator = kfsFormType.IndexFields.GetEnumerator();
+        try {
+            while (enumerator.MoveNext()) {
+                current = enumerator.Current;
+                _jstring* ptr5 = oi(pEnv, current.Name);
+                _jstring* ptr6 = oi(pEnv, current.DefaultValue);
+                byte by = BoolToJByte(current.Required);
+                byte by2 = BoolToJByte(current.Hidden);
+                _jobject* ptr7 = ToJavaFieldType(pEnv, current.FieldType);
+                int num;
+                // The flag is true only when the field location is Unspecified, and false for
+                // every actual location.
+                if (current.FieldLocation == Galtarix.IKFSLib.FormTypes.KFSIndexFieldLocation.KFSIndexFieldLocationUnspecified) {
+                    num = 1;
+                } else {
+                    num = 0;
+                }
+                int num2 = (byte)BoolToJByte(num != 0);
+                _jobject* ptr8 = po(pEnv, fs, fr, ptr5, ptr6, by, by2, ptr7, (byte)num2);
+                // The label is set only when it is neither null nor empty. In all other cases the
+                // Java object keeps its default value.
+                if (!string.IsNullOrEmpty(current.DisplayLabel)) {
+                    _jstring* ptr9 = oi(pEnv, current.DisplayLabel);
+                    pq(pEnv, ptr8, fm, ptr9);
+                }
+                pp(pEnv, ptr3, gp, ptr8);
+                // The element is already held by the list, and this happens after every add. Each
+                // iteration does the same, so the number of local references stays bounded however
+                // many fields there are.
+                nx(pEnv, ptr8);
+            }
+        } finally {
+            System.IDisposable disposable = enumerator;
+            if (disposable != null) {
+                disposable.Dispose();
+            }
+        }
+        // The constructor takes the batch class name before the form type name. The validation
+        // assembly path is assigned afterwards as a field.
+        result = po(pEnv, gb, ga, ptr2, ptr, ptr3);
+        pq(pEnv, result, fv, ptr4);
+        return result;
+    }
+
+    internal static unsafe _jobject* ToJavaFormTypeName(JNIEnv_* pEnv, Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType) {
+        _jobject* result;
+        _jstring* ptr = oi(pEnv, kfsFormType.FormTypeName);
+        _jstring* ptr2 = oi(pEnv, kfsFormType.BatchClassName);
+        // This uses the same argument order as the full form type: batch class first, then form
+        // type name.
+        _jobject* ptr3 = po(pEnv, fu, ft, ptr2, ptr);
+        result = ptr3;
+        return result;
+    }
+
+    internal static unsafe _jobject* ToJavaFieldType(JNIEnv_* pEnv, Galtarix.IKFSLib.FormTypes.IKFSFieldType kfsFieldType) {
+        _jobject* result;
+        _jstring* ptr = oi(pEnv, kfsFieldType.DataType);
+        byte by = BoolToJByte(kfsFieldType.ForceMatch);
+        _jobject* ptr2 = CreateJavaList(pEnv);
+        System.Collections.Generic.IEnumerator<string> enumerator = null;
+        string current = null;
+        enumerator = kfsFieldType.ValuesChoices.GetEnumerator();
+        try {
+            while (enumerator.MoveNext()) {
+                current = enumerator.Current;
+                _jstring* ptr3 = oi(pEnv, current);
+                pp(pEnv, ptr2, gp, ptr3);
+            }
+        } finally {
+            System.IDisposable disposable = enumerator;
+            if (disposable != null) {
+                disposable.Dispose();
+            }
+        }
+        int width = kfsFieldType.Width;
+        int scale = kfsFieldType.Scale;
+        int num = (int)kfsFieldType.LookupType;
+        // Width, scale and lookup type are set as fields after construction. The lookup type enum
+        // is passed as its underlying int value.
+        _jobject* ptr4 = po(pEnv, fl, fk, ptr, ptr2, by);
+        pq(pEnv, ptr4, fj, width);
+        pq(pEnv, ptr4, fi, scale);
+        pq(pEnv, ptr4, fh, num);
+        result = ptr4;
+        return result;
+    }
+
+    internal static unsafe _jobject* CreateJavaList(JNIEnv_* pEnv) {
+        _jobject* result;
+        _jobject* ptr = po(pEnv, gr, gq);
+        result = ptr;
+        return result;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool TryFindJavaClass(JNIEnv_* pEnv, _jclass** javaRef, sbyte* className) {
+        *javaRef = (_jclass*)os(pEnv, className);
+        int num;
+        if (null != *javaRef) {
+            num = 1;
+        } else {
+            num = 0;
+        }
+        bool flag = num != 0;
+        if (flag) {
+            *javaRef = (_jclass*)ou(pEnv, *javaRef);
+        }
+        int num2;
+        if (null != *javaRef) {
+            num2 = 1;
+        } else {
+            num2 = 0;
+        }
+        flag = num2 != 0;
+        bool result = flag;
+        return result;
+    }
+
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool TryGetJavaMethodId(JNIEnv_* pEnv, _jclass* javaClass, _jmethodID** javaRef, sbyte* methodName, sbyte* methodDescriptor) {
+        *javaRef = (_jmethodID*)ot(pEnv, javaClass, methodName, methodDescriptor);
+        int num;
+        if (null != *javaRef) {
+            num = 1;
+        } else {
+            num = 0;
+        }
+        bool flag = num != 0;
+        bool result = flag;
+        return result;
+    }
+
+    /// <summary>
+    /// An empty back-end list produces an empty Java list, not null. Any failure, including one
+    /// partway through, raises a Java exception, and the method returns null.
+    /// </summary>
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypes(JNIEnv_* pEnv, _jobject* __unnamed001) {
+        System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
+        list = null;
+        enumerator = null;
+        _jobject* result;
+        _jobject* ptr;
+        Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType;
+        System.IDisposable disposable;
+        _jobject* ptr3;
+        System.Exception ex = null;
+        try {
+            ptr = CreateJavaList(pEnv);
+            kfsFormType = null;
+            Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = marshalledInterface.FormTypeManager;
+            list = formTypeManager.RetrieveAllFormTypes();
+            enumerator = list.GetEnumerator();
+            try {
+                while (enumerator.MoveNext()) {
+                    kfsFormType = enumerator.Current;
+                    ptr3 = ToJavaFormType(pEnv, kfsFormType);
+                    pp(pEnv, ptr, gp, ptr3);
+                    // The element reference is dropped after it is added to the list. That keeps
+                    // local references bounded for large lists.
+                    nx(pEnv, ptr3);
+                }
+            } finally {
+                disposable = enumerator;
+                if (disposable != null) {
+                    disposable.Dispose();
+                }
+            }
+            result = ptr;
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            JNIExceptionHelper.ThrowJavaException(pEnv, fg, ff, ex);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypesAccessibleToUser(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* javaKfsUser) {
+        System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
+        list = null;
+        enumerator = null;
+        _jobject* result;
+        _jobject* ptr;
+        string text;
+        string text2;
+        string text3;
+        Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType;
+        System.IDisposable disposable;
+        _jobject* ptr3;
+        System.Exception ex = null;
+        try {
+            ptr = CreateJavaList(pEnv);
+            text3 = null;
+            text2 = null;
+            text = null;
+            kfsFormType = null;
+            Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = marshalledInterface.FormTypeManager;
+            // These field reads take the Java user object as given, with no null check on
+            // javaKfsUser itself.
+            _jstring* ptr2 = (_jstring*)pt(pEnv, javaKfsUser, ec);
+            _jstring* ptr4 = (_jstring*)pt(pEnv, javaKfsUser, dz);
+            _jstring* ptr5 = (_jstring*)pt(pEnv, javaKfsUser, eb);
+            int num = pu(pEnv, javaKfsUser, ea);
+            byte b = pp(pEnv, javaKfsUser, dy);
+            byte b2 = pp(pEnv, javaKfsUser, dx);
+            text3 = JStringToString(pEnv, ptr2);
+            text2 = JStringToString(pEnv, ptr4);
+            text = JStringToString(pEnv, ptr5);
+            // The integer user id is sent to RetrieveAccessibleFormTypes as a plain decimal
+            // string. For example, 7 becomes "7" and -1 becomes "-1", so the receiving side must
+            // accept signed text.
+            string text4 = string.Format("{0}", num);
+            bool flag = JByteToBool(b);
+            bool flag2 = JByteToBool(b2);
+            list = formTypeManager.RetrieveAccessibleFormTypes(text3, text2, text, text4, flag, flag2);
+            enumerator = list.GetEnumerator();
+            try {
+                while (enumerator.MoveNext()) {
+                    kfsFormType = enumerator.Current;
+                    ptr3 = ToJavaFormType(pEnv, kfsFormType);
+                    pp(pEnv, ptr, gp, ptr3);
+                    nx(pEnv, ptr3);
+                }
+            } finally {
+                disposable = enumerator;
+                if (disposable != null) {
+                    disposable.Dispose();
+                }
+            }
+            result = ptr;
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            JNIExceptionHelper.ThrowJavaException(pEnv, fg, ff, ex);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypeNamesAccessibleToUser(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* javaKfsUser) {
+        System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
+        list = null;
+        enumerator = null;
+        _jobject* result;
+        _jobject* ptr;
+        string text;
+        string text2;
+        string text3;
+        Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType;
+        System.IDisposable disposable;
+        _jobject* ptr3;
+        System.Exception ex = null;
+        try {
+            ptr = CreateJavaList(pEnv);
+            text3 = null;
+            text2 = null;
+            text = null;
+            kfsFormType = null;
+            Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = marshalledInterface.FormTypeManager;
+            _jstring* ptr2 = (_jstring*)pt(pEnv, javaKfsUser, ec);
+            _jstring* ptr4 = (_jstring*)pt(pEnv, javaKfsUser, dz);
+            _jstring* ptr5 = (_jstring*)pt(pEnv, javaKfsUser, eb);
+            int num = pu(pEnv, javaKfsUser, ea);
+            byte b = pp(pEnv, javaKfsUser, dy);
+            byte b2 = pp(pEnv, javaKfsUser, dx);
+            text3 = JStringToString(pEnv, ptr2);
+            text2 = JStringToString(pEnv, ptr4);
+            text = JStringToString(pEnv, ptr5);
+            string text4 = string.Format("{0}", num);
+            bool flag = JByteToBool(b);
+            bool flag2 = JByteToBool(b2);
+            list = formTypeManager.RetrieveAccessibleFormTypes(text3, text2, text, text4, flag, flag2);
+            enumerator = list.GetEnumerator();
+            try {
+                while (enumerator.MoveNext()) {
+                    kfsFormType = enumerator.Current;
+                    ptr3 = ToJavaFormTypeName(pEnv, kfsFormType);
+                    // Only form type and batch class names are sent to Java here, not the index
+                    // fields.
+                    pp(pEnv, ptr, gp, ptr3);
+                    nx(pEnv, ptr3);
+                }
+            } finally {
+                disposable = enumerator;
+                if (disposable != null) {
+                    disposable.Dispose();
+                }
+            }
+            result = ptr;
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            JNIExceptionHelper.ThrowJavaException(pEnv, fg, ff, ex);
+            result = null;
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// This method has no try/catch. An exception from the back end is not turned into a Java
+    /// exception here.
+    /// </summary>
+    internal static unsafe long Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_getLastUpdateTime(JNIEnv_* pEnv, _jobject* __unnamed001) {
+        Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = null;
+        formTypeManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+        formTypeManager = marshalledInterface.FormTypeManager;
+        long result;
+        long num = formTypeManager.GetBatchCatXmlLastUpdateTime();
+        long num2 = num;
+        result = num2;
+        return result;
+    }
+
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_nativeVerifySystemLicense(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jclusterID) {
+        Galtarix.IKFSLib.Licensing.IKFSLicenseManager licenseManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        string clusterId = null;
+        clusterId = null;
+        licenseManager = null;
+        System.Exception ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            clusterId = JStringToString(pEnv, jclusterID);
+            licenseManager = marshalledInterface.LicenseManager(clusterId);
+            licenseManager.VerifyKFSSystem();
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gd, gc, ex);
+        }
+    }
+
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_nativeVerifyEnterpriseLicense(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jclusterID) {
+        Galtarix.IKFSLib.Licensing.IKFSLicenseManager licenseManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        string clusterId = null;
+        clusterId = null;
+        licenseManager = null;
+        System.Exception ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            clusterId = JStringToString(pEnv, jclusterID);
+            licenseManager = marshalledInterface.LicenseManager(clusterId);
+            licenseManager.VerifyKFSEnterprise();
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gd, gc, ex);
+        }
+    }
+
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_nativeVerifySharedLicenses(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrClusterID, int jLicenseType, int jLicenseCount) {
+        Galtarix.IKFSLib.Licensing.IKFSLicenseManager licenseManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        string clusterId = null;
+        clusterId = null;
+        licenseManager = null;
+        System.Exception ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            clusterId = JStringToString(pEnv, jstrClusterID);
+            licenseManager = marshalledInterface.LicenseManager(clusterId);
+            licenseManager.VerifySharedLicenses(jLicenseType, jLicenseCount);
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gd, gc, ex);
+        }
+    }
+
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_doNativeShutdown(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrClusterID) {
+        Galtarix.IKFSLib.Licensing.IKFSLicenseManager licenseManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        string clusterId = null;
+        clusterId = null;
+        licenseManager = null;
+        // Shutdown failures are swallowed on purpose, so the call never raises into Java, even
+        // when the interface cannot be obtained.
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            clusterId = JStringToString(pEnv, jstrClusterID);
+            licenseManager = marshalledInterface.LicenseManager(clusterId);
+            licenseManager.Shutdown();
+        } catch (System.Exception) {
+        }
+    }
+
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_release_KFSReleaseManager_doNativeShutdown(JNIEnv_* pEnv, _jobject* __unnamed001) {
+        Galtarix.IKFSLib.Release.IKFSReleaseManager releaseManager = null;
+        releaseManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        // This follows the same rule as the licence shutdown: any failure is ignored and nothing
+        // is raised into Java.
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            releaseManager = marshalledInterface.ReleaseManager;
+            releaseManager.Shutdown();
+        } catch (System.Exception) {
+        }
+    }
+
+    internal static unsafe Galtarix.IKFSLib.FormTypes.IKFSFormType javaFormTypeToNative(JNIEnv_* pEnv, _jobject* jKfsFormType, Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager) {
+        string text = null;
+        string text2 = null;
+        text = null;
+        text2 = null;
+        Galtarix.IKFSLib.FormTypes.IKFSFormType result;
+        _jstring* ptr = (_jstring*)pt(pEnv, jKfsFormType, fy);
+        _jstring* ptr2 = (_jstring*)pt(pEnv, jKfsFormType, fz);
+        _jobject* ptr3 = pt(pEnv, jKfsFormType, fw);
+        // Pages and index fields are each read from a member of the Java object as an object
+        // array. A null wrapper or a null array makes the JNI calls fail.
+        _jobjectArray* ptr4 = (_jobjectArray*)pt(pEnv, ptr3, go);
+        _jobject* ptr5 = pt(pEnv, jKfsFormType, fx);
+        _jobjectArray* ptr6 = (_jobjectArray*)pt(pEnv, ptr5, go);
+        text = JStringToString(pEnv, ptr);
+        text2 = JStringToString(pEnv, ptr2);
+        // The second string holds the batch class name only until it is reused for each page name
+        // below.
+        result = formTypeManager.CreateKFSFormType(text, text2);
+        int num = pf(pEnv, (_jarray*)ptr4);
+        for (int i = 0; i < num; i++) {
+            _jstring* ptr7 = (_jstring*)pg(pEnv, ptr4, i);
+            text2 = JStringToString(pEnv, ptr7);
+            result.AddPage(text2);
+        }
+        // This releases the local reference to the page array once all of its pages have been
+        // added.
+        nx(pEnv, (_jobject*)ptr4);
+        int num2 = pf(pEnv, (_jarray*)ptr6);
+        for (int j = 0; j < num2; j++) {
+            _jobject* jKfsIndexField = pg(pEnv, ptr6, j);
+            Galtarix.IKFSLib.FormTypes.IKFSIndexField kfsIndexField = javaIndexFieldToNative(pEnv, jKfsIndexField, formTypeManager);
+            result.AddIndexField(kfsIndexField);
+        }
+        return result;
+    }
+
+    internal static unsafe Galtarix.IKFSLib.FormTypes.IKFSIndexField javaIndexFieldToNative(JNIEnv_* pEnv, _jobject* jKfsIndexField, Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager) {
+        Galtarix.IKFSLib.FormTypes.IKFSIndexField result;
+        _jstring* ptr = (_jstring*)pt(pEnv, jKfsIndexField, fq);
+        _jstring* ptr2 = (_jstring*)pt(pEnv, jKfsIndexField, fp);
+        byte b = pp(pEnv, jKfsIndexField, fo);
+        string name = JStringToString(pEnv, ptr);
+        string value = JStringToString(pEnv, ptr2);
+        bool flag = JByteToBool(b);
+        // This passes the name, the default value and the required flag read from the Java index
+        // field.
+        result = formTypeManager.CreateKFSIndexField(name, value, flag);
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_authenticate(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrDomain, _jstring* jstrUserID, _jstring* jstrPassword) {
+        _jobject* result;
+        Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
+        System.Exception ex = null;
+        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        string userName = null;
+        string password = null;
+        string domain = null;
+        marshalledInterface = null;
+        securityManager = null;
+        domain = null;
+        password = null;
+        userName = null;
+        securityObject = null;
+        ex2 = null;
+        ex = null;
+        try {
+            domain = JStringToString(pEnv, jstrDomain);
+            userName = JStringToString(pEnv, jstrUserID);
+            password = JStringToString(pEnv, jstrPassword);
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            securityManager = marshalledInterface.SecurityManager;
+            securityObject = securityManager.Authenticate(domain, userName, password);
+            // A null result from Authenticate returns a Java null with no exception, which means
+            // the user was not authenticated.
+            result = ((!(null == securityObject)) ? ToJavaSecurityObject(pEnv, securityObject) : null);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
+            ex2 = ex3;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            return null;
+        } catch (System.Exception ex4) {
+            ex = ex4;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_authorize(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrDomain, _jbyteArray* jSid) {
+        _jobject* result;
+        Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
+        System.Exception ex = null;
+        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        System.Security.Principal.SecurityIdentifier securityIdentifier = null;
+        marshalledInterface = null;
+        securityManager = null;
+        string domain = null;
+        securityObject = null;
+        ex2 = null;
+        ex = null;
+        try {
+            // The SID bytes are copied into a managed array before the Java array is released.
+            // SecurityIdentifier needs a byte[] that stays valid after the JNI buffer is handed
+            // back. The copy loop runs exactly pf() times, so a zero-length array gives an empty
+            // byte[]. The SecurityIdentifier constructor then throws on that empty array, and the
+            // general handler passes the failure on with code 0.
+            sbyte* ptr = ph(pEnv, jSid, 0);
+            int num = pf(pEnv, (_jarray*)jSid);
+            byte[] array = new byte[num];
+            for (int i = 0; i < num; i++) {
+                array[i] = System.Convert.ToByte((byte)ptr[i]);
+            }
+            // Mode 2 is the JNI release mode JNI_ABORT. It frees the element buffer without
+            // writing it back, which fits because the bytes were only read. This must stay after
+            // the copy loop: once it runs, ptr can no longer be used.
+            pi(pEnv, jSid, ptr, 2);
+            // Offset 0 means the whole Java array is taken as one binary SID starting at its first
+            // byte. The domain is converted only after the SID parses, so a malformed SID fails
+            // before any call to the security manager.
+            securityIdentifier = new System.Security.Principal.SecurityIdentifier(array, 0);
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            securityManager = marshalledInterface.SecurityManager;
+            domain = JStringToString(pEnv, jstrDomain);
+            securityObject = securityManager.Authorize(domain, securityIdentifier.Value);
+            result = ((!(null == securityObject)) ? ToJavaSecurityObject(pEnv, securityObject) : null);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
+            ex2 = ex3;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            return null;
+        } catch (System.Exception ex4) {
+            ex = ex4;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveAggregateUsers(JNIEnv_* pEnv, _jobject* __unnamed001) {
+        _jobject* result;
+        System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
+        list = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
+        enumerator = null;
+        System.Exception ex = null;
+        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
+        System.IDisposable disposable = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        marshalledInterface = null;
+        securityManager = null;
+        securityObject = null;
+        enumerator = null;
+        list = null;
+        ex2 = null;
+        disposable = null;
+        ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            securityManager = marshalledInterface.SecurityManager;
+            list = securityManager.RetrieveAggregateUsers();
+            _jobject* javaList = CreateJavaList(pEnv);
+            enumerator = list.GetEnumerator();
+            try {
+                while (enumerator.MoveNext()) {
+                    securityObject = enumerator.Current;
+                    _jobject* ptr = ToJavaSecurityObject(pEnv, securityObject);
+                    pp(pEnv, javaList, gp, ptr);
+                }
+            } finally {
+                disposable = enumerator;
+                if (disposable != null) {
+                    disposable.Dispose();
+                }
+            }
+            result = javaList;
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
+            ex2 = ex3;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            return null;
+        } catch (System.Exception ex4) {
+            ex = ex4;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveExplicitGroups(JNIEnv_* pEnv, _jobject* __unnamed001) {
+        _jobject* result;
+        System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
+        list = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
+        enumerator = null;
+        System.Exception ex = null;
+        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
+        System.IDisposable disposable = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        marshalledInterface = null;
+        securityManager = null;
+        securityObject = null;
+        enumerator = null;
+        list = null;
+        ex2 = null;
+        disposable = null;
+        ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            securityManager = marshalledInterface.SecurityManager;
+            list = securityManager.RetrieveExplicitGroups();
+            _jobject* javaList = CreateJavaList(pEnv);
+            enumerator = list.GetEnumerator();
+            try {
+                while (enumerator.MoveNext()) {
+                    securityObject = enumerator.Current;
+                    // Explicit groups are built with the explicit class and constructor. There is
+                    // no null check, unlike the user lists.
+                    _jobject* ptr = ToJavaExplicitSecurityObject(pEnv, securityObject);
+                    pp(pEnv, javaList, gp, ptr);
+                }
+            } finally {
+                disposable = enumerator;
+                if (disposable != null) {
+                    disposable.Dispose();
+                }
+            }
+            result = javaList;
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
+            ex2 = ex3;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            return null;
+        } catch (System.Exception ex4) {
+            ex = ex4;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveExplicitUsers(JNIEnv_* pEnv, _jobject* __unnamed001) {
+        _jobject* result;
+        System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
+        list = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
+        enumerator = null;
+        System.Exception ex = null;
+        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
+        System.IDisposable disposable = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        marshalledInterface = null;
+        securityManager = null;
+        securityObject = null;
+        enumerator = null;
+        list = null;
+        ex2 = null;
+        disposable = null;
+        ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            securityManager = marshalledInterface.SecurityManager;
+            list = securityManager.RetrieveExplicitUsers();
+            _jobject* javaList = CreateJavaList(pEnv);
+            enumerator = list.GetEnumerator();
+            try {
+                while (enumerator.MoveNext()) {
+                    securityObject = enumerator.Current;
+                    _jobject* ptr = ToJavaSecurityObject(pEnv, securityObject);
+                    pp(pEnv, javaList, gp, ptr);
+                }
+            } finally {
+                disposable = enumerator;
+                if (disposable != null) {
+                    disposable.Dispose();
+                }
+            }
+            result = javaList;
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
+            ex2 = ex3;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            return null;
+        } catch (System.Exception ex4) {
+            ex = ex4;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveGroupMembership(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* javaKfsUser) {
+        _jobject* result;
+        System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
+        list = null;
+        string userId = null;
+        // The Java user object's domain, profile and integer id fields are read and passed on
+        // here. The int field is turned into a decimal string with no padding, for example 42
+        // becomes "42". That is the form RetrieveGroupMembership takes for its user id.
+        string profileId = null;
+        string domain = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
+        enumerator = null;
+        System.Exception ex = null;
+        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
+        System.IDisposable disposable = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        marshalledInterface = null;
+        securityManager = null;
+        domain = null;
+        profileId = null;
+        userId = null;
+        securityObject = null;
+        enumerator = null;
+        list = null;
+        ex2 = null;
+        disposable = null;
+        ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            securityManager = marshalledInterface.SecurityManager;
+            _jstring* ptr = (_jstring*)pt(pEnv, javaKfsUser, ec);
+            _jstring* ptr3 = (_jstring*)pt(pEnv, javaKfsUser, eb);
+            int num = pu(pEnv, javaKfsUser, ea);
+            byte b = pp(pEnv, javaKfsUser, dy);
+            byte b2 = pp(pEnv, javaKfsUser, dx);
+            domain = JStringToString(pEnv, ptr);
+            profileId = JStringToString(pEnv, ptr3);
+            userId = string.Format("{0}", num);
+            bool flag = JByteToBool(b);
+            bool flag2 = JByteToBool(b2);
+            list = securityManager.RetrieveGroupMembership(domain, profileId, userId, flag, flag2);
+            _jobject* javaList = CreateJavaList(pEnv);
+            enumerator = list.GetEnumerator();
+            try {
+                while (enumerator.MoveNext()) {
+                    securityObject = enumerator.Current;
+                    _jobject* ptr2 = ToJavaExplicitSecurityObject(pEnv, securityObject);
+                    pp(pEnv, javaList, gp, ptr2);
+                }
+            } finally {
+                disposable = enumerator;
+                if (disposable != null) {
+                    disposable.Dispose();
+                }
+            }
+            result = javaList;
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
+            ex2 = ex3;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            return null;
+        } catch (System.Exception ex4) {
+            ex = ex4;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_getAdminUser(JNIEnv_* pEnv, _jobject* __unnamed001) {
+        _jobject* result;
+        Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
+        System.Exception ex = null;
+        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        marshalledInterface = null;
+        securityManager = null;
+        securityObject = null;
+        ex2 = null;
+        ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            securityManager = marshalledInterface.SecurityManager;
+            securityObject = securityManager.Administrator;
+            // This converts the Administrator object through the null-tolerant path, so a missing
+            // administrator returns a Java null.
+            result = ToJavaSecurityObject(pEnv, securityObject);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
+            ex2 = ex3;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            return null;
+        } catch (System.Exception ex4) {
+            ex = ex4;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_resolveUser(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrDomain, _jstring* jstrUsername) {
+        _jobject* result;
+        Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
+        System.Exception ex = null;
+        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
+        Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        string domainName = null;
+        string username = null;
+        marshalledInterface = null;
+        securityManager = null;
+        domainName = null;
+        username = null;
+        securityObject = null;
+        ex2 = null;
+        ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            securityManager = marshalledInterface.SecurityManager;
+            domainName = JStringToString(pEnv, jstrDomain);
+            username = JStringToString(pEnv, jstrUsername);
+            securityObject = securityManager.ResolveUser(domainName, username);
+            result = ToJavaSecurityObject(pEnv, securityObject);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
+            ex2 = ex3;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            return null;
+        } catch (System.Exception ex4) {
+            ex = ex4;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_getFieldsToValidate(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* formValidationContext, _jstring* jValidationAssemblyName, _jstring* jSessionID) {
+        System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo> list = null;
+        Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        Galtarix.IKFSLib.Validation.IKFSFormValidationContext kfsValidationContext = null;
+        marshalledInterface = null;
+        validationManager = null;
+        kfsValidationContext = null;
+        list = null;
+        System.Exception ex = null;
+        _jobject* result;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            validationManager = marshalledInterface.ValidationManager;
+            kfsValidationContext = initFormValidationContext(pEnv, validationManager, formValidationContext);
+            list = validationManager.GetFieldsToValidate(kfsValidationContext, JStringToString(pEnv, jValidationAssemblyName), JStringToString(pEnv, jSessionID));
+            result = initFieldValidationInfo(pEnv, list);
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            // A numeric error code is passed to Java only when the validation manager was obtained
+            // and the exception carries a non-null Data["ErrorCode"]. Otherwise the plain overload
+            // is used. Convert.ToInt32 accepts an int, a numeric string or any IConvertible. A
+            // value it cannot convert will throw from inside this catch block.
+            if (validationManager != null && ex.Data[(object)"ErrorCode"] != null) {
+                int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
+            } else {
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex);
+            }
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_validateField(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* validationInput, _jstring* jValidationAssemblyName, _jstring* jSessionID) {
+        System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFieldValidationResult> list = null;
+        Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        Galtarix.IKFSLib.Validation.IKFSFieldValidationInput kfsFieldInput = null;
+        marshalledInterface = null;
+        validationManager = null;
+        kfsFieldInput = null;
+        list = null;
+        System.Exception ex = null;
+        _jobject* result;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            validationManager = marshalledInterface.ValidationManager;
+            kfsFieldInput = initFieldValidationInput(pEnv, validationManager, validationInput);
+            list = validationManager.ValidateField(kfsFieldInput, JStringToString(pEnv, jValidationAssemblyName), JStringToString(pEnv, jSessionID));
+            result = initFieldValidationResult(pEnv, list);
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            // The error code is chosen the same way as in getFieldsToValidate. If the manager was
+            // never obtained, ErrorCode is ignored even when it is present.
+            if (validationManager != null && ex.Data[(object)"ErrorCode"] != null) {
+                int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
+            } else {
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex);
+            }
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_validateForm(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* formValidationInput, _jstring* jValidationAssemblyName, _jstring* jSessionID) {
+        System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFormValidationResult> list = null;
+        Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        Galtarix.IKFSLib.Validation.IKFSFormValidationInput kfsValidationInput = null;
+        marshalledInterface = null;
+        validationManager = null;
+        kfsValidationInput = null;
+        list = null;
+        System.Exception ex = null;
+        _jobject* result;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            validationManager = marshalledInterface.ValidationManager;
+            kfsValidationInput = initFormValidationInput(pEnv, validationManager, formValidationInput);
+            list = validationManager.ValidateForm(kfsValidationInput, JStringToString(pEnv, jValidationAssemblyName), JStringToString(pEnv, jSessionID));
+            result = initFormValidationResult(pEnv, list);
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            // The error code is chosen the same way as in the other validation entry points.
+            if ((validationManager != null) && (ex.Data[(object)"ErrorCode"] != null)) {
+                int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
+            } else {
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex);
+            }
+            result = null;
+        }
+        return result;
+    }
+
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_init(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jValidationAssemblyName, int jSourceType, _jstring* jSessionID, _jstring* jUserName, _jstring* jLocale) {
+        Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        marshalledInterface = null;
+        validationManager = null;
+        System.Exception ex = null;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            validationManager = marshalledInterface.ValidationManager;
+            validationManager.Init(JStringToString(pEnv, jValidationAssemblyName), jSourceType, JStringToString(pEnv, jSessionID), JStringToString(pEnv, jUserName), JStringToString(pEnv, jLocale));
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            // A failure inside Init is reported with the same error-code rule as the validation
+            // calls. Nothing is returned, so the pending Java exception is the only signal that
+            // Init failed.
+            if ((validationManager != null) && (ex.Data[(object)"ErrorCode"] != null)) {
+                int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
+            } else {
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex);
+            }
+        }
+    }
+
+    internal static unsafe Galtarix.IKFSLib.Validation.IKFSFormValidationContext initFormValidationContext(JNIEnv_* pEnv, Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager, _jobject* formValidationContext) {
+        _jobjectArray* ptr = (_jobjectArray*)pt(pEnv, formValidationContext, ep);
+        int num = pf(pEnv, (_jarray*)ptr);
+        Galtarix.IKFSLib.Validation.IKFSFormValidationContext kfsFormValidationContext = validationManager.CreateFormValidationContext();
+        for (int i = 0; i < num; i++) {
+            _jobject* ptr2 = pg(pEnv, ptr, i);
+            _jstring* ptr3 = (_jstring*)pt(pEnv, ptr2, ev);
+            _jstring* ptr4 = (_jstring*)pt(pEnv, ptr2, ew);
+            // The value field comes first, then the name field. Each pair is read as (ew, ev) and
+            // added as (name, value), matching AddNewIndexField.
+            kfsFormValidationContext.AddNewIndexField(JStringToString(pEnv, ptr4), JStringToString(pEnv, ptr3));
+        }
+        return kfsFormValidationContext;
+    }
+
+    internal static unsafe _jobject* initFieldValidationInfo(JNIEnv_* pEnv, System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo> fields) {
+        Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo current = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo> enumerator = null;
+        current = null;
+        _jobject* ptr = po(pEnv, gr, gq);
+        enumerator = fields.GetEnumerator();
+        try {
+            while (enumerator.MoveNext()) {
+                current = enumerator.Current;
+                _jstring* ptr2 = oi(pEnv, current.Name);
+                _jstring* ptr3 = oi(pEnv, current.Value);
+                int num;
+                if (current.IsReadOnly) {
+                    num = 1;
+                } else {
+                    num = 0;
+                }
+                byte b = (byte)num;
+                int num2;
+                if (current.IsSelectOnly) {
+                    num2 = 1;
+                } else {
+                    num2 = 0;
+                }
+                byte b2 = (byte)num2;
+                int num3;
+                if (current.IsValidated) {
+                    num3 = 1;
+                } else {
+                    num3 = 0;
+                }
+                byte b3 = (byte)num3;
+                // The constructor flags are ordered read-only, validated, select-only. This order
+                // is not the one the values are computed in.
+                _jobject* ptr4 = po(pEnv, em, el, ptr2, ptr3, b, b3, b2);
+                System.Collections.Generic.IList<string> suggestedValues = current.SuggestedValues;
+                // Suggested values are added one at a time onto the new Java object after it is
+                // built. An empty list leaves that collection empty.
+                for (int i = 0; i < suggestedValues.Count; i++) {
+                    _jstring* javaValue = oi(pEnv, suggestedValues[i]);
+                    pt(pEnv, ptr4, ek, javaValue);
+                }
+                pp(pEnv, ptr, gp, ptr4, b, b3, b2);
+            }
+        } finally {
+            System.IDisposable disposable = enumerator;
+            if (disposable != null) {
+                disposable.Dispose();
+            }
+        }
+        return ptr;
+    }
+
+    internal static unsafe Galtarix.IKFSLib.Validation.IKFSFieldValidationInput initFieldValidationInput(JNIEnv_* pEnv, Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager, _jobject* fieldValidationInput) {
+        _jstring* ptr = (_jstring*)pt(pEnv, fieldValidationInput, fa);
+        _jobjectArray* ptr2 = (_jobjectArray*)pt(pEnv, fieldValidationInput, ez);
+        int num = pf(pEnv, (_jarray*)ptr2);
+        Galtarix.IKFSLib.Validation.IKFSFieldValidationInput kfsFieldValidationInput = validationManager.CreateFieldValidationInput();
+        kfsFieldValidationInput.CurrentIndexFieldName = JStringToString(pEnv, ptr);
+        for (int i = 0; i < num; i++) {
+            _jobject* ptr3 = pg(pEnv, ptr2, i);
+            _jstring* ptr4 = (_jstring*)pt(pEnv, ptr3, ev);
+            _jstring* ptr5 = (_jstring*)pt(pEnv, ptr3, ew);
+            kfsFieldValidationInput.AddNewIndexField(JStringToString(pEnv, ptr5), JStringToString(pEnv, ptr4));
+        }
+        return kfsFieldValidationInput;
+    }
+
+    internal static unsafe _jobject* initFieldValidationResult(JNIEnv_* pEnv, System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFieldValidationResult> results) {
+        Galtarix.IKFSLib.Validation.IKFSFieldValidationResult current = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Validation.IKFSFieldValidationResult> enumerator = null;
+        current = null;
+        _jobject* ptr = po(pEnv, gr, gq);
+        enumerator = results.GetEnumerator();
+        try {
+            while (enumerator.MoveNext()) {
+                current = enumerator.Current;
+                _jstring* ptr2 = oi(pEnv, current.ErrorDescription);
+                _jstring* ptr3 = oi(pEnv, current.IndexFieldName);
+                _jstring* ptr4 = oi(pEnv, current.IndexFieldValue);
+                int num;
+                if (current.IsReadOnly) {
+                    num = 1;
+                } else {
+                    num = 0;
+                }
+                byte b = (byte)num;
+                int num2;
+                if (current.IsSelectOnly) {
+                    num2 = 1;
+                } else {
+                    num2 = 0;
+                }
+                byte b2 = (byte)num2;
+                int num3;
+                if (current.IsValid) {
+                    num3 = 1;
+                } else {
+                    num3 = 0;
+                }
+                byte by = (byte)num3;
+                // Validity is passed first, and the final argument is a fixed 0. Possible values
+                // are appended afterwards, one call per entry.
+                _jobject* ptr5 = po(pEnv, eu, et, by, ptr2, b, ptr3, ptr4, b2, 0);
+                System.Collections.Generic.IList<string> possibleIndexFieldValues = current.PossibleIndexFieldValues;
+                for (int i = 0; i < possibleIndexFieldValues.Count; i++) {
+                    _jstring* javaValue = oi(pEnv, possibleIndexFieldValues[i]);
+                    pt(pEnv, ptr5, es, javaValue);
+                }
+                pp(pEnv, ptr, gp, ptr5);
+            }
+        } finally {
+            System.IDisposable disposable = enumerator;
+            if (disposable != null) {
+                disposable.Dispose();
+            }
+        }
+        return ptr;
+    }
+
+    internal static unsafe Galtarix.IKFSLib.Validation.IKFSFormValidationInput initFormValidationInput(JNIEnv_* pEnv, Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager, _jobject* formValidationInput) {
+        _jobjectArray* ptr = (_jobjectArray*)pt(pEnv, formValidationInput, eh);
+        int num = pf(pEnv, (_jarray*)ptr);
+        Galtarix.IKFSLib.Validation.IKFSFormValidationInput kfsFormValidationInput = validationManager.CreateFormValidationInput();
+        for (int i = 0; i < num; i++) {
+            _jobject* ptr2 = pg(pEnv, ptr, i);
+            _jstring* ptr3 = (_jstring*)pt(pEnv, ptr2, ev);
+            _jstring* ptr4 = (_jstring*)pt(pEnv, ptr2, ew);
+            kfsFormValidationInput.AddNewIndexField(JStringToString(pEnv, ptr4), JStringToString(pEnv, ptr3));
+        }
+        return kfsFormValidationInput;
+    }
+
+    internal static unsafe _jobject* initFormValidationResult(JNIEnv_* pEnv, System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFormValidationResult> results) {
+        Galtarix.IKFSLib.Validation.IKFSFormValidationResult current = null;
+        System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Validation.IKFSFormValidationResult> enumerator = null;
+        current = null;
+        System.IDisposable disposable = null;
+        _jobject* ptr = po(pEnv, gr, gq);
+        enumerator = results.GetEnumerator();
+        try {
+            while (enumerator.MoveNext()) {
+                current = enumerator.Current;
+                _jstring* ptr2 = oi(pEnv, current.ErrorDescription);
+                _jstring* ptr3 = oi(pEnv, current.IndexFieldName);
+                int num;
+                if (current.IsValid) {
+                    num = 1;
+                } else {
+                    num = 0;
+                }
+                byte by = (byte)num;
+                _jstring* ptr4 = oi(pEnv, current.IndexFieldValue);
+                // Each form result carries validity, error text, field name and field value, in
+                // that order.
+                _jobject* ptr5 = po(pEnv, eg, ef, by, ptr2, ptr3, ptr4);
+                pp(pEnv, ptr, gp, ptr5);
+            }
+        } finally {
+            disposable = enumerator;
+            if (disposable != null) {
+                disposable.Dispose();
+            }
+        }
+        return ptr;
+    }
+}
