@@ -64,7 +64,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 		{
 			string strCatalogXMLName;
 
-			strCatalogXMLName = strPath + @"\BatchDB\Catalog\BatchCat.xml";
+			strCatalogXMLName = Path.Combine(strPath, "BatchDB", "Catalog", "BatchCat.xml");
 
 			// check signal file
 			if (File.Exists(strSignalFile))
@@ -1602,7 +1602,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				strHexBatchID = "0" + strHexBatchID;
 			}
-			return m_strACPath + @"\PubTypes\" + strHexBatchID + ".pub\\" + strHexBatchID + ".xml";
+			return Path.Combine(m_strACPath, "PubTypes", strHexBatchID + ".pub", strHexBatchID + ".xml");
 		}
 		#endregion
 	}

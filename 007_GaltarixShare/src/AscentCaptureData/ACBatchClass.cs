@@ -777,4 +777,16 @@ namespace Galtarix.Share.AscentCaptureData
         [XmlAttribute]
         public string GaltarixID;
     }    //End class ColorImageCleanupProfile
+
+    public class ReleaseScript
+    {
+        [XmlAttribute]
+        public string Name;
+    }    //End class ReleaseScript
+
+    public class ImageCleanupProfile
+    {
+        [XmlAttribute]
+        public string Name;
+    }    //End class ImageCleanupProfile
 }
