@@ -14,7 +14,8 @@ fi
 if ! dotnet build Galtarix.sln -nologo -v q -clp:ErrorsOnly > build.log 2>&1; then
   cat build.log; echo "0 passed, 1 failed"; exit 1
 fi
-runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
+packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+runner="$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=$(mktemp)
 xvfb-run -a mono "$runner" tests/bin/Debug/Galtarix.Tests.dll -noappdomain -parallel none 2>&1 | tee "$out"
 total=$(sed -n 's/.*Total: \([0-9]*\).*/\1/p' "$out" | tail -1)
