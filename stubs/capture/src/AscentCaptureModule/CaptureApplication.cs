@@ -201,24 +201,31 @@ namespace Galtarix.AscentCaptureModule
         }
     }
 
-    /// <summary>1-based, like the COM collections.</summary>
-    public class BatchClasses
+    /// <summary>A 1-based collection, like the COM collections.</summary>
+    public class CaptureCollection<T>
     {
-        private readonly List<BatchClass> classes;
+        private readonly IList<T> items;
 
-        internal BatchClasses(List<BatchClass> classes)
+        internal CaptureCollection(IList<T> items)
         {
-            this.classes = classes;
+            this.items = items;
         }
 
         public int Count
         {
-            get { return classes.Count; }
+            get { return items.Count; }
         }
 
-        public BatchClass this[int index]
+        public T this[int index]
         {
-            get { return classes[index - 1]; }
+            get { return items[index - 1]; }
+        }
+    }
+
+    public class BatchClasses : CaptureCollection<BatchClass>
+    {
+        internal BatchClasses(IList<BatchClass> classes) : base(classes)
+        {
         }
     }
 
@@ -238,24 +245,10 @@ namespace Galtarix.AscentCaptureModule
         internal BatchClassSetup Setup { get; private set; }
     }
 
-    /// <summary>1-based, like the COM collections.</summary>
-    public class BatchFields
+    public class BatchFields : CaptureCollection<BatchField>
     {
-        private readonly List<BatchField> fields;
-
-        internal BatchFields(List<BatchField> fields)
+        internal BatchFields(IList<BatchField> fields) : base(fields)
         {
-            this.fields = fields;
-        }
-
-        public int Count
-        {
-            get { return fields.Count; }
-        }
-
-        public BatchField this[int index]
-        {
-            get { return fields[index - 1]; }
         }
     }
 
@@ -309,45 +302,17 @@ namespace Galtarix.AscentCaptureModule
         internal DocumentClass DocumentClass { get; private set; }
     }
 
-    /// <summary>1-based, like the COM collections.</summary>
-    public class Documents
+    public class Documents : CaptureCollection<Document>
     {
-        private readonly List<CaptureDocument> documents;
-
-        internal Documents(List<CaptureDocument> documents)
+        internal Documents(IList<Document> documents) : base(documents)
         {
-            this.documents = documents;
-        }
-
-        public int Count
-        {
-            get { return documents.Count; }
-        }
-
-        public Document this[int index]
-        {
-            get { return documents[index - 1]; }
         }
     }
 
-    /// <summary>1-based, like the COM collections.</summary>
-    public class Pages
+    public class Pages : CaptureCollection<Page>
     {
-        private readonly List<Page> pages;
-
-        internal Pages(List<Page> pages)
+        internal Pages(IList<Page> pages) : base(pages)
         {
-            this.pages = pages;
-        }
-
-        public int Count
-        {
-            get { return pages.Count; }
-        }
-
-        public Page this[int index]
-        {
-            get { return pages[index - 1]; }
         }
     }
 

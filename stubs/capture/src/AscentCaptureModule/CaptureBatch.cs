@@ -113,7 +113,7 @@ namespace Galtarix.AscentCaptureModule
         public string ClassName => batchClass.Name;
         public DateTime CreateTime => createTime;
         public int DocumentCount => documents.Count;
-        public Documents Documents => new Documents(documents);
+        public Documents Documents => new Documents(documents.ConvertAll<Document>(document => document));
         public int ExternalID => externalID;
         public FormTypes FormTypes => new FormTypes(formTypes);
         public int LoosePageCount => loosePages.Count;

@@ -41,9 +41,9 @@ namespace Galtarix.AscentCapture.Scripting
         }
     }
 
-    public class PreDocumentEventArgs : EventArgs
+    public class DocumentEventArgs : EventArgs
     {
-        internal PreDocumentEventArgs(Document document, bool saveData)
+        internal DocumentEventArgs(Document document, bool saveData)
         {
             Document = document;
             SaveData = saveData;
@@ -52,22 +52,23 @@ namespace Galtarix.AscentCapture.Scripting
         public Document Document { get; private set; }
 
         public bool SaveData { get; private set; }
+    }
+
+    public class PreDocumentEventArgs : DocumentEventArgs
+    {
+        internal PreDocumentEventArgs(Document document, bool saveData) : base(document, saveData)
+        {
+        }
 
         /// <summary>Set by a script to skip the post-processing of the document.</summary>
         public bool SkipPostProcessing { get; set; }
     }
 
-    public class PostDocumentEventArgs : EventArgs
+    public class PostDocumentEventArgs : DocumentEventArgs
     {
-        internal PostDocumentEventArgs(Document document, bool saveData)
+        internal PostDocumentEventArgs(Document document, bool saveData) : base(document, saveData)
         {
-            Document = document;
-            SaveData = saveData;
         }
-
-        public Document Document { get; private set; }
-
-        public bool SaveData { get; private set; }
     }
 
     public class PostFieldEventArgs : EventArgs
