@@ -89,6 +89,11 @@ namespace Galtarix.IKFSLib
             }
             foreach (StackFrame frame in frames)
             {
+                // Mono gives frames without a method (native or runtime frames); they are skipped.
+                if (frame.GetMethod() == null)
+                {
+                    continue;
+                }
                 var type = "";
                 Type declaringType = frame.GetMethod().DeclaringType;
                 if (declaringType != null)

@@ -170,7 +170,7 @@ namespace Galtarix.VelmeNix.FormTypes
 
         public IKFSIndexField CreateKFSIndexField(string name, string value, bool isBatchField)
         {
-            KFSIndexFieldLocation location = isBatchField ? KFSIndexFieldLocation.BatchField : KFSIndexFieldLocation.DocumentField;
+            KFSIndexFieldLocation location = isBatchField ? KFSIndexFieldLocation.Batch : KFSIndexFieldLocation.Document;
             return new KFSIndexField(name, value, location);
         }
 
@@ -232,11 +232,11 @@ namespace Galtarix.VelmeNix.FormTypes
             string lookupTypeString = GetLookupTypeString(fieldType);
             if (string.Equals(lookupTypeString, FormTypeManager.LookupTypeEmailValue))
             {
-                return FieldLookupType.Email;
+                return FieldLookupType.EmailAddress;
             }
             else if (string.Equals(lookupTypeString, FormTypeManager.LookupTypeFaxValue))
             {
-                return FieldLookupType.Fax;
+                return FieldLookupType.FaxNumber;
             }
             return FieldLookupType.None;
         }
@@ -332,7 +332,7 @@ namespace Galtarix.VelmeNix.FormTypes
                             kfsFieldTypes.TryGetValue(field.FieldTypeName, out fieldType);
                             // Batch fields take their default from DefaultValMacro, while document
                             // fields use DefaultValue.
-                            var kfsIndexField = new KFSIndexField(field.Name, field.DefaultValMacro, required, hidden, fieldType, KFSIndexFieldLocation.BatchField);
+                            var kfsIndexField = new KFSIndexField(field.Name, field.DefaultValMacro, required, hidden, fieldType, KFSIndexFieldLocation.Batch);
                             // The label is only set when the metadata has a non-empty one.
                             // Otherwise KFSIndexField keeps its own default.
                             if (!string.IsNullOrEmpty(field.DisplayLabel))
@@ -358,7 +358,7 @@ namespace Galtarix.VelmeNix.FormTypes
                             string fieldTypeName = field.FieldTypeName;
                             IKFSFieldType fieldType;
                             kfsFieldTypes.TryGetValue(fieldTypeName, out fieldType);
-                            var kfsIndexField = new KFSIndexField(field.Name, field.DefaultValue, required, hidden, fieldType, KFSIndexFieldLocation.DocumentField);
+                            var kfsIndexField = new KFSIndexField(field.Name, field.DefaultValue, required, hidden, fieldType, KFSIndexFieldLocation.Document);
                             if (!string.IsNullOrEmpty(field.DisplayLabel))
                             {
                                 kfsIndexField.DisplayLabel = field.DisplayLabel;
@@ -436,8 +436,8 @@ namespace Galtarix.VelmeNix.FormTypes
             string batchClassProfileID = batchClassProfileIDInt.ToString("X8");
             // The source folder is <ServerPath>\PubTypes\<batch class ID hex>.pub\Scripts\<script
             // ID hex>.
-            string serverPubTypeInstallPath = AscentInfo.ServerPath + "\\PubTypes\\";
-            serverPubTypeInstallPath = Path.Combine(serverPubTypeInstallPath, batchClassProfileID + ".pub\\");
+            string serverPubTypeInstallPath = Path.Combine(AscentInfo.ServerPath, "PubTypes");
+            serverPubTypeInstallPath = Path.Combine(serverPubTypeInstallPath, batchClassProfileID + ".pub");
             serverPubTypeInstallPath = Path.Combine(serverPubTypeInstallPath, "Scripts");
             serverPubTypeInstallPath = Path.Combine(serverPubTypeInstallPath, scriptProfileID);
 

@@ -9,6 +9,9 @@ namespace Galtarix.VelmeNix.Release
     using global::Galtarix.VelmeNix.Logger;
     using global::Galtarix.VelmeNix.Security;
 
+    // The capture metadata is encrypted with the shared tools' Encrypt class.
+    using CaptureMetadataEncrypt = global::Galtarix.Share.Tools.Encrypt;
+
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -274,7 +277,7 @@ namespace Galtarix.VelmeNix.Release
                 }
                 catch (COMException e)
                 {
-                    if (e.ErrorCode == -2146826156 && i < retryCount - 1)
+                    if (e.ErrorCode == -2146826156 && i < retryCount)
                     {
                         // Retry
                         continue;
@@ -345,7 +348,7 @@ namespace Galtarix.VelmeNix.Release
             foreach (KFSIndexField indexField in this.kfsFormType.IndexFields)
             {
                 Logger.DebugFormat("Processing batch field [{0}]", indexField);
-                if (indexField.FieldLocation == KFSIndexFieldLocation.BatchLevel)
+                if (indexField.FieldLocation == KFSIndexFieldLocation.Batch)
                 {
                     this.ProcessBatchIndexField(indexField);
                 }
@@ -361,7 +364,7 @@ namespace Galtarix.VelmeNix.Release
                 foreach (KFSIndexField indexField in this.kfsFormType.IndexFields)
                 {
                     Logger.DebugFormat("Processing index field [{0}]", indexField);
-                    if (indexField.FieldLocation == KFSIndexFieldLocation.DocumentLevel)
+                    if (indexField.FieldLocation == KFSIndexFieldLocation.Document)
                     {
                         this.ProcessDocumentIndexField(indexField);
                     }
@@ -491,7 +494,11 @@ namespace Galtarix.VelmeNix.Release
         {
             if (comObject != null)
             {
-                Marshal.FinalReleaseComObject(comObject);
+                // Only COM objects hold a runtime callable wrapper to release.
+                if (Marshal.IsComObject(comObject))
+                {
+                    Marshal.FinalReleaseComObject(comObject);
+                }
                 comObject = default(T);
             }
         }

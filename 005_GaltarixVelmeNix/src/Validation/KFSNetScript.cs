@@ -166,10 +166,10 @@ namespace Galtarix.VelmeNix.Validation
             Assembly oAssembly = null;
             string stAbsolutePath = strAssembly;
             Evidence evidence = new Evidence();
-            // The assembly is loaded with local-computer zone evidence regardless of where the
-            // path points.
+            // The zone evidence is built but not passed: .NET 4 ignores load evidence, and Mono
+            // does not implement LoadFile with evidence.
             evidence.AddHost(new Zone(System.Security.SecurityZone.MyComputer));
-            oAssembly = Assembly.LoadFile(stAbsolutePath, evidence);
+            oAssembly = Assembly.LoadFile(stAbsolutePath);
             return oAssembly;
         }
 

@@ -176,6 +176,8 @@ namespace Galtarix.VelmeNix.Validation
             catch (Exception ex)
             {
                 logger.Error(ex.Message);
+                // The failing field is reported even though the script stopped before it was marked.
+                MarkIndexFieldDirty(netscriptInstance, indexFieldName, true);
                 validationResult = GenerateFieldValidationResults(false, indexFieldName, ValidationMessages.UnhandledExceptionField, netscriptInstance);
             }
             return validationResult;
@@ -270,7 +272,7 @@ namespace Galtarix.VelmeNix.Validation
                         fieldResult.ErrorDescription = "";
                     }
                     fieldResult.IndexFieldName = indexField.Name;
-                    fieldResult.IndexFieldValue = indexField.Value;
+                    fieldResult.IndexFieldValue = indexField.get_Value();
                     fieldResult.IsReadOnly = indexField.ReadOnly;
                     fieldResult.IsSelectOnly = indexField.SelectOnly;
                     fieldResult.PossibleIndexFieldValues=indexField.SuggestedValuesList;
@@ -297,7 +299,7 @@ namespace Galtarix.VelmeNix.Validation
                     indexField.ValidationMessage,
                     indexField.Valid,
                     indexField.Name,
-                    indexField.Value);
+                    indexField.get_Value());
                 
                 //IndexField is invalid.
                 if (fieldName.Equals(fieldResult.IndexFieldName))
@@ -327,7 +329,7 @@ namespace Galtarix.VelmeNix.Validation
             foreach (KFSValidation.KFSIndexField indexField in fieldList)
             {
                 KFSFieldValidationInfo fieldResult = new KFSFieldValidationInfo(indexField.Name,
-                    indexField.Value, indexField.ReadOnly, indexField.Validate, indexField.SelectOnly);
+                    indexField.get_Value(), indexField.ReadOnly, indexField.Validate, indexField.SelectOnly);
                 foreach (string value in indexField.SuggestedValuesList)
                 {
                     fieldResult.AddSuggestedValue(value);
@@ -335,6 +337,27 @@ namespace Galtarix.VelmeNix.Validation
                 result.Add(fieldResult);
             }
             return result;
+        }
+
+        // copies the client's values into the script document's fields of the same name (other
+        // names are ignored), then clears every dirty flag, so a round's results hold only the
+        // changes the script makes in that round.
+        private void SynchIndexFields(List<IKFSIndexField> indexFields, KFSNetScript netscriptInstance)
+        {
+            KFSIndexFields scriptFields = (KFSIndexFields)netscriptInstance.GetDocument().IndexFields;
+            foreach (IKFSIndexField indexField in indexFields)
+            {
+                KFSValidation.KFSIndexField scriptField = (KFSValidation.KFSIndexField)scriptFields[indexField.Name];
+                if (scriptField != null)
+                {
+                    string value = indexField.Value;
+                    scriptField.set_Value(ref value);
+                }
+            }
+            foreach (KFSValidation.KFSIndexField scriptField in scriptFields.GetKFSIndexFieldList())
+            {
+                scriptField.IsDirty = false;
+            }
         }
 
         private void MarkIndexFieldDirty(KFSNetScript netscriptInstance, string name, bool isDirty)
