@@ -5,6 +5,7 @@ namespace Galtarix.VelmeNix.Release
     using global::Galtarix.VelmeNix.FormTypes;
 
     using System;
+    using System.Collections.Generic;
 
     /// <summary>
     /// Writes the release input into the capture batch: the batch field values, the document made
@@ -15,36 +16,31 @@ namespace Galtarix.VelmeNix.Release
     {
         private void ProcessBatchIndexField(KFSIndexField indexField)
         {
-            if (this.IsIndexFieldNullOrEmpty(indexField))
+            if (!this.IsIndexFieldNullOrEmpty(indexField))
             {
-                return;
+                this.FindCaptureField(this.batchFieldMap, indexField).Value = indexField.Value;
+                this.requiredBatchFields.Remove(indexField.Name);
             }
-
-            BatchField batchField;
-            if (!this.batchFieldMap.TryGetValue(indexField.Name, out batchField))
-            {
-                throw new KFSReleaseException(string.Format(ReleaseMessages.UnknownIndexField, indexField.Name, this.kfsFormType.FormTypeName, this.kfsFormType.BatchClassName), true);
-            }
-
-            batchField.Value = indexField.Value;
-            this.requiredBatchFields.Remove(indexField.Name);
         }
 
         private void ProcessDocumentIndexField(KFSIndexField indexField)
         {
-            if (this.IsIndexFieldNullOrEmpty(indexField))
+            if (!this.IsIndexFieldNullOrEmpty(indexField))
             {
-                return;
+                string value = indexField.Value;
+                this.FindCaptureField(this.indexFieldMap, indexField).set_Value(ref value);
             }
+        }
 
-            IndexField captureField;
-            if (!this.indexFieldMap.TryGetValue(indexField.Name, out captureField))
+        private T FindCaptureField<T>(IDictionary<string, T> captureFields, KFSIndexField indexField)
+        {
+            T captureField;
+            if (!captureFields.TryGetValue(indexField.Name, out captureField))
             {
                 throw new KFSReleaseException(string.Format(ReleaseMessages.UnknownIndexField, indexField.Name, this.kfsFormType.FormTypeName, this.kfsFormType.BatchClassName), true);
             }
 
-            string value = indexField.Value;
-            captureField.set_Value(ref value);
+            return captureField;
         }
 
         /// <summary>
