@@ -49,6 +49,11 @@ namespace Galtarix.Tests.Server
 
             input.IndexFields[0].Value = "912345";
             Assert.Equal(new[] { "InvoiceNo=912345 True ", "Dept=AR True " }, Results(Validation.ValidateField(input, Script, "field")));
+
+            // A failure outside the script's own errors is still reported on the field.
+            IKFSFieldValidationInput noValues = Validation.CreateFieldValidationInput();
+            noValues.CurrentIndexFieldName = "InvoiceNo";
+            Assert.Equal(new[] { "InvoiceNo=912345 False The validation script failed while validating this field." }, Results(Validation.ValidateField(noValues, Script, "field")));
         }
 
         [Fact]
