@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using Galtarix.ASBU.Configuration;
 using Galtarix.IKFSLib;
 using Galtarix.VelmeNix;
 
@@ -8,7 +5,7 @@ namespace Galtarix.Tests.Server
 {
     /// <summary>
     /// The server library as KFSInterfaceManager hands it out, over the capture stand-in's sample
-    /// install (stubs/capture/bin/CaptureSample, built with the solution) and a fresh local folder.
+    /// install (CaptureSample).
     /// </summary>
     internal static class ServerSample
     {
@@ -16,11 +13,7 @@ namespace Galtarix.Tests.Server
 
         static ServerSample()
         {
-            string bin = Path.GetDirectoryName(typeof(ServerSample).Assembly.Location);
-            Environment.SetEnvironmentVariable(AscentInfo.ServerPathVariable,
-                Path.GetFullPath(Path.Combine(bin, "..", "..", "..", "stubs", "capture", "bin", "CaptureSample")));
-            Environment.SetEnvironmentVariable(AscentInfo.LocalPathVariable,
-                Path.Combine(Path.GetTempPath(), "galtarix-server-" + Guid.NewGuid().ToString("N")));
+            CaptureSample.Use();
             Kfs = new KFSInterfaceManager().KFSInterface;
         }
     }

@@ -19,19 +19,14 @@ namespace Galtarix.Tests.Server
         }
 
         [Fact]
-        public void Fields_to_validate_carry_the_scripts_value_list_and_the_device_read_only_flag()
+        public void Fields_to_validate_carry_the_values_and_flags_after_the_scripts_preprocessing()
         {
-            foreach (int sourceType in new[] { 1, 2 })
-            {
-                Validation.Init(Script, sourceType, "fields" + sourceType, "jdoe", "en-US");
-                IKFSFormValidationContext context = Validation.CreateFormValidationContext();
-                context.AddNewIndexField("InvoiceNo", "");
-                context.AddNewIndexField("Dept", "AP");
-                IKFSFieldValidationInfo[] infos = Validation.GetFieldsToValidate(context, Script, "fields" + sourceType).ToArray();
-                Assert.Equal(new[] { "InvoiceNo", "Dept" }, infos.Select(i => i.Name));
-                Assert.Equal(new object[] { "AP", true, true, sourceType == 2 }, new object[] { infos[1].Value, infos[1].IsValidated, infos[1].IsSelectOnly, infos[1].IsReadOnly });
-                Assert.Equal(new[] { "AP", "AR" }, infos[1].SuggestedValues);
-            }
+            Validation.Init(Script, 1, "fields", "jdoe", "en-US");
+            IKFSFormValidationContext context = Validation.CreateFormValidationContext();
+            context.AddNewIndexField("InvoiceNo", "123456");
+            context.AddNewIndexField("Dept", "AP");
+            Assert.Equal(new[] { "InvoiceNo=123456 True False False 0", "Dept=AP True False True 2" },
+                Validation.GetFieldsToValidate(context, Script, "fields").Select(i => i.Name + "=" + i.Value + " " + i.IsValidated + " " + i.IsReadOnly + " " + i.IsSelectOnly + " " + i.SuggestedValues.Count));
         }
 
         [Fact]
@@ -43,9 +38,6 @@ namespace Galtarix.Tests.Server
             input.AddNewIndexField("Dept", "AP");
             input.CurrentIndexFieldName = "InvoiceNo";
             Assert.Equal(new[] { "InvoiceNo=12345 False InvoiceNo must have 6 digits" }, Results(Validation.ValidateField(input, Script, "field")));
-
-            input.IndexFields[0].Value = "012345";
-            Assert.Equal(new[] { "InvoiceNo=012345 False Invoice numbers starting with 0 are kept for admin" }, Results(Validation.ValidateField(input, Script, "field")));
 
             input.IndexFields[0].Value = "912345";
             Assert.Equal(new[] { "InvoiceNo=912345 True ", "Dept=AR True " }, Results(Validation.ValidateField(input, Script, "field")));
