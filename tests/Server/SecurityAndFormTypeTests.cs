@@ -1,8 +1,10 @@
+using System;
 using System.IO;
 using System.Linq;
 using Galtarix.ASBU.Configuration;
 using Galtarix.IKFSLib.FormTypes;
 using Galtarix.IKFSLib.Security;
+using Galtarix.VelmeNix;
 using Xunit;
 
 namespace Galtarix.Tests.Server
@@ -87,6 +89,23 @@ namespace Galtarix.Tests.Server
         {
             string catalog = Path.Combine(AscentInfo.ServerPath, "BatchDB", "Catalog", "BatchCat.xml");
             Assert.Equal(File.GetLastWriteTime(catalog).Ticks, FormTypes.GetBatchCatXmlLastUpdateTime());
+        }
+
+        [Fact]
+        public void While_the_catalog_is_being_rewritten_the_last_loaded_data_is_served()
+        {
+            Assert.Equal(2, FormTypes.RetrieveAllFormTypes().Count);
+            string signalFile = Path.Combine(AscentInfo.LocalPath, "BatchCat.sig");
+            File.WriteAllText(signalFile, "");
+            Environment.SetEnvironmentVariable(MetadataManager.SignalFileVariable, signalFile);
+            try
+            {
+                Assert.Equal(2, FormTypes.RetrieveAllFormTypes().Count);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable(MetadataManager.SignalFileVariable, null);
+            }
         }
 
         [Fact]
