@@ -16,7 +16,7 @@ using Galtarix.DES.Input.Common.Messaging.Protocol;
 using Galtarix.DES.Input.Common.Model.Shortcut;
 using Galtarix.DES.Input.Common.Model;
 using Galtarix.DES.Input.Common.Messaging;
-using Galtarix.DES.Input.Common.Model.Event;
+using Shortcut = Galtarix.DES.Input.Common.Model.Shortcut.Shortcut;
 using Galtarix.DES.Input.Common.Messaging.WebServices;
 using Galtarix.DES.Input.Common.Util;
 

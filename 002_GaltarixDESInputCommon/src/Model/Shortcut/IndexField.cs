@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Galtarix.DES.Input.Common.Util;
-using Galtarix.Initiate.Resources.Updater;
 using log4net;
 
 namespace Galtarix.DES.Input.Common.Model.Shortcut

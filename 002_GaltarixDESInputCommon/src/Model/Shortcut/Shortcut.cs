@@ -4,7 +4,6 @@ using System.Text;
 
 namespace Galtarix.DES.Input.Common.Model.Shortcut
 {
-	using IndexField = Galtarix.DES.Input.Common.Model.IndexField;
 	using Utils = Galtarix.DES.Input.Common.Util.Utils;
 
 
