@@ -928,7 +928,7 @@ namespace Galtarix.DES.Input.Common
       QueueBaseDir = new DirectoryInfo(Common.Properties.Settings.Default.QueueBaseDir);
       logger.Debug("queueBaseDir = " + queueBaseDir);
 	  
-      FileInfo fileDevSettings = new FileInfo(baseDir + "\\" + DeviceSettingsFile);
+      FileInfo fileDevSettings = new FileInfo(Path.Combine(baseDir, DeviceSettingsFile));
 
       // Shutdown is hooked to Windows Forms application exit, so the queue is stopped when the
       // message loop ends.
@@ -957,8 +957,8 @@ namespace Galtarix.DES.Input.Common
         {
           
           // The queue lives in a "req_queue" subfolder. With the default base "." this is
-          // ".\\req_queue".
-          DirectoryInfo queueDir = new DirectoryInfo(QueueBaseDir.FullName + "\\req_queue");
+          // "./req_queue".
+          DirectoryInfo queueDir = new DirectoryInfo(Path.Combine(QueueBaseDir.FullName, "req_queue"));
           logger.Debug("QueueBaseDir = " + QueueBaseDir + " : queueDir = " + queueDir.FullName);
           // OVERRIDE Add so that LicensedIpAddress can be set in all new requests
           FileRequestQueue requestQueue = new ModifiedFileRequestQueue(this, queueDir);

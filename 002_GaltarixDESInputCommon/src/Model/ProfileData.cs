@@ -52,8 +52,8 @@ namespace Galtarix.DES.Input.Common.Model
         private string deviceId;
 
         /// <summary>
-        /// These fields are saved to disk. RetrievePersistedData restores only the shortcuts, the
-        /// profile id, the profile timestamp and the no-profile flag.
+        /// These fields are saved to disk. RetrievePersistedData restores the shortcuts, the
+        /// profile id, the profile timestamp, the no-profile flag and the coversheet and send-to flags.
         /// </summary>
         private GlobalShortcut[] shortcuts;
         private string currentProfileId;
@@ -123,8 +123,7 @@ namespace Galtarix.DES.Input.Common.Model
             {
                 // The directory is created on demand. If creation fails, only an error is logged,
                 // and the path is still returned so the caller's file operation fails instead.
-                DirectoryInfo profileDir = new DirectoryInfo(ApplicationResources.Instance.BaseDir.FullName
-                                                             + "\\" + ProfileFolder);
+                DirectoryInfo profileDir = new DirectoryInfo(Path.Combine(ApplicationResources.Instance.BaseDir.FullName, ProfileFolder));
                 if (!profileDir.Exists)
                 {
                     try
@@ -137,7 +136,7 @@ namespace Galtarix.DES.Input.Common.Model
                     }
                 }
 
-                string result = profileDir.FullName + "\\" + ProfileFileName;
+                string result = Path.Combine(profileDir.FullName, ProfileFileName);
                 return result;
             }
         }
@@ -475,8 +474,9 @@ namespace Galtarix.DES.Input.Common.Model
                     currentProfileTimestamp = profileData.currentProfileTimestamp;
                     currentProfileId = profileData.currentProfileId;
                     shortcuts = profileData.shortcuts;
-                    // The coversheet and send-to flags are not restored here, so they stay false
-                    // until the server sends a profile.
+                    hasCoversheet = profileData.hasCoversheet;
+                    hasSendToMe = profileData.hasSendToMe;
+                    hasSendToInbox = profileData.hasSendToInbox;
                     noProfileAssigned = profileData.NoProfileAssigned;
                 }
             }

@@ -74,9 +74,10 @@ namespace Galtarix.DES.Input.Common.Model
         /// </summary>
         public UserData()
         {
-            // The constructor does not fetch users or start the timer, so the list is empty until
-            // GetAllUsers runs.
+            // The user list is fetched now and refreshed by the timer.
             ResetCachedValues();
+            GetAllUsers();
+            StartTimer();
         }
 
         public void Reset()
@@ -84,6 +85,7 @@ namespace Galtarix.DES.Input.Common.Model
             logger.Debug("Reset");
 
             ResetCachedValues();
+            GetAllUsers();
 
             logger.Debug("Reset done");
         }
@@ -91,8 +93,6 @@ namespace Galtarix.DES.Input.Common.Model
         public void StopTimer()
         {
             logger.Debug("StopTimer");
-            // This throws NullReferenceException if StartTimer has not run, because userTimer is
-            // only assigned there.
             userTimer.Stop();
         }
 
@@ -339,6 +339,7 @@ namespace Galtarix.DES.Input.Common.Model
 
         private void OnTimedEvent(object source, ElapsedEventArgs e)
         {
+            GetAllUsers();
         }
 
         public string DeviceId
@@ -516,6 +517,7 @@ namespace Galtarix.DES.Input.Common.Model
                 {
                     // Prepare the message
                     MfpUserLogoutRequest request = new MfpUserLogoutRequest();
+                    request.UserName = ApplicationResources.Instance.CurrentlyLoggedInUserName;
                     ApplicationResources.Instance.RequestQueue.Add(request);
                 }
             }

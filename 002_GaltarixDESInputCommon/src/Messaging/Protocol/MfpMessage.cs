@@ -47,7 +47,7 @@ namespace Galtarix.DES.Input.Common.Messaging.Protocol
 			{
 				foreach (FileInfo dataf in dataFile)
 				{
-					String destFilename = dataDir.FullName + "\\" + msgFile.Name + "_" + dataf.Name;
+					String destFilename = Path.Combine(dataDir.FullName, msgFile.Name + "_" + dataf.Name);
 					if (File.Exists(destFilename)) 
 					{
 						logger.Error("Found existing identical file in data directory: " + destFilename);

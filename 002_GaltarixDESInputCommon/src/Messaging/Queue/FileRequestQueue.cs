@@ -89,10 +89,8 @@ namespace Galtarix.DES.Input.Common.Messaging.Queue
 					throw new RequestQueueException("Could not create dir = " + baseDir.FullName, x);
 				}
 			}
-			// Paths are built with a literal backslash, so this layout assumes Windows path
-			// separators.
-			queueDir = new DirectoryInfo(baseDir.FullName + "\\queue");
-			dataDir = new DirectoryInfo(baseDir.FullName + "\\data");
+			queueDir = new DirectoryInfo(Path.Combine(baseDir.FullName, "queue"));
+			dataDir = new DirectoryInfo(Path.Combine(baseDir.FullName, "data"));
 			if (!Directory.Exists(queueDir.FullName))
 			{
 				try
@@ -240,7 +238,7 @@ namespace Galtarix.DES.Input.Common.Messaging.Queue
 			{
 				logger.Debug("BEGIN writeRequest[" + (request is MfpSubmitRequest ? Convert.ToString(((MfpSubmitRequest) request).PartNumber) : "") + ", " + request.MessageId + "] : " + request + " to file " + filename);
 			}
-			FileInfo requestFile = new FileInfo(queueDir.FullName + "\\" + filename);
+			FileInfo requestFile = new FileInfo(Path.Combine(queueDir.FullName, filename));
 			if (logger.IsDebugEnabled)
 			{
 				logger.Debug("request stored in " + requestFile.FullName);
@@ -396,7 +394,7 @@ namespace Galtarix.DES.Input.Common.Messaging.Queue
 									Object nextFile = enclosingInstance.queue[0];
 									enclosingInstance.queue.RemoveAt(0);
 									String mfpRequestFileName = (String) nextFile;
-									requestFile = new FileInfo(enclosingInstance.queueDir.FullName + "\\" + mfpRequestFileName);
+									requestFile = new FileInfo(Path.Combine(enclosingInstance.queueDir.FullName, mfpRequestFileName));
 									if (!File.Exists(requestFile.FullName))
 									{
 										logger.Error("Request file " + requestFile.FullName + " does not exist");

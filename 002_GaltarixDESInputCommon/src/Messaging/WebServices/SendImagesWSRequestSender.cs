@@ -163,6 +163,8 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices
 						index++;
 					}
 				}
+				// The array is cut to the fields filled, so it holds no trailing null slots.
+				Array.Resize(ref indexFields, index);
 
 			}
 

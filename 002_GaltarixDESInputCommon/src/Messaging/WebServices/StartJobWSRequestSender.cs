@@ -39,12 +39,12 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices
         }
 
         /// <summary>
-        /// Copies only the result code, retry flag and error message; other response fields keep
-        /// their defaults.
+        /// Copies the result code, retry flag, error message and job id.
         /// </summary>
         private MfpServerResponse GetResponse(WscStartJobResponse startJobResponse)
         {
-            MfpServerResponse response = new MfpServerResponse();
+            MfpStartScanJobResponse response = new MfpStartScanJobResponse();
+            response.JobId = startJobResponse.jobId;
             response.ResultCode = startJobResponse.resultCode;
             response.RetryOk = startJobResponse.retryOk;
             response.ErrorMessage = startJobResponse.errorMessage;

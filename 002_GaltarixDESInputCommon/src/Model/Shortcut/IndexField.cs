@@ -980,10 +980,11 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut
                     // Dates are read with the UI culture, so the same text can give a different
                     // day and month order on machines with different settings.
                     dt = DateTime.Parse(str, ci);
-                    // The parsed date is printed as a short date and parsed again to strip the
-                    // time. If the two differ, the input carried a time of day and is rejected.
-                    // For example "1/2/2020 10:30" gives a different value than "1/2/2020".
-                    dateWithoutTime = DateTime.Parse(dt.ToShortDateString());
+                    // The parsed date is printed as a short date and parsed again, in the same
+                    // culture, to strip the time. If the two differ, the input carried a time of
+                    // day and is rejected. For example "1/2/2020 10:30" gives a different value
+                    // than "1/2/2020".
+                    dateWithoutTime = DateTime.Parse(dt.ToString("d", ci), ci);
                     if (dt.Equals(dateWithoutTime))
                     {
                         obj = dt;
