@@ -1,0 +1,428 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Galtarix.DES.Input.Common;
+using Galtarix.DES.Input.Common.Messaging;
+using Galtarix.DES.Input.Common.Messaging.Protocol;
+using Galtarix.DES.Input.Common.Messaging.Queue;
+using Galtarix.DES.Input.Common.Model;
+using Galtarix.DES.Input.Common.Model.Shortcut;
+using Galtarix.DES.Input.Common.Scan;
+using Galtarix.DES.Input.Common.Scan.Controller;
+using Galtarix.DES.Input.Common.Util;
+using Galtarix.Stubs.DesServer;
+using Xunit;
+using Settings = Galtarix.DES.Input.Common.Properties.Settings;
+using Shortcut = Galtarix.DES.Input.Common.Model.Shortcut.Shortcut;
+
+namespace Galtarix.Tests.Client
+{
+	/// <summary>
+	/// Starts the DES server stand-in on 127.0.0.1 and a free port with a copy of its data file, and
+	/// starts the client library against it as the plug-in does.
+	/// </summary>
+	public sealed class DesFixture : IDisposable
+	{
+		public readonly string Dir = Path.Combine(Path.GetTempPath(), "galtarix-client-" + Guid.NewGuid().ToString("N"));
+		public readonly string DataFile;
+		public readonly int Port;
+		public DesServer Server;
+
+		public DesFixture()
+		{
+			Directory.CreateDirectory(Dir);
+			DataFile = Path.Combine(Dir, "desserver-data.xml");
+			File.Copy(Path.Combine(Path.GetDirectoryName(typeof(DesServer).Assembly.Location), "desserver-data.xml"), DataFile);
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Port = ((IPEndPoint) probe.LocalEndpoint).Port;
+			probe.Stop();
+			StartServer();
+			Settings s = Settings.Default;
+			s.DesServerHost = "127.0.0.1";
+			s.DesServerPort = Port;
+			s.DesServerProtocol = 0;
+			s.DesServerCommTimeoutSecs = 5;
+			s.MessageRetryIntervalSecs = 1;
+			s.ProfileRefreshIntervalSecs = 3600;
+			s.UserListRefreshIntervalSecs = 3600;
+			s.BaseDir = s.QueueBaseDir = Dir;
+			ApplicationResources.Instance.DeviceId = "00-11-22-33-44-55";
+			string cwd = Environment.CurrentDirectory;
+			Environment.CurrentDirectory = Dir;
+			ApplicationResources.Instance.Startup();
+			Environment.CurrentDirectory = cwd;
+		}
+
+		public void StartServer()
+		{
+			DesServer old = Server;
+			Server = new DesServer(DataFile, Path.Combine(Dir, "store"));
+			if (old != null)
+			{
+				Server.LoggedOut.AddRange(old.LoggedOut);
+			}
+			Server.Start(Port);
+		}
+
+		/// <summary>Waits up to 15 s until the condition holds on the server's records.</summary>
+		public void WaitFor(Func<DesServer, bool> condition)
+		{
+			Func<bool> check = () => { lock (Server.Sync) { return condition(Server); } };
+			for (int i = 0; i < 150 && !check(); i++)
+			{
+				Thread.Sleep(100);
+			}
+			Assert.True(check());
+		}
+
+		public void Dispose()
+		{
+			ApplicationResources.Instance.Shutdown();
+			Server.Stop();
+			Directory.Delete(Dir, true);
+		}
+	}
+
+	/// <summary>A device scan job as the host drives it: pages appear on Scan and are handed over, then deleted, on Done or Cancel.</summary>
+	internal class HostScanJob : UserScanJob
+	{
+		private readonly UserScanJobInfo info = new UserScanJobInfo();
+		private readonly List<string> files = new List<string>();
+		private readonly string dir;
+
+		public HostScanJob(ScanJobEventHandler handler, string dir) : base(handler)
+		{
+			this.dir = dir;
+		}
+
+		public override UserScanJobInfo UserScanJobInfo
+		{
+			get { return (UserScanJobInfo) info.Clone(); }
+		}
+
+		public override void Scan()
+		{
+			ScanJobEventHandler.ScanStarted();
+			NotifyStateChange(UserScanJobInterface.SCANNING, "", info);
+			for (int i = 0; i < 2; i++)
+			{
+				string file = Path.Combine(dir, Guid.NewGuid().ToString("N") + (i == 0 ? ".tiff" : ".jpeg"));
+				File.WriteAllBytes(file, new byte[] { 0x49, 0x49, 0x2A, (byte) i, 7, 8, 9 });
+				files.Add(file);
+				NotifyStateChange(UserScanJobInterface.SCAN_FILE, "", info);
+			}
+		}
+
+		public override void Done()
+		{
+			NotifyStateChange(UserScanJobInterface.USER_ACTION, "", info);
+			HandOver();
+			ScanJobEventHandler.ScanCompleted();
+		}
+
+		public override void Cancel()
+		{
+			NotifyStateChange(UserScanJobInterface.SCAN_CANCELLED, "", info);
+			HandOver();
+			ScanJobEventHandler.ScanCancelled();
+		}
+
+		public override void Stop()
+		{
+		}
+
+		private void HandOver()
+		{
+			foreach (string file in files)
+			{
+				ScanJobEventHandler.PageScanned(new FileInfo(file));
+				File.Delete(file);
+			}
+		}
+	}
+
+	internal class HostScanJobManager : AbstractUserScanJobManager
+	{
+		public string Dir;
+
+		public override IUserScanJob CreateNewUserScanJob(string username, string password, Shortcut shortcut)
+		{
+			string jobId = Utils.GenerateJobId();
+			ApplicationResources.Instance.CurrentScanJobId = jobId;
+			return new HostScanJob(ScanJobEventHandlerFactory.Instance.NewScanJobEventHandler(jobId, shortcut), Dir);
+		}
+	}
+
+	public class ClientTests : IClassFixture<DesFixture>
+	{
+		private readonly DesFixture fx;
+		private readonly ApplicationResources app = ApplicationResources.Instance;
+
+		public ClientTests(DesFixture fx)
+		{
+			this.fx = fx;
+		}
+
+		[Fact]
+		public void PingFollowsTheServerAndTheLicenceIsRefused()
+		{
+			Assert.True(app.PingServer);
+			Assert.False(app.IsLicensed);
+			Assert.Null(app.LicenseChecker.LicensedIpAddress);
+			fx.Server.Stop();
+			try
+			{
+				Assert.False(app.PingServer);
+				Assert.False(app.ServerConnectionOk);
+				app.LicenseChecker.Reset();
+				Assert.Throws<ServerOperationException>(() => app.IsLicensed);
+			}
+			finally
+			{
+				fx.StartServer();
+			}
+			Assert.True(app.PingServer);
+		}
+
+		[Fact]
+		public void ProfileCarriesGlobalShortcutsAndFlagsRefreshesAndSurvivesARestart()
+		{
+			Profile profile = app.Profile;
+			Profile.Status ok = profile.ProfileStatus;
+			Assert.Equal(new[] { "Archive", "Invoices" }, profile.Shortcuts.Select(s => s.DisplayValue));
+			Assert.True(profile.HasCoversheet && profile.HasSendToMe && profile.HasSendToInbox);
+			IndexField dept = profile.Shortcuts[1].IndexFields[0];
+			Assert.Equal(IndexField.DataType.STRING, dept.GetDataType);
+			Assert.True(dept.Required && dept.MustMatchValueChoice);
+
+			// A restart reads the saved profile; with the server down it still has shortcuts and flags.
+			fx.Server.Stop();
+			try
+			{
+				app.ProfileData = null;
+				profile = app.Profile;
+				Assert.NotEqual(ok, profile.ProfileStatus);
+				Assert.Equal(2, profile.Shortcuts.Length);
+				Assert.True(profile.HasCoversheet && profile.HasSendToMe && profile.HasSendToInbox);
+			}
+			finally
+			{
+				fx.StartServer();
+			}
+			app.ProfileData = null;
+			Assert.Equal(ok, app.Profile.ProfileStatus);
+
+			string original = File.ReadAllText(fx.DataFile);
+			try
+			{
+				File.WriteAllText(fx.DataFile, original.Replace("sendToInbox=\"true\"", "sendToInbox=\"false\"")
+					.Replace("<shortcut name=\"Archive\"", "<shortcut name=\"Contracts\" display=\"Contracts\" /><shortcut name=\"Archive\""));
+				File.SetLastWriteTimeUtc(fx.DataFile, DateTime.UtcNow.AddMinutes(1));
+				app.ProfileData.Reset();
+				profile = app.Profile;
+				Assert.Equal(new[] { "Archive", "Contracts", "Invoices" }, profile.Shortcuts.Select(s => s.DisplayValue));
+				Assert.False(profile.HasSendToInbox);
+			}
+			finally
+			{
+				File.WriteAllText(fx.DataFile, original);
+				File.SetLastWriteTimeUtc(fx.DataFile, DateTime.UtcNow.AddMinutes(2));
+				app.ProfileData.Reset();
+			}
+		}
+
+		[Fact]
+		public void LoginGivesPersonalAndGroupShortcutsAndLogoutReachesTheServer()
+		{
+			Assert.False(app.Login("Alice", "wrong"));
+			Assert.False(app.LoggedIn);
+			Assert.True(app.Login("alice", "alice-pw"));
+			Assert.Equal("Alice", app.CurrentlyLoggedInUserName);
+			Shortcut[] shortcuts = app.PersonalAndGroupShortcuts();
+			Assert.IsType<PersonalShortcut>(shortcuts[0]);
+			Assert.IsType<GroupShortcut>(shortcuts[1]);
+			Assert.Equal("Count", shortcuts[0].IndexFields[0].Name);
+			app.Logout();
+			Assert.False(app.LoggedIn);
+			Assert.Null(app.CurrentlyLoggedInUserName);
+			fx.WaitFor(s => s.LoggedOut.Contains("Alice"));
+		}
+
+		[Fact]
+		public void UserNamesAreValidatedAndListed()
+		{
+			Assert.Equal("Bob", app.ValidateUser("BOB"));
+			Assert.Null(app.ValidateUser("nobody"));
+			Assert.Equal(new[] { "Alice", "Bob", "Carol" }, app.Users);
+		}
+
+		[Fact]
+		public void IndexFieldsAndScanSettingsOfAShortcut()
+		{
+			Shortcut invoices = app.Profile.Shortcuts.Single(s => s.ShortcutName == "Invoices");
+			IList<IndexField> fields = app.GetIndexFields(invoices);
+			Assert.Equal(new[] { "Dept", "Amount" }, fields.Select(f => f.Name));
+			Assert.Equal(IndexField.DataType.FLOAT, fields[1].GetDataType);
+			Assert.Equal(new[] { "ColorMode=2", "DDPIH=200" }, app.GetScanSettings(invoices).Select(s => s.Name + "=" + s.Value));
+
+			Assert.True(app.Login("Alice", "alice-pw"));
+			Shortcut sales = app.PersonalAndGroupShortcuts()[1];
+			Assert.Equal("Urgent", app.GetIndexFields(sales).Single().Name);
+			Assert.Equal("3", app.GetScanSettings(sales).Single().Value);
+			app.Logout();
+		}
+
+		[Fact]
+		public void IndexFieldValidatorsCheckTypeRequiredRangeLengthAndChoices()
+		{
+			Assert.True(app.Login("Alice", "alice-pw"));
+			List<IndexField> fields = app.Profile.Shortcuts.SelectMany(s => s.IndexFields).Concat(app.PersonalAndGroupShortcuts().SelectMany(s => s.IndexFields)).ToList();
+			app.Logout();
+			Func<string, string, string> check = (name, text) =>
+			{
+				IndexFieldValidator.Result r = IndexFieldValidatorFactory.Instance.NewIndexFieldValidator(fields.Single(f => f.Name == name)).Validate(text);
+				return r.Valid ? "ok" : r.FailureReasonKey;
+			};
+			Assert.Equal("ok", check("Count", "5"));
+			Assert.Equal(IndexFieldFailureReasonKey.InvalidIntValue, check("Count", "007"));
+			Assert.Equal(IndexFieldFailureReasonKey.OutOfRange, check("Count", "12"));
+			Assert.Equal(IndexFieldFailureReasonKey.RequiredValue, check("Count", " "));
+			Assert.Equal("ok", check("Dept", "IT"));
+			Assert.Equal(IndexFieldFailureReasonKey.MaxLengthExceeded, check("Dept", "Sales"));
+			Assert.Equal(IndexFieldFailureReasonKey.MustMatchChoice, check("Dept", "QA"));
+			Assert.Equal("ok", check("Amount", "12.5"));
+			Assert.Equal(IndexFieldFailureReasonKey.InvalidFloatValue, check("Amount", "abc"));
+			Assert.Equal(IndexFieldFailureReasonKey.OutOfRange, check("Amount", "20000"));
+			Assert.Equal("ok", check("Urgent", ""));
+			Assert.Equal(IndexFieldFailureReasonKey.InvalidBooleanValue, check("Urgent", "yes"));
+			Assert.Equal("ok", check("Received", "12/31/2020"));
+			Assert.Equal(IndexFieldFailureReasonKey.InvalidDateValue, check("Received", "12/31/2020 10:30"));
+		}
+
+		[Fact]
+		public void QueuedRequestsAreDeliveredOnceTheServerIsUpAlsoAfterARestart()
+		{
+			Assert.True(app.Login("Bob", "bob-pw"));
+			fx.Server.Stop();
+			app.Logout();
+			Thread.Sleep(1500);
+			lock (fx.Server.Sync)
+			{
+				Assert.DoesNotContain("Bob", fx.Server.LoggedOut);
+			}
+			fx.StartServer();
+			fx.WaitFor(s => s.LoggedOut.Contains("Bob"));
+
+			// A request left on disk by an earlier run is found and delivered at the next start.
+			app.Shutdown();
+			string queueDir = Path.Combine(app.QueueBaseDir.FullName, "req_queue");
+			MfpUserLogoutRequest left = new MfpUserLogoutRequest();
+			left.UserName = "Carol";
+			new FileRequestQueue(new DirectoryInfo(queueDir)).Add(left);
+			Assert.Single(Directory.GetFiles(Path.Combine(queueDir, "queue")));
+			app.Startup();
+			fx.WaitFor(s => s.LoggedOut.Contains("Carol") && Directory.GetFiles(Path.Combine(queueDir, "queue")).Length == 0);
+			Assert.Equal(0, app.RequestQueue.Size);
+		}
+
+		[Theory]
+		[InlineData("global", "sendImage")]
+		[InlineData("sendToMe", "sendToInbox")]
+		[InlineData("sendToInbox", "sendToInbox")]
+		[InlineData("coversheet", "submitRequest")]
+		public void AScanJobSendsItsPagesClosesTheJobAndIsTracked(string kind, string service)
+		{
+			Assert.True(app.Login("Alice", "alice-pw"));
+			Shortcut destination;
+			switch (kind)
+			{
+				case "global":
+					destination = app.Profile.Shortcuts.Single(s => s.ShortcutName == "Invoices").Copy;
+					destination.IndexFields[0].Value = "HR";
+					break;
+				case "sendToMe":
+					destination = new SendToMeShortcut("M-Alice", "M-Alice") { InboxUserName = "Alice" };
+					break;
+				case "sendToInbox":
+					destination = new SendToInboxShortcut("Inbox", "Inbox") { InboxUserName = "Bob" };
+					break;
+				default:
+					destination = new CoversheetShortcut("Coversheet", "Coversheet");
+					break;
+			}
+			IUserScanJob job = RunJob(destination, false);
+			string jobId = app.CurrentScanJobId;
+			fx.WaitFor(s => s.Jobs.ContainsKey(jobId) && s.Jobs[jobId].Closed && s.Tracking.Count(t => t.JobId == jobId) == 7);
+			DesJob serverJob = fx.Server.Jobs[jobId];
+			Assert.Equal(service, serverJob.Service);
+			Assert.Equal("Alice", serverJob.UserName);
+			Assert.Equal(new[] { 1, 2 }, serverJob.Pages.Select(p => p.Part));
+			Assert.EndsWith(".jpeg", serverJob.Pages[1].File);
+			if (kind == "global")
+			{
+				Assert.Equal("Invoices", serverJob.Pages[0].Destination);
+				Assert.Equal("HR", serverJob.Pages[0].IndexFields["Dept"]);
+			}
+			else if (kind != "coversheet")
+			{
+				Assert.Equal(kind == "sendToMe" ? "Alice" : "Bob", serverJob.InboxUser);
+			}
+			Assert.Equal(new[] { "JS", "SS", "SPS", "SPE", "SPS", "SPE", "SE" }, fx.Server.Tracking.Where(t => t.JobId == jobId).Select(t => t.EventType));
+			app.Logout();
+		}
+
+		[Fact]
+		public void ACancelledJobIsDroppedWithItsPages()
+		{
+			Assert.True(app.Login("Alice", "alice-pw"));
+			RunJob(app.Profile.Shortcuts[0], true);
+			string jobId = app.CurrentScanJobId;
+			fx.WaitFor(s => s.DroppedJobs.Contains(jobId) && !s.Jobs.ContainsKey(jobId) && s.Tracking.Any(t => t.JobId == jobId && t.EventType == "SE" && !t.Successful));
+			Assert.False(Directory.Exists(Path.Combine(fx.Dir, "store", jobId)));
+			app.Logout();
+		}
+
+		private IUserScanJob RunJob(Shortcut destination, bool cancel)
+		{
+			HostScanJobManager manager = new HostScanJobManager { Dir = fx.Dir };
+			manager.CreateNewCurrentUserScanJob(destination);
+			IUserScanJob job = manager.CurrentUserScanJob;
+			ScanJobTracker tracker = new ScanJobTracker(app.CurrentScanJobId, app.CurrentlyLoggedInUserName, destination);
+			job.StateEventHandler += (sender, e) =>
+			{
+				switch (e.State)
+				{
+					case UserScanJobInterface.SCANNING:
+						tracker.TrackScanJobStart();
+						tracker.TrackScanStart();
+						break;
+					case UserScanJobInterface.SCAN_FILE:
+						tracker.TrackPageScanStart(e.UserScanJobInfo.Timestamp);
+						tracker.TrackPageScanEnd(true, null, e.UserScanJobInfo.Timestamp);
+						break;
+					case UserScanJobInterface.SCAN_CANCELLED:
+						tracker.TrackScanCancelled();
+						break;
+					case UserScanJobInterface.USER_ACTION:
+						tracker.TrackScanEnd(true, null);
+						break;
+				}
+			};
+			job.Scan();
+			if (cancel)
+			{
+				job.Cancel();
+			}
+			else
+			{
+				job.Done();
+			}
+			return job;
+		}
+	}
+}
