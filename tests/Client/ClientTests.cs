@@ -58,6 +58,13 @@ namespace Galtarix.Tests.Client
 			Environment.CurrentDirectory = cwd;
 		}
 
+		/// <summary>Stops the server once the queue has delivered what it holds (a request cut off mid-answer would hang the queue).</summary>
+		public void StopServer()
+		{
+			WaitFor(s => Directory.GetFiles(Path.Combine(Dir, "req_queue", "queue")).Length == 0);
+			Server.Stop();
+		}
+
 		public void StartServer()
 		{
 			DesServer old = Server;
@@ -174,7 +181,7 @@ namespace Galtarix.Tests.Client
 			Assert.True(app.PingServer);
 			Assert.False(app.IsLicensed);
 			Assert.Null(app.LicenseChecker.LicensedIpAddress);
-			fx.Server.Stop();
+			fx.StopServer();
 			try
 			{
 				Assert.False(app.PingServer);
@@ -201,7 +208,7 @@ namespace Galtarix.Tests.Client
 			Assert.True(dept.Required && dept.MustMatchValueChoice);
 
 			// A restart reads the saved profile; with the server down it still has shortcuts and flags.
-			fx.Server.Stop();
+			fx.StopServer();
 			try
 			{
 				app.ProfileData = null;
@@ -307,8 +314,9 @@ namespace Galtarix.Tests.Client
 		[Fact]
 		public void QueuedRequestsAreDeliveredOnceTheServerIsUpAlsoAfterARestart()
 		{
+			string queueDir = Path.Combine(app.QueueBaseDir.FullName, "req_queue");
 			Assert.True(app.Login("Bob", "bob-pw"));
-			fx.Server.Stop();
+			fx.StopServer();
 			app.Logout();
 			Thread.Sleep(1500);
 			lock (fx.Server.Sync)
@@ -319,8 +327,8 @@ namespace Galtarix.Tests.Client
 			fx.WaitFor(s => s.LoggedOut.Contains("Bob"));
 
 			// A request left on disk by an earlier run is found and delivered at the next start.
+			fx.WaitFor(s => Directory.GetFiles(Path.Combine(queueDir, "queue")).Length == 0);
 			app.Shutdown();
-			string queueDir = Path.Combine(app.QueueBaseDir.FullName, "req_queue");
 			MfpUserLogoutRequest left = new MfpUserLogoutRequest();
 			left.UserName = "Carol";
 			new FileRequestQueue(new DirectoryInfo(queueDir)).Add(left);

@@ -11,7 +11,7 @@ namespace Galtarix.DES.Input.Common.DocTrackingService
 {
 	[DebuggerStepThrough()]
 	[DesignerCategory("code")]
-	[WebServiceBinding(Name="DocTrackingServiceSOAP11Binding", Namespace="http://wsc.des.galtarix.com")]
+	[WebServiceBinding(Name="DocTrackingServiceSOAP11Binding", Namespace="http://job.wsc.des.galtarix.com")]
 	[GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
 	public class DocTrackingServiceWse : Microsoft.Web.Services3.WebServicesClientProtocol
 	{
@@ -19,7 +19,7 @@ namespace Galtarix.DES.Input.Common.DocTrackingService
 			this.Url = Galtarix.DES.Input.Common.Properties.Settings.Default.Common_DocTrackingService_DocTrackingService;
 		}
 
-		[SoapDocumentMethod("urn:trackDocument", RequestNamespace="http://wsc.des.galtarix.com", ResponseNamespace="http://wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		[SoapDocumentMethod("urn:trackDocument", RequestNamespace="http://job.wsc.des.galtarix.com", ResponseNamespace="http://job.wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
 		[return: XmlElement("return", IsNullable=true)]
 		public WscDocTrackingResponse trackDocument([XmlElement(IsNullable=true)] WscDocTrackingRequest request)
 		{
@@ -31,7 +31,7 @@ namespace Galtarix.DES.Input.Common.DocTrackingService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
 	public partial class WscDocTrackingRequest
 	{
 		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
@@ -83,15 +83,8 @@ namespace Galtarix.DES.Input.Common.DocTrackingService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
-	public partial class WscDocTrackingResponse
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
+	public partial class WscDocTrackingResponse : Galtarix.DES.Input.Common.WscCommon.WscResponseData
 	{
-		public int resultCode;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public bool? retryOk;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string errorMessage;
 	}
 }

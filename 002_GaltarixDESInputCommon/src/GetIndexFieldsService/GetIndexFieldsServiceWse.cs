@@ -11,7 +11,7 @@ namespace Galtarix.DES.Input.Common.GetIndexFieldsService
 {
 	[DebuggerStepThrough()]
 	[DesignerCategory("code")]
-	[WebServiceBinding(Name="GetIndexFieldsServiceSOAP11Binding", Namespace="http://wsc.des.galtarix.com")]
+	[WebServiceBinding(Name="GetIndexFieldsServiceSOAP11Binding", Namespace="http://job.wsc.des.galtarix.com")]
 	[GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
 	public class GetIndexFieldsServiceWse : Microsoft.Web.Services3.WebServicesClientProtocol
 	{
@@ -19,7 +19,7 @@ namespace Galtarix.DES.Input.Common.GetIndexFieldsService
 			this.Url = Galtarix.DES.Input.Common.Properties.Settings.Default.Common_GetIndexFieldsService_GetIndexFieldsService;
 		}
 
-		[SoapDocumentMethod("urn:getIndexFields", RequestNamespace="http://wsc.des.galtarix.com", ResponseNamespace="http://wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		[SoapDocumentMethod("urn:getIndexFields", RequestNamespace="http://job.wsc.des.galtarix.com", ResponseNamespace="http://job.wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
 		[return: XmlElement("return", IsNullable=true)]
 		public WscIndexFieldsResponse getIndexFields([XmlElement(IsNullable=true)] WscIndexFieldsRequest request)
 		{
@@ -31,7 +31,7 @@ namespace Galtarix.DES.Input.Common.GetIndexFieldsService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
 	public partial class WscIndexFieldsRequest
 	{
 		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
@@ -69,7 +69,7 @@ namespace Galtarix.DES.Input.Common.GetIndexFieldsService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
 	public partial class WscIndexFieldsResponse
 	{
 		public int resultCode;
@@ -83,44 +83,8 @@ namespace Galtarix.DES.Input.Common.GetIndexFieldsService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
-	public partial class WscIndexField
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
+	public partial class WscIndexField : Galtarix.DES.Input.Common.WscCommon.WscIndexFieldData
 	{
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string dataType;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string name;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string value;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string min;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string max;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string displayName;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string width;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string scale;
-
-		public bool required;
-
-		public bool hidden;
-
-		public bool forceMatch;
-
-		public bool batchClassIndexField;
-
-		public bool documentClassIndexField;
-
-		[System.Xml.Serialization.XmlElementAttribute("options", IsNullable=true)]
-		public string[] options;
 	}
 }

@@ -11,7 +11,7 @@ namespace Galtarix.DES.Input.Common.LicenseCheckService
 {
 	[DebuggerStepThrough()]
 	[DesignerCategory("code")]
-	[WebServiceBinding(Name="LicenseCheckServiceSOAP11Binding", Namespace="http://wsc.des.galtarix.com")]
+	[WebServiceBinding(Name="LicenseCheckServiceSOAP11Binding", Namespace="http://job.wsc.des.galtarix.com")]
 	[GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
 	public class LicenseCheckServiceWse : Microsoft.Web.Services3.WebServicesClientProtocol
 	{
@@ -19,7 +19,7 @@ namespace Galtarix.DES.Input.Common.LicenseCheckService
 			this.Url = Galtarix.DES.Input.Common.Properties.Settings.Default.Common_LicenseCheckService_LicenseCheckService;
 		}
 
-		[SoapDocumentMethod("urn:isLicenseValid", RequestNamespace="http://wsc.des.galtarix.com", ResponseNamespace="http://wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		[SoapDocumentMethod("urn:isLicenseValid", RequestNamespace="http://job.wsc.des.galtarix.com", ResponseNamespace="http://job.wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
 		[return: XmlElement("return", IsNullable=true)]
 		public WscLicenseCheckResponse isLicenseValid([XmlElement(IsNullable=true)] string deviceId)
 		{
@@ -31,7 +31,7 @@ namespace Galtarix.DES.Input.Common.LicenseCheckService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
 	public partial class WscLicenseCheckResponse
 	{
 		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]

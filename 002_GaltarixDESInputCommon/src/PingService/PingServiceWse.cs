@@ -11,7 +11,7 @@ namespace Galtarix.DES.Input.Common.PingService
 {
 	[DebuggerStepThrough()]
 	[DesignerCategory("code")]
-	[WebServiceBinding(Name="PingServiceSOAP11Binding", Namespace="http://wsc.des.galtarix.com")]
+	[WebServiceBinding(Name="PingServiceSOAP11Binding", Namespace="http://job.wsc.des.galtarix.com")]
 	[GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
 	public class PingServiceWse : Microsoft.Web.Services3.WebServicesClientProtocol
 	{
@@ -19,7 +19,7 @@ namespace Galtarix.DES.Input.Common.PingService
 			this.Url = Galtarix.DES.Input.Common.Properties.Settings.Default.Common_PingService_PingService;
 		}
 
-		[SoapDocumentMethod("urn:ping", RequestNamespace="http://wsc.des.galtarix.com", ResponseNamespace="http://wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		[SoapDocumentMethod("urn:ping", RequestNamespace="http://job.wsc.des.galtarix.com", ResponseNamespace="http://job.wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
 		[return: XmlElement("return", IsNullable=true)]
 		public object ping([XmlElement(IsNullable=true)] object obj)
 		{

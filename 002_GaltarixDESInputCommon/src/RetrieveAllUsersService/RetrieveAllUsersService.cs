@@ -11,7 +11,7 @@ namespace Galtarix.DES.Input.Common.RetrieveAllUsersService
 {
 	[DebuggerStepThrough()]
 	[DesignerCategory("code")]
-	[WebServiceBinding(Name="RetrieveAllUsersServiceSOAP11Binding", Namespace="http://wsc.des.galtarix.com")]
+	[WebServiceBinding(Name="RetrieveAllUsersServiceSOAP11Binding", Namespace="http://job.wsc.des.galtarix.com")]
 	[GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
 	public class RetrieveAllUsersService : System.Web.Services.Protocols.SoapHttpClientProtocol
 	{
@@ -19,7 +19,7 @@ namespace Galtarix.DES.Input.Common.RetrieveAllUsersService
 			this.Url = Galtarix.DES.Input.Common.Properties.Settings.Default.Common_RetrieveAllUsersService_RetrieveAllUsersService;
 		}
 
-		[SoapDocumentMethod("urn:getAllUsers2", RequestNamespace="http://wsc.des.galtarix.com", ResponseNamespace="http://wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		[SoapDocumentMethod("urn:getAllUsers2", RequestNamespace="http://job.wsc.des.galtarix.com", ResponseNamespace="http://job.wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
 		[return: XmlElement("return", IsNullable=true)]
 		public WscRetrieveAllUsersResponse getAllUsers2([XmlElement(IsNullable=true)] string deviceId, [XmlElement(IsNullable=true)] string afterThisUser, int numberLimit, [XmlIgnore] bool numberLimitSpecified)
 		{
@@ -34,17 +34,9 @@ namespace Galtarix.DES.Input.Common.RetrieveAllUsersService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
-	public partial class WscRetrieveAllUsersResponse
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
+	public partial class WscRetrieveAllUsersResponse : Galtarix.DES.Input.Common.WscCommon.WscResponseData
 	{
-		public int resultCode;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public bool? retryOk;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string errorMessage;
-
 		[System.Xml.Serialization.XmlElementAttribute("usersArray", IsNullable=true)]
 		public string[] usersArray;
 	}

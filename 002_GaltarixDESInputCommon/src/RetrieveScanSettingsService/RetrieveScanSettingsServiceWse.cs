@@ -11,7 +11,7 @@ namespace Galtarix.DES.Input.Common.RetrieveScanSettingsService
 {
 	[DebuggerStepThrough()]
 	[DesignerCategory("code")]
-	[WebServiceBinding(Name="RetrieveScanSettingsServiceSOAP11Binding", Namespace="http://wsc.des.galtarix.com")]
+	[WebServiceBinding(Name="RetrieveScanSettingsServiceSOAP11Binding", Namespace="http://job.wsc.des.galtarix.com")]
 	[GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
 	public class RetrieveScanSettingsServiceWse : Microsoft.Web.Services3.WebServicesClientProtocol
 	{
@@ -19,7 +19,7 @@ namespace Galtarix.DES.Input.Common.RetrieveScanSettingsService
 			this.Url = Galtarix.DES.Input.Common.Properties.Settings.Default.Common_RetrieveScanSettingsService_RetrieveScanSettingsService;
 		}
 
-		[SoapDocumentMethod("urn:getScanSettings", RequestNamespace="http://wsc.des.galtarix.com", ResponseNamespace="http://wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		[SoapDocumentMethod("urn:getScanSettings", RequestNamespace="http://job.wsc.des.galtarix.com", ResponseNamespace="http://job.wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
 		[return: XmlElement("return", IsNullable=true)]
 		public WscRetrieveScanSettingsResponse getScanSettings([XmlElement(IsNullable=true)] WscRetrieveScanSettingsRequest request)
 		{
@@ -31,7 +31,7 @@ namespace Galtarix.DES.Input.Common.RetrieveScanSettingsService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
 	public partial class WscRetrieveScanSettingsRequest
 	{
 		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
@@ -52,7 +52,7 @@ namespace Galtarix.DES.Input.Common.RetrieveScanSettingsService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
 	public partial class WscRetrieveScanSettingsResponse
 	{
 		public int resultCode;
@@ -66,7 +66,7 @@ namespace Galtarix.DES.Input.Common.RetrieveScanSettingsService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
 	public partial class WscScanSetting
 	{
 		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]

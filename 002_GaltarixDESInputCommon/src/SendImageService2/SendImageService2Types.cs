@@ -6,74 +6,22 @@ namespace Galtarix.DES.Input.Common.SendImageService2
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
-	public partial class WscRequest
+	public partial class WscRequest : Galtarix.DES.Input.Common.WscCommon.WscRequestData
 	{
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string wscClientId;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string wscClientIp;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string jobId;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string userName;
-
-		[System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary", IsNullable=true)]
-		public byte[] encryptedPassword;
 	}
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
-	public partial class WscResponse
+	public partial class WscResponse : Galtarix.DES.Input.Common.WscCommon.WscResponseData
 	{
-		public int resultCode;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public bool? retryOk;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string errorMessage;
 	}
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
 	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
-	public partial class WscSendImageRequest : WscRequest
+	public partial class WscSendImageRequest : Galtarix.DES.Input.Common.WscCommon.WscJobRequestData
 	{
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string wscClientType;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string abortedReason;
-
-		public short imageType;
-
-		[System.Xml.Serialization.XmlIgnoreAttribute()]
-		public bool imageTypeSpecified;
-
-		public int partNumber;
-
-		[System.Xml.Serialization.XmlIgnoreAttribute()]
-		public bool partNumberSpecified;
-
-		public bool done;
-
-		[System.Xml.Serialization.XmlIgnoreAttribute()]
-		public bool doneSpecified;
-
-		public bool cancelled;
-
-		[System.Xml.Serialization.XmlIgnoreAttribute()]
-		public bool cancelledSpecified;
-
-		public bool aborted;
-
-		[System.Xml.Serialization.XmlIgnoreAttribute()]
-		public bool abortedSpecified;
-
 		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
 		public WscDestination destination;
 	}
@@ -126,13 +74,10 @@ namespace Galtarix.DES.Input.Common.SendImageService2
 
 	public delegate void sendImageCompletedEventHandler(object sender, sendImageCompletedEventArgs e);
 
-	public partial class sendImageCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs
+	public class sendImageCompletedEventArgs : Galtarix.DES.Input.Common.WscCommon.WscCompletedEventArgs
 	{
-		private object[] results;
-
 		internal sendImageCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
-				base(exception, cancelled, userState) {
-			this.results = results;
+				base(results, exception, cancelled, userState) {
 		}
 	}
 }

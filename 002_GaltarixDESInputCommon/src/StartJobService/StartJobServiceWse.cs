@@ -11,7 +11,7 @@ namespace Galtarix.DES.Input.Common.StartJobService
 {
 	[DebuggerStepThrough()]
 	[DesignerCategory("code")]
-	[WebServiceBinding(Name="StartJobServiceSOAP11Binding", Namespace="http://wsc.des.galtarix.com")]
+	[WebServiceBinding(Name="StartJobServiceSOAP11Binding", Namespace="http://job.wsc.des.galtarix.com")]
 	[GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
 	public class StartJobServiceWse : Microsoft.Web.Services3.WebServicesClientProtocol
 	{
@@ -19,7 +19,7 @@ namespace Galtarix.DES.Input.Common.StartJobService
 			this.Url = Galtarix.DES.Input.Common.Properties.Settings.Default.Common_StartJobService_StartJobService;
 		}
 
-		[SoapDocumentMethod("urn:startJob", RequestNamespace="http://wsc.des.galtarix.com", ResponseNamespace="http://wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		[SoapDocumentMethod("urn:startJob", RequestNamespace="http://job.wsc.des.galtarix.com", ResponseNamespace="http://job.wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
 		[return: XmlElement("return", IsNullable=true)]
 		public WscStartJobResponse startJob([XmlElement(IsNullable=true)] WscRequest wsRequest)
 		{
@@ -31,38 +31,16 @@ namespace Galtarix.DES.Input.Common.StartJobService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
-	public partial class WscRequest
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
+	public partial class WscRequest : Galtarix.DES.Input.Common.WscCommon.WscRequestData
 	{
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string wscClientId;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string wscClientIp;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string jobId;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string userName;
-
-		[System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary", IsNullable=true)]
-		public byte[] encryptedPassword;
 	}
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
-	public partial class WscStartJobResponse
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
+	public partial class WscStartJobResponse : Galtarix.DES.Input.Common.WscCommon.WscResponseData
 	{
-		public int resultCode;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public bool? retryOk;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string errorMessage;
-
 		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
 		public string jobId;
 	}

@@ -11,7 +11,7 @@ namespace Galtarix.DES.Input.Common.UserLoginService
 {
 	[DebuggerStepThrough()]
 	[DesignerCategory("code")]
-	[WebServiceBinding(Name="UserLoginServiceSOAP11Binding", Namespace="http://wsc.des.galtarix.com")]
+	[WebServiceBinding(Name="UserLoginServiceSOAP11Binding", Namespace="http://job.wsc.des.galtarix.com")]
 	[GeneratedCodeAttribute("System.Web.Services", "2.0.50727.3053")]
 	public class UserLoginServiceWse : Microsoft.Web.Services3.WebServicesClientProtocol
 	{
@@ -19,7 +19,7 @@ namespace Galtarix.DES.Input.Common.UserLoginService
 			this.Url = Galtarix.DES.Input.Common.Properties.Settings.Default.Common_UserLoginService_UserLoginService;
 		}
 
-		[SoapDocumentMethod("urn:login2", RequestNamespace="http://wsc.des.galtarix.com", ResponseNamespace="http://wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+		[SoapDocumentMethod("urn:login2", RequestNamespace="http://job.wsc.des.galtarix.com", ResponseNamespace="http://job.wsc.des.galtarix.com", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
 		[return: XmlElement("return", IsNullable=true)]
 		public WscUserLoginResponse login2([XmlElement(IsNullable=true)] string userName, [XmlElement(IsNullable=true, DataType="base64Binary")] byte[] encryptedPassword, [XmlElement(IsNullable=true)] string deviceId)
 		{
@@ -33,7 +33,7 @@ namespace Galtarix.DES.Input.Common.UserLoginService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
 	public partial class WscUserLoginResponse
 	{
 		public int resultCode;
@@ -52,78 +52,17 @@ namespace Galtarix.DES.Input.Common.UserLoginService
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
-	public partial class WscDestination
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
+	public partial class WscDestination : Galtarix.DES.Input.Common.WscCommon.WscDestinationData
 	{
-		public sbyte backendType;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string backendId;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string dataStoreName;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string displayValue;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string formTypeId;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string id;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string value;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string shortcutName;
-
-		public int shortcutTypeOrdinal;
-
 		[System.Xml.Serialization.XmlElementAttribute("indexFields", IsNullable=true)]
 		public WscIndexField[] indexFields;
 	}
 
 	[System.SerializableAttribute()]
 	[System.ComponentModel.DesignerCategoryAttribute("code")]
-	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://wsc.des.galtarix.com")]
-	public partial class WscIndexField
+	[System.Xml.Serialization.XmlTypeAttribute(Namespace="http://job.wsc.des.galtarix.com")]
+	public partial class WscIndexField : Galtarix.DES.Input.Common.WscCommon.WscIndexFieldData
 	{
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string dataType;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string name;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string value;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string min;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string max;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string displayName;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string width;
-
-		[System.Xml.Serialization.XmlElementAttribute(IsNullable=true)]
-		public string scale;
-
-		public bool required;
-
-		public bool hidden;
-
-		public bool forceMatch;
-
-		public bool batchClassIndexField;
-
-		public bool documentClassIndexField;
-
-		[System.Xml.Serialization.XmlElementAttribute("options", IsNullable=true)]
-		public string[] options;
 	}
 }
