@@ -371,6 +371,7 @@ namespace Galtarix.Tests.Client
 			Assert.Equal("Alice", serverJob.UserName);
 			Assert.Equal(new[] { 1, 2 }, serverJob.Pages.Select(p => p.Part));
 			Assert.EndsWith(".jpeg", serverJob.Pages[1].File);
+			Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(fx.Dir, "scan")));
 			if (kind == "global")
 			{
 				Assert.Equal("Invoices", serverJob.Pages[0].Destination);

@@ -52,8 +52,8 @@ namespace Galtarix.DES.Input.Common.Scan
 		{
 			lock (pages)
 			{
-				DirectoryInfo jobDir = Directory.CreateDirectory(Path.Combine(Path.Combine(ApplicationResources.Instance.QueueBaseDir.FullName, "scan"), jobId));
-				FileInfo copy = page.CopyTo(Path.Combine(jobDir.FullName, (pages.Count + 1) + "_" + page.Name), true);
+				Directory.CreateDirectory(JobDir);
+				FileInfo copy = page.CopyTo(Path.Combine(JobDir, (pages.Count + 1) + "_" + page.Name), true);
 				pages.Add(copy);
 			}
 		}
@@ -74,6 +74,7 @@ namespace Galtarix.DES.Input.Common.Scan
 				last.IsDone = true;
 				pages.Clear();
 				Queue(last);
+				RemoveJobDir();
 			}
 		}
 
@@ -102,7 +103,22 @@ namespace Galtarix.DES.Input.Common.Scan
 					page.Delete();
 				}
 				pages.Clear();
+				RemoveJobDir();
 				return count;
+			}
+		}
+
+		/// <summary>Where the pages wait until the job ends; the queue moves them on into its data folder.</summary>
+		private string JobDir
+		{
+			get { return Path.Combine(Path.Combine(ApplicationResources.Instance.QueueBaseDir.FullName, "scan"), jobId); }
+		}
+
+		private void RemoveJobDir()
+		{
+			if (Directory.Exists(JobDir))
+			{
+				Directory.Delete(JobDir);
 			}
 		}
 
