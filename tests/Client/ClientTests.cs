@@ -254,10 +254,15 @@ namespace Galtarix.Tests.Client
 			Assert.IsType<PersonalShortcut>(shortcuts[0]);
 			Assert.IsType<GroupShortcut>(shortcuts[1]);
 			Assert.Equal("Count", shortcuts[0].IndexFields[0].Name);
+			int logouts;
+			lock (fx.Server.Sync)
+			{
+				logouts = fx.Server.LoggedOut.Count(u => u == "Alice");
+			}
 			app.Logout();
 			Assert.False(app.LoggedIn);
 			Assert.Null(app.CurrentlyLoggedInUserName);
-			fx.WaitFor(s => s.LoggedOut.Contains("Alice"));
+			fx.WaitFor(s => s.LoggedOut.Count(u => u == "Alice") > logouts);
 		}
 
 		[Fact]
