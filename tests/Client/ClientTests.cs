@@ -50,6 +50,8 @@ namespace Galtarix.Tests.Client
 			s.MessageRetryIntervalSecs = 1;
 			s.ProfileRefreshIntervalSecs = 3600;
 			s.UserListRefreshIntervalSecs = 3600;
+			s.LicenseCheckIntervalSecs = 300;
+			s.Server_Culture = "en-US";
 			s.BaseDir = s.QueueBaseDir = Dir;
 			ApplicationResources.Instance.DeviceId = "00-11-22-33-44-55";
 			string cwd = Environment.CurrentDirectory;
