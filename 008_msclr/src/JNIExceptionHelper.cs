@@ -48,10 +48,12 @@ internal static class JNIExceptionHelper
             {
                 var sf = frames[i];
 
-                // Methods with no declaring type get an empty type name.
-                String cliType = sf.GetMethod().DeclaringType == null ? "" : sf.GetMethod().DeclaringType.FullName;
+                // Methods with no declaring type get an empty type name; frames with no method
+                // (as Mono gives for a trace that crossed from another AppDomain) get empty names.
+                var method = sf.GetMethod();
+                String cliType = method == null || method.DeclaringType == null ? "" : method.DeclaringType.FullName;
                 _jstring* javaType = Module1.oi(pEnv, cliType);
-                _jstring* javaMethod = Module1.oi(pEnv, sf.GetMethod().Name);
+                _jstring* javaMethod = Module1.oi(pEnv, method == null ? "" : method.Name);
                 // Only the file name is kept, so the Java trace does not show the build machine's
                 // folders.
                 _jstring* javaFile = Module1.oi(pEnv, Path.GetFileName(sf.GetFileName()));

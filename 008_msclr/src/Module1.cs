@@ -39,7 +39,7 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _getFiberPtrId();
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _amsg_exit(int errorNumber);
@@ -48,112 +48,112 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void __security_init_cookie();
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void Sleep(uint milliseconds);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcm80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ThrowModuleLoadException(string message, System.Exception innerException);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcm80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ThrowModuleLoadException(string message);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcm80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void InvokeNativeRoutine();
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcm80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void ThrowNestedModuleLoadException(System.Exception innerException, System.Exception nestedException);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcm80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void RegisterModuleUninitializer(System.EventHandler handler);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void _cexit();
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encode_pointer(void* pointer);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _decode_pointer(void* pointer);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* _encoded_null();
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* exceptionPointers);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcm80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* AllocateNativeMemory(uint size);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.InteropServices.DllImport("kernel32.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int WideCharToMultiByte(uint codePage, uint flags, char* wideChars, int wideCharCount, sbyte* multiBytes, int multiByteCount, sbyte* defaultChar, int* usedDefaultChar);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe uint wcslen(char* text);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcm80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void FreeNativeMemory(void* pointer);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void delete(void* pointer);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int _purecall();
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void __CxxUnregisterExceptionObject(void* exceptionObject, int state);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern int __CxxQueryExceptionSize();
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxDetectRethrow(void* exceptionPointers);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxRegisterExceptionObject(void* exceptionPointers, void* storage);
 
-    [System.Runtime.InteropServices.DllImport("", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.InteropServices.DllImport("msvcr80.dll", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe int __CxxExceptionFilter(void* exceptionPointers, void* type, int adjustments, void* buildObject);
@@ -755,9 +755,9 @@ internal partial class Module1 {
                 byte by2 = BoolToJByte(current.Hidden);
                 _jobject* ptr7 = ToJavaFieldType(pEnv, current.FieldType);
                 int num;
-                // The flag is true only when the field location is Unspecified, and false for
-                // every actual location.
-                if (current.FieldLocation == Galtarix.IKFSLib.FormTypes.KFSIndexFieldLocation.KFSIndexFieldLocationUnspecified) {
+                // The flag is true only for a batch field, and false for document and folder
+                // fields; the release reads it back as isBatchField.
+                if (current.FieldLocation == Galtarix.IKFSLib.FormTypes.KFSIndexFieldLocation.Batch) {
                     num = 1;
                 } else {
                     num = 0;
@@ -1047,19 +1047,20 @@ internal partial class Module1 {
         return result;
     }
 
-    /// <summary>
-    /// This method has no try/catch. An exception from the back end is not turned into a Java
-    /// exception here.
-    /// </summary>
     internal static unsafe long Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_getLastUpdateTime(JNIEnv_* pEnv, _jobject* __unnamed001) {
         Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = null;
         formTypeManager = null;
-        Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
-        formTypeManager = marshalledInterface.FormTypeManager;
         long result;
-        long num = formTypeManager.GetBatchCatXmlLastUpdateTime();
-        long num2 = num;
-        result = num2;
+        try {
+            Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            formTypeManager = marshalledInterface.FormTypeManager;
+            long num = formTypeManager.GetBatchCatXmlLastUpdateTime();
+            long num2 = num;
+            result = num2;
+        } catch (System.Exception ex) {
+            JNIExceptionHelper.ThrowJavaException(pEnv, fg, ff, ex);
+            result = 0;
+        }
         return result;
     }
 
@@ -1148,6 +1149,30 @@ internal partial class Module1 {
         }
     }
 
+    /// <summary>
+    /// Releases a batch of the Java form type's pages and index field values into the capture
+    /// system and returns the new batch's id. A failure raises a Java release exception and
+    /// returns 0.
+    /// </summary>
+    internal static unsafe int Java_com_galtarix_avalin_library_kfsnative_release_KFSReleaseManager_nativeRelease(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* jKfsFormType, _jstring* jReservedMetadata, _jstring* jBatchName) {
+        Galtarix.IKFSLib.Release.IKFSReleaseManager releaseManager = null;
+        Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
+        Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType = null;
+        System.Exception ex = null;
+        int result;
+        try {
+            marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
+            releaseManager = marshalledInterface.ReleaseManager;
+            kfsFormType = javaFormTypeToNative(pEnv, jKfsFormType, marshalledInterface.FormTypeManager);
+            result = releaseManager.Release(kfsFormType, JStringToString(pEnv, jReservedMetadata), JStringToString(pEnv, jBatchName));
+        } catch (System.Exception ex2) {
+            ex = ex2;
+            JNIExceptionHelper.ThrowJavaException(pEnv, gt, gs, ex);
+            result = 0;
+        }
+        return result;
+    }
+
     internal static unsafe Galtarix.IKFSLib.FormTypes.IKFSFormType javaFormTypeToNative(JNIEnv_* pEnv, _jobject* jKfsFormType, Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager) {
         string text = null;
         string text2 = null;
@@ -1164,7 +1189,7 @@ internal partial class Module1 {
         _jobjectArray* ptr6 = (_jobjectArray*)pt(pEnv, ptr5, go);
         text = JStringToString(pEnv, ptr);
         text2 = JStringToString(pEnv, ptr2);
-        // The second string holds the batch class name only until it is reused for each page name
+        // The second string holds the form type name only until it is reused for each page name
         // below.
         result = formTypeManager.CreateKFSFormType(text, text2);
         int num = pf(pEnv, (_jarray*)ptr4);
@@ -1193,8 +1218,7 @@ internal partial class Module1 {
         string name = JStringToString(pEnv, ptr);
         string value = JStringToString(pEnv, ptr2);
         bool flag = JByteToBool(b);
-        // This passes the name, the default value and the required flag read from the Java index
-        // field.
+        // This passes the name, the value and the batch-field flag read from the Java index field.
         result = formTypeManager.CreateKFSIndexField(name, value, flag);
         return result;
     }
@@ -1608,7 +1632,7 @@ internal partial class Module1 {
                 int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
                 JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
             } else {
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, 0);
             }
             result = null;
         }
@@ -1640,7 +1664,7 @@ internal partial class Module1 {
                 int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
                 JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
             } else {
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, 0);
             }
             result = null;
         }
@@ -1671,7 +1695,7 @@ internal partial class Module1 {
                 int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
                 JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
             } else {
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, 0);
             }
             result = null;
         }
@@ -1697,7 +1721,7 @@ internal partial class Module1 {
                 int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
                 JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
             } else {
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, 0);
             }
         }
     }
