@@ -99,6 +99,9 @@ internal partial class Module1 {
             return JNI_ERR;
         }
         Galtarix.KFSNative.AppDomainMarshaller.InitializeAppDomain();
+        // Server library types that come back by value (an exception's ErrorCode) load from the
+        // install's KFS folder.
+        System.AppDomain.CurrentDomain.AssemblyResolve += Galtarix.KFSNative.AppDomainMarshaller.ResolveAssemblyPath;
         return JNI_VERSION_1_4;
     }
 

@@ -67,11 +67,11 @@ namespace Galtarix.KFSNative
             key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Galtarix Image Products\Ascent Capture\3.0");
             apppath = (string)key.GetValue("ExePath");
 
-            Console.WriteLine("Try to load: " + apppath + @"\KFS\" + objAssemName.Name + ".dll");
+            Console.WriteLine("Try to load: " + System.IO.Path.Combine(apppath, "KFS", objAssemName.Name + ".dll"));
             // LoadFile takes an absolute path and binds to the file found there, whatever version
             // the request asked for.
-            assem = Assembly.LoadFile(apppath+ @"\KFS\"+ objAssemName.Name +".dll");
-            Console.WriteLine("Loaded: " + apppath + @"\KFS\" + objAssemName.Name + ".dll");
+            assem = Assembly.LoadFile(System.IO.Path.Combine(apppath, "KFS", objAssemName.Name + ".dll"));
+            Console.WriteLine("Loaded: " + System.IO.Path.Combine(apppath, "KFS", objAssemName.Name + ".dll"));
 
             return assem;
         }
