@@ -107,6 +107,8 @@ public sealed class JavaObject
 
 public sealed unsafe partial class JavaVirtualMachine
 {
+    /// <summary>The machines made in this process; a table's reserved0 holds its machine's number.</summary>
+    private static readonly List<JavaVirtualMachine> machines = new List<JavaVirtualMachine>();
     private readonly Dictionary<string, JavaClass> classes = new Dictionary<string, JavaClass>();
     private readonly List<object> references = new List<object> { null };
     private readonly List<JavaMethod> methods = new List<JavaMethod> { null };
@@ -119,7 +121,8 @@ public sealed unsafe partial class JavaVirtualMachine
 
     public JavaVirtualMachine()
     {
-        void* self = GCHandle.ToIntPtr(GCHandle.Alloc(this)).ToPointer();
+        machines.Add(this);
+        void* self = (void*)machines.Count;
         var functions = (JNINativeInterface_*)Marshal.AllocHGlobal(sizeof(JNINativeInterface_));
         functions->reserved0 = self;
         functions->FindClass = (delegate*<JNIEnv_*, sbyte*, _jclass*>)&FindClass;
@@ -219,7 +222,7 @@ public sealed unsafe partial class JavaVirtualMachine
 
     private static JavaVirtualMachine Of(JNIEnv_* env)
     {
-        return (JavaVirtualMachine)GCHandle.FromIntPtr(new IntPtr(env->functions->reserved0)).Target;
+        return machines[(int)env->functions->reserved0 - 1];
     }
 
     private object[] Arguments(JavaMethod method, jvalue* values)
@@ -238,7 +241,7 @@ public sealed unsafe partial class JavaVirtualMachine
 
     private static int GetEnv(JavaVM_* vm, void** env, int version)
     {
-        *env = ((JavaVirtualMachine)GCHandle.FromIntPtr(new IntPtr(vm->functions->reserved0)).Target).Env;
+        *env = machines[(int)vm->functions->reserved0 - 1].Env;
         return 0;
     }
 

@@ -36,7 +36,7 @@ public unsafe struct jvalue
 /// cannot lay out function-pointer-typed fields, so they are stored as void*).</summary>
 public unsafe struct JNINativeInterface_
 {
-    /// <summary>The JVM's own slot: a GCHandle of the JavaVirtualMachine behind this table.</summary>
+    /// <summary>The JVM's own slot: the number of the JavaVirtualMachine behind this table.</summary>
     public void* reserved0;
     public void* FindClass; // delegate*<JNIEnv_*, sbyte*, _jclass*>
     public void* Throw; // delegate*<JNIEnv_*, _jthrowable*, int>
