@@ -42,13 +42,11 @@ internal struct GcHandleSlot
     internal int handle;
 }
 
-internal unsafe struct _EXCEPTION_POINTERS
+internal struct _EXCEPTION_POINTERS
 {
-    internal void* ExceptionRecord;
-    internal void* ContextRecord;
 }
 
-internal enum __enative_startup_state { __uninitialized, __initializing, __initialized }
+internal enum __enative_startup_state { __uninitialized }
 
 internal partial class Module1
 {
