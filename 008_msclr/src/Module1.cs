@@ -1626,8 +1626,8 @@ internal partial class Module1 {
             ex = ex2;
             // A numeric error code is passed to Java only when the validation manager was obtained
             // and the exception carries a non-null Data["ErrorCode"]. Otherwise the code is 0, as
-            // the constructor takes one. Convert.ToInt32 accepts an int, a numeric string or any IConvertible. A
-            // value it cannot convert will throw from inside this catch block.
+            // the constructor takes one. Convert.ToInt32 accepts an int, a numeric string or any
+            // IConvertible. A value it cannot convert will throw from inside this catch block.
             if (validationManager != null && ex.Data[(object)"ErrorCode"] != null) {
                 int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
                 JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
