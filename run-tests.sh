@@ -21,6 +21,8 @@ xvfb-run -a mono "$runner" tests/bin/Debug/Galtarix.Tests.dll -noappdomain -para
 total=$(sed -n 's/.*Total: \([0-9]*\).*/\1/p' "$out" | tail -1)
 failed=$(sed -n 's/.*Failed: \([0-9]*\).*/\1/p' "$out" | tail -1)
 errors=$(sed -n 's/.*Errors: \([0-9]*\).*/\1/p' "$out" | tail -1)
-total=${total:-0}; failed=$(( ${failed:-1} + ${errors:-0} ))
-echo "$(( total - ${failed} > 0 ? total - failed : 0 )) passed, ${failed} failed"
+skipped=$(sed -n 's/.*Skipped: \([0-9]*\).*/\1/p' "$out" | tail -1)
+total=${total:-0}; failed=$(( ${failed:-1} + ${errors:-0} )); skipped=${skipped:-0}
+passed=$(( total - failed - skipped )); [ "$passed" -lt 0 ] && passed=0
+echo "$passed passed, ${failed} failed$([ "$skipped" -gt 0 ] && echo ", $skipped skipped")"
 [ "$failed" -eq 0 ] && [ "$total" -gt 0 ]

@@ -60,9 +60,10 @@ namespace Galtarix.IKFSLib
 
         private static bool IsGacException(Exception e)
         {
-            // Null counts as GAC, so no KFSWrappedException is built from null.
+            // Null counts as GAC, so no KFSWrappedException is built from null. A GAC exception that
+            // cannot be serialized is wrapped too, since it must cross the AppDomain.
             return e == null
-                   || e.GetType().Assembly.GlobalAssemblyCache;
+                   || e.GetType().Assembly.GlobalAssemblyCache && e.GetType().IsSerializable;
         }
 
         private void InitTrace()
