@@ -86,11 +86,11 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             InitUserScanJobInfo();
             NotifyStateChange(UserScanJobInterface.SCANNING, "", UserScanJobInfo);
 
-            // When space is short, the batch fails before the scanner is touched. Failed is not
-            // set on this path, only FailureReason.
+            // When space is short, the batch fails before the scanner is touched.
             if (!HasSufficientStorageSpace())
             {
                 userScanJobInfo.FailureReason = "dialog_message_low_storage_error";
+                userScanJobInfo.Failed = true;
                 NotifyStateChange(UserScanJobInterface.SCAN_FAILED, "dialog_message_low_storage_error", UserScanJobInfo);
                 return;
             }
@@ -100,7 +100,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             CountPages();
 
             int scanStatus = this.pelvitiaScanBatch.ScanStatus;
-            if (scanStatus == PelvitiaScanBatch.SCAN_STATUS_FAIL)
+            if (scanStatus == Controller.PelvitiaScanBatch.SCAN_STATUS_FAIL)
             {
                 string reason = this.pelvitiaScanBatch.ScanError;
                 logger.Error("Scan failed, reason = " + reason);

@@ -177,7 +177,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             while (error == System.Windows.Forms.DialogResult.Retry);
             if (error == System.Windows.Forms.DialogResult.Abort)
             {
-                this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Logout;
+                this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.AutoLogOffTimeout;
                 logger.Debug("ShowResultMessageWithRetry timed out. scanResult=" + this.scanResult);
             }
             else
@@ -211,8 +211,8 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                 result = this.ScanJobWithUI();
                 logger.Info("<- ScanJobWithUI: result: " + result);
             }
-            while (result.Action == Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Repeat);
-            // Clears the remembered inbox user once the Repeat loop ends, so the next session does
+            while (result.Action == Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.NewJob);
+            // Clears the remembered inbox user once the NewJob loop ends, so the next session does
             // not inherit it.
             Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentInboxUserName = "";
             logger.Info("<- ScanJobsWithUI: result: " + result);
@@ -236,7 +236,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                     // scanResult here is the empty Result that ShowIndexDialog set before showing
                     // a dialog. When no dialog was needed, OK is returned, so these branches are
                     // reached only after a dialog ran.
-                    this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Logout;
+                    this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.AutoLogOffTimeout;
                     return this.scanResult;
 
                 case System.Windows.Forms.DialogResult.Cancel:
@@ -260,7 +260,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                         return ScanJobUIController.Result.CreateFailureResult(null, exception.Message);
                     }
                     this.jobCount++;
-                    // Repeats ScanBatchWithUI for each ScanMore choice within the same scan job.
+                    // Repeats ScanBatchWithUI for each AddMorePages choice within the same scan job.
                     // Every other action ends the job, either through Cancel or through Done, and
                     // returns.
                     while (true)
@@ -283,7 +283,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                             case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Cancel:
                                 this.CallExitEventCallback();
                                 // The server warning on cancel is shown only from the second job
-                                // onward; ScanNext always checks the connection.
+                                // onward; FinishJob always checks the connection.
                                 if (this.jobCount > 1)
                                 {
                                     this.ShowServerConnectionWarning();
@@ -291,28 +291,28 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                                 this.userScanJob.Cancel();
                                 return this.scanResult;
 
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.ScanNext:
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.FinishJob:
                                 this.CallExitEventCallback();
                                 this.ShowServerConnectionWarning();
                                 this.userScanJob.Done();
                                 return this.scanResult;
 
-                            // Repeat finishes this job; ScanJobsWithUI then loops and starts
+                            // NewJob finishes this job; ScanJobsWithUI then loops and starts
                             // another one with the same destination copy.
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Repeat:
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.NewJob:
                                 this.CallExitEventCallback();
                                 this.userScanJob.Done();
                                 return this.scanResult;
 
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.ScanMore:
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.AddMorePages:
                                 break;
 
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Logout:
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.AutoLogOffTimeout:
                                 this.CallExitEventCallback();
                                 this.userScanJob.Done();
                                 return this.scanResult;
 
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.TimedOut:
+                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.ReturnToMainMenuLoggedOffTimeout:
                                 this.CallExitEventCallback();
                                 this.userScanJob.Done();
                                 return this.scanResult;
@@ -352,7 +352,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                         ok = selectUserDialog.ShowDialog(this.formOwner);
                         if (ok == System.Windows.Forms.DialogResult.OK)
                         {
-                            // Remembered so that a Repeat run starts with the same inbox user
+                            // Remembered so that a NewJob run starts with the same inbox user
                             // selected.
                             Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentInboxUserName = selectUserDialog.Destination.InboxUserName;
                         }
@@ -373,6 +373,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             catch (Exception exception)
             {
                 logger.Error("Error showing index dialog.", exception);
+                this.scanResult = new ScanJobUIController.Result(null);
                 // Passes a resource key, unlike other calls that pass exception text. How it is
                 // displayed depends on ErrorMessageDialog.
                 this.ShowErrorMessage(null, "dialog_index_dialog_exception");

@@ -7,6 +7,8 @@ using Galtarix.DES.Input.Pelvitia.Util;
 using Galtarix.DES.Input.Pelvitia.Properties;
 using log4net;
 using Galtarix.DES.Input.Pelvitia.UI.Controls;
+using Galtarix.DES.Input.Common.Model;
+using Shortcut = Galtarix.DES.Input.Common.Model.Shortcut.Shortcut;
 
 namespace Galtarix.DES.Input.Pelvitia.Util {
   /// <summary>
@@ -166,11 +168,11 @@ namespace Galtarix.DES.Input.Pelvitia.Util {
     private static Bitmap GetImageBasedOnIconType(Shortcut.ShortcutIconType iconType) {
       Bitmap buttonImage;
       switch (iconType) {
-        case Shortcut.ShortcutIconType.Coversheet:
+        case Shortcut.ShortcutIconType.COVERSHEET:
           buttonImage = Resources.coversheet_color_trans;
           break;
-        case Shortcut.ShortcutIconType.SendToMe:
-        case Shortcut.ShortcutIconType.SendToInbox:
+        case Shortcut.ShortcutIconType.SEND_TO_ME:
+        case Shortcut.ShortcutIconType.SEND_TO_INBOX:
           buttonImage = Resources.sendtome_color_trans;
           break;
         default:

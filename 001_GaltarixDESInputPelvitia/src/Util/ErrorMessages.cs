@@ -858,11 +858,11 @@ namespace Galtarix.DES.Input.Pelvitia.Util {
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to There are %d image(s) in the queue.  If you continue, the image(s) in the queue will be deleted. Are you sure you want to continue?.
+        ///   Looks up a localized string similar to There are {0} document{1} in the queue.  If you continue, the image(s) in the queue will be deleted. Are you sure you want to continue?.
         /// </summary>
         internal static string Warning_Documents_In_Queue {
-            // The text holds a printf-style %d, not a .NET {0} placeholder, so string.Format
-            // leaves it unchanged; the count has to be replaced by other means.
+            // The text holds {0} for the count and {1} for the plural ending, filled by
+            // string.Format.
             get {
                 // The key must match the .resx entry exactly; if it is renamed only in the .resx,
                 // this property returns null.

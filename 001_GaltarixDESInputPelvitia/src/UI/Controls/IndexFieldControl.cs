@@ -215,14 +215,14 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Controls
             {
                 switch (field.GetDataType)
                 {
-                    case IndexField.DataType.Boolean:
+                    case IndexField.DataType.BOOLEAN:
                         string[] boolChoices = new[] { PelvitiaClientUIText.boolean_true, PelvitiaClientUIText.boolean_false };
                         dataInputControl = CreateComboBox(field, ComboBoxStyle.DropDown, boolChoices);
                         break;
-                    case IndexField.DataType.String:
-                    case IndexField.DataType.Number:
-                    case IndexField.DataType.Date:
-                    case IndexField.DataType.Image:
+                    case IndexField.DataType.STRING:
+                    case IndexField.DataType.INT:
+                    case IndexField.DataType.DATE:
+                    case IndexField.DataType.FLOAT:
                     default:
                         dataInputControl = new TextBox
                         {

@@ -90,7 +90,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
         private void InitializeHelpButton()
         {
             // Init help button
-            Controls.GaltarixSmallButtonUtil.InitializeSmallButton(this.desHelpButton);
+            UI.Controls.GaltarixSmallButtonUtil.InitializeSmallButton(this.desHelpButton);
             this.desHelpButton.Text = Properties.PelvitiaClientUIText.common_button_name_help;
         }
 

@@ -234,21 +234,20 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
                Profile profile = ApplicationResources.Instance.Profile;
                switch (profile.ProfileStatus)
                {
-                  case Profile.Status.UNKNOWN:
+                  case Profile.Status.OK:
                      rtnValue = GetProfile(profile);
                      break;
                   // A failed licence check closes the home screen; CheckLicense may already have
                   // closed it with an Abort result.
-                  case Profile.Status.NEW_DEVICE:
+                  case Profile.Status.NoLicense:
                      if (!CheckLicense())
                      {
                         Close();
                      }
                      break;
-                  case Profile.Status.NEW_VERSION_AVAILABLE:
-                     rtnValue = GetProfile(profile);
-                     break;
-                  case Profile.Status.VALID:
+                  // Without a server answer the shortcuts shown stay as they are.
+                  case Profile.Status.ServerUnreachable:
+                  case Profile.Status.ServerError:
                      break;
 
                }
@@ -394,9 +393,10 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
       {
          logger.Debug("ClearDestinationShortcuts");
          // Clear all destination shortcut buttons
-         foreach (Control c in DestinationShortcutsPanel.Controls)
+         // Dispose takes each button out of the panel, so the loop runs from the end.
+         for (int i = DestinationShortcutsPanel.Controls.Count - 1; i >= 0; i--)
          {
-            c.Dispose();
+            DestinationShortcutsPanel.Controls[i].Dispose();
          }
          DestinationShortcutsPanel.Controls.Clear();
       }
@@ -486,7 +486,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             HandleAutoLogOffDialogResult(DialogResult.Abort);
             result = false;
          }
-         else if (scanResult.Action == ScanCompleteData.Action.ReturnToMainMenuLoggedOff)
+         else if (scanResult.Action == ScanCompleteData.Action.ReturnToMainMenuLoggedOffTimeout)
          {
             result = HandleReturnToMainMenuLoggedOffTimeout();
          }
@@ -515,7 +515,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
                {
                   ScanStatus = PelvitiaClientUIText.screen_home_label_msg_scanfail;
                }
-               else if (result.Action == ScanCompleteData.Action.CancelJob)
+               else if (result.Action == ScanCompleteData.Action.Cancel)
                {
                   ScanStatus = PelvitiaClientUIText.screen_home_label_msg_scancancel;
                }

@@ -163,6 +163,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
          Controls.Add(launchDesButton);
          Controls.Add(serverHostButton);
          Name = "EntryForm";
+         KeyPreview = true;
          KeyUp += new KeyEventHandler(EntryForm_KeyUp);
          ResumeLayout(false);
          PerformLayout();

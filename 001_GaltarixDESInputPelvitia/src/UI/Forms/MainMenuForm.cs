@@ -45,10 +45,10 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             {
                 // The count fills the first placeholder and "s" the second, so 1 gives "1
                 // document" and 3 gives "3 documents".
-                var message = string.Format(ErrorMessages.Warning_Documents_In_Queue_Title,
+                var message = string.Format(ErrorMessages.Warning_Documents_In_Queue,
                     ApplicationResources.Instance.RequestQueue.Size,
                     ApplicationResources.Instance.RequestQueue.Size > 1 ? "s" : "");
-                var confirmCloseForm = new ConfirmationDialog(message, ErrorMessages.Warning_Documents_In_Queue);
+                var confirmCloseForm = new ConfirmationDialog(ErrorMessages.Warning_Documents_In_Queue_Title, message);
                 var dialogResult = confirmCloseForm.ShowDialog();
 
                 // Only Cancel keeps the form open; any other result lets the close go ahead while

@@ -30,7 +30,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
 
         private readonly ScanCompleteData data;
 
-        private ScanCompleteData.Action action = ScanCompleteData.Action.Unknown;
+        private ScanCompleteData.Action action = ScanCompleteData.Action.Cancel;
 
         // Number of newly scanned pages in the user's current scan job.
         private int numberOfNewPages;
@@ -60,9 +60,9 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             InitializeComponent();
             this.data = data;
             pelvitiaHost = pelvitiaApplicationResources.ExporterHost;
-            // This field starts as Unknown, and a button, a timeout or an abort replaces it before
-            // the form closes. Closing with Cancel leaves it as Unknown.
-            this.action = ScanCompleteData.Action.Unknown;
+            // This field starts as Cancel, and a button, a timeout or an abort replaces it before
+            // the form closes. Closing with Cancel leaves it as Cancel.
+            this.action = ScanCompleteData.Action.Cancel;
             Init();
 
             if (!DesignMode)
@@ -328,7 +328,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
 			// This step maps it to an error action before the base closing logic runs.
 			if (DialogResult == DialogResult.Abort)
 			{
-				action = ScanCompleteData.Action.ErrorOccurred;
+				action = ScanCompleteData.Action.AutoLogOffTimeout;
 			}
 			base.OnFormClosing(e);
 		}
@@ -376,10 +376,10 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
         {
             base.autoLogoutTimer_Tick(sender, e);
             // DialogResult is set after the base tick, and the action is overwritten last, so a
-            // timeout closes the form as OK with SystemTimeoutOccurred rather than leaving
-            // Unknown.
+            // timeout closes the form as OK with ReturnToMainMenuLoggedOffTimeout rather than leaving
+            // Cancel.
             DialogResult = DialogResult.OK;
-            action = ScanCompleteData.Action.SystemTimeoutOccurred;
+            action = ScanCompleteData.Action.ReturnToMainMenuLoggedOffTimeout;
         }
 
         private void DisableActionButtons(int totalPages)
@@ -393,7 +393,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
 
         private void finishJobButton_Click(object sender, EventArgs e)
         {
-            action = ScanCompleteData.Action.BatchFinished;
+            action = ScanCompleteData.Action.FinishJob;
             DialogResult = DialogResult.OK;
         }
 
@@ -405,7 +405,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             {
                 return;
             }
-            action = ScanCompleteData.Action.NewBatch;
+            action = ScanCompleteData.Action.NewJob;
             DialogResult = DialogResult.OK;
         }
 
@@ -434,7 +434,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             {
                 return;
             }
-            action = ScanCompleteData.Action.AddMorePagesToBatch;
+            action = ScanCompleteData.Action.AddMorePages;
             DialogResult = DialogResult.OK;
         }
 
@@ -444,7 +444,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             {
                 errDlg.ShowDialog(this);
                 // Abort from the error dialog is passed on so that this form closes with
-                // DialogResult.Abort. OnFormClosing then records the action as ErrorOccurred.
+                // DialogResult.Abort. OnFormClosing then records the action as AutoLogOffTimeout.
                 if (errDlg.DialogResult == DialogResult.Abort)
                 {
                     DialogResult = errDlg.DialogResult;
@@ -604,7 +604,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             DialogResult dr = confirmationDialog.ShowDialog(this);
             confirmationDialog.Dispose();
             // When the confirmation dialog returns Abort, this form also closes with Abort, and
-            // OnFormClosing turns that into ErrorOccurred. In that case the method returns false,
+            // OnFormClosing turns that into AutoLogOffTimeout. In that case the method returns false,
             // so the caller does not act on the result.
             if (dr == DialogResult.Abort)
             {
