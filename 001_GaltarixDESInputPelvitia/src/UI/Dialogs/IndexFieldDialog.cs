@@ -3,7 +3,6 @@ using Galtarix.DES.Input.Common.Util;
 using Galtarix.DES.Input.Pelvitia.Properties;
 using Galtarix.DES.Input.Pelvitia.UI.Controls;
 using Galtarix.DES.Input.Pelvitia.Util;
-using Galtarix.DES.Input.Util.Logger;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

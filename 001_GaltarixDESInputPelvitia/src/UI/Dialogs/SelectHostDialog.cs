@@ -1,6 +1,7 @@
 using System;
 
 using Galtarix.DES.Input.Common;
+using Galtarix.DES.Input.Common.Messaging.WebServices;
 using Galtarix.DES.Input.Pelvitia.Properties;
 
 namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
@@ -16,7 +17,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             ApplicationResources res = ApplicationResources.Instance;
             AddField("host", "Host:", res.DesServerHost);
             AddField("port", "Port:", res.DesServerPort);
-            AddField("protocol", "Protocol (" + string.Join(", ", Enum.GetNames(res.DesServerProtocol.GetType())) + "):", res.DesServerProtocol);
+            AddField("protocol", "Protocol (http, https):", res.DesServerProtocol);
         }
 
         protected override string Save()
@@ -28,8 +29,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             {
                 return "Host and port (1-65535) are required.";
             }
-            var protocol = res.DesServerProtocol;
-            protocol = (dynamic)Enum.Parse(protocol.GetType(), Fields["protocol"].Text.Trim(), true);
+            TransportProtocol protocol = (TransportProtocol)Enum.Parse(typeof(TransportProtocol), Fields["protocol"].Text.Trim(), true);
             res.DesServerHost = host;
             res.DesServerPort = port;
             res.DesServerProtocol = protocol;
