@@ -15,7 +15,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
     /// </summary>
     public abstract class SettingsEntryDialog : BaseDialog
     {
-        private readonly TableLayoutPanel fieldsPanel = new TableLayoutPanel();
+        private readonly Panel fieldsPanel = new Panel();
         private readonly Label messageLabel = new Label();
         protected readonly GaltarixButton okButton = new GaltarixButton();
         protected readonly GaltarixButton cancelButton = new GaltarixButton();
@@ -27,9 +27,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             titleLabel.Text = title;
             Font = new Font("Arial", 14F);
             fieldsPanel.Dock = DockStyle.Fill;
-            fieldsPanel.ColumnCount = 2;
             fieldsPanel.AutoScroll = true;
-            fieldsPanel.Padding = new Padding(20, 10, 20, 0);
             messageLabel.Dock = DockStyle.Bottom;
             messageLabel.Height = 30;
             messageLabel.ForeColor = Color.Red;
@@ -60,9 +58,10 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
         {
             TextBox box = new TextBox();
             box.Name = name;
-            box.Width = 300;
             box.Text = Convert.ToString(value);
-            fieldsPanel.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
+            int top = 15 + Fields.Count * 42;
+            box.SetBounds(380, top, 300, 30);
+            fieldsPanel.Controls.Add(new Label { Text = label, AutoSize = true, Location = new Point(30, top + 3) });
             fieldsPanel.Controls.Add(box);
             Fields[name] = box;
         }
