@@ -52,7 +52,11 @@ namespace fi6000NS.SDK.Device
             {
                 return ScanBatchResult.Error_Make_Directory;
             }
-            int next = GetImageFiles().Length;
+            int next = 0;
+            foreach (string file in GetImageFiles())
+            {
+                next = Math.Max(next, int.Parse(Path.GetFileNameWithoutExtension(file).Substring(4)));
+            }
             try
             {
                 foreach (string page in feeder)
