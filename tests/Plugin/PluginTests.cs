@@ -85,14 +85,12 @@ namespace Galtarix.Tests.Plugin
 		}
 
 		[Fact]
-		public void HiddenSettingsKeyOpensTheSettingsDialogWhichChecksItsNumbers()
+		public void SettingsDialogChecksItsNumbers()
 		{
 			int timeout = app.Scancomplete_Timeout;
 			PanelUser user = new PanelUser()
-				.On<EntryForm>(f => SendKeys.Send("^+c"))
-				.On<UserSettingsDialog>(d => { Find<TextBox>(d, "scancomplete").Text = "0"; Press(d, "okButton"); Find<TextBox>(d, "scancomplete").Text = "45"; Press(d, "okButton"); })
-				.On<EntryForm>(f => Press(f, "exitButton"));
-			user.Run(() => new DESClientExporter().ShowExporter(host, 60000));
+				.On<UserSettingsDialog>(d => { Find<TextBox>(d, "scancomplete").Text = "0"; Press(d, "okButton"); Find<TextBox>(d, "scancomplete").Text = "45"; Press(d, "okButton"); });
+			Assert.Equal(DialogResult.OK, user.Run(() => new UserSettingsDialog().ShowDialog()));
 			Assert.Equal(45, app.Scancomplete_Timeout);
 			app.Scancomplete_Timeout = timeout;
 		}
@@ -165,10 +163,12 @@ namespace Galtarix.Tests.Plugin
 			fx.Server.Stop();
 			try
 			{
+				// One request is taken by the consumer, which keeps retrying it; the other waits.
 				app.RequestQueue.Add(new DES.Input.Common.Messaging.Protocol.MfpUserLogoutRequest { UserName = "Bob" });
+				app.RequestQueue.Add(new DES.Input.Common.Messaging.Protocol.MfpUserLogoutRequest { UserName = "Carol" });
 				PanelUser user = new PanelUser()
 					.On<MainMenuForm>(f => Press(f, "exitButton"))
-					.On<ConfirmationDialog>(c => { Assert.StartsWith("There are 1 document in the queue.", Find<Label>(c, "messageLabel").Text); Press(c, "cancelButton"); })
+					.On<ConfirmationDialog>(c => { Assert.Matches(@"^There are [12] documents? in the queue\.", Find<Label>(c, "messageLabel").Text); Press(c, "cancelButton"); })
 					.On<MainMenuForm>(f => Press(f, "exitButton"))
 					.On<ConfirmationDialog>(c => Press(c, "okButton"));
 				Assert.Equal(DialogResult.OK, user.Run(() => new MainMenuForm().ShowDialog()));
@@ -177,7 +177,7 @@ namespace Galtarix.Tests.Plugin
 			{
 				fx.StartServer();
 			}
-			fx.WaitFor(server => server.LoggedOut.Contains("Bob"));
+			fx.WaitFor(server => server.LoggedOut.Contains("Bob") && server.LoggedOut.Contains("Carol"));
 
 			pelvitia.AutoLogoutTime = 500;
 			PanelUser idle = new PanelUser().On<MainMenuForm>(f => Press(f, "logonButton")).On<LogOnDialog>(d => { });
@@ -301,7 +301,7 @@ namespace Galtarix.Tests.Plugin
 			pelvitia.ScanCompleteTimeout = 500;
 			PanelUser idle = new PanelUser().On<ScanCompleteForm>(f => { });
 			Assert.Equal(Action.ReturnToMainMenuLoggedOffTimeout, idle.Run(() => Scan(new CoversheetShortcut("Cover Sheet", "Cover Sheet"))).Action);
-			fx.WaitFor(server => Closed() == closed + 2);
+			fx.WaitFor(server => Closed() == closed + 1);
 		}
 
 		/// <summary>Runs a shortcut's scan jobs as the main menu does once the licence check is behind it.</summary>

@@ -37,8 +37,18 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             FormClosing += new FormClosingEventHandler(MainMenuForm_FormClosing);
         }
 
+        // Set while one exit press is declined: Mono raises closing for the exit button's result,
+        // for the result HandleExitButton sets and for Close, and the question is asked once.
+        private bool exitDeclined;
+
         void MainMenuForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (exitDeclined)
+            {
+                e.Cancel = true;
+                DialogResult = DialogResult.None;
+                return;
+            }
             // Only warns when documents are still queued; with an empty queue the form closes with
             // no prompt.
             if (ApplicationResources.Instance.RequestQueue.Size > 0)
@@ -56,6 +66,11 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
                 if (DialogResult.Cancel == dialogResult)
                 {
                     e.Cancel = true;
+                    // Cleared so that the modal loop does not take the exit button's result as a
+                    // new close request and ask again.
+                    DialogResult = DialogResult.None;
+                    exitDeclined = true;
+                    BeginInvoke(new MethodInvoker(() => exitDeclined = false));
                 }
             }
         }
