@@ -23,6 +23,8 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Controls
             GaltarixButtonUtil.InitializeGaltarixButton(downButton, Resources.DownN, Resources.DownD, Resources.DownN_F, Resources.DownN, Resources.DownP, Resources.DownP_F);
             upButton.Name = "upButton";
             downButton.Name = "downButton";
+            upButton.Text = "Up";
+            downButton.Text = "Down";
             upButton.CausesValidation = false;
             downButton.CausesValidation = false;
             upButton.Size = downButton.Size = new Size(96, 96);
