@@ -82,6 +82,10 @@ namespace Galtarix.Tests.Plugin
 				.On<RetryMessageDialog>(d => Press(d, "cancelButton"));
 			Assert.Equal(ExporterResult.ResultFinish, user.Run(() => new DESClientExporter().ShowExporter(host, 60000)));
 			Assert.Equal(new[] { "EntryForm", "RetryMessageDialog", "RetryMessageDialog" }, user.Seen);
+
+			// Left alone, the retry message times out and the device learns that the session was cut.
+			PanelUser idle = new PanelUser().On<EntryForm>(f => Press(f, "launchDesButton")).On<RetryMessageDialog>(d => { });
+			Assert.Equal(ExporterResult.Cancelled, idle.Run(() => new DESClientExporter().ShowExporter(host, 500)));
 		}
 
 		[Fact]
