@@ -50,12 +50,21 @@ namespace Galtarix.Tests.Client
 			s.MessageRetryIntervalSecs = 1;
 			s.ProfileRefreshIntervalSecs = 3600;
 			s.UserListRefreshIntervalSecs = 3600;
+			s.LicenseCheckIntervalSecs = 300;
+			s.Server_Culture = "en-US";
 			s.BaseDir = s.QueueBaseDir = Dir;
 			ApplicationResources.Instance.DeviceId = "00-11-22-33-44-55";
 			string cwd = Environment.CurrentDirectory;
 			Environment.CurrentDirectory = Dir;
 			ApplicationResources.Instance.Startup();
 			Environment.CurrentDirectory = cwd;
+		}
+
+		/// <summary>Stops the server once the queue has delivered what it holds (a request cut off mid-answer would hang the queue).</summary>
+		public void StopServer()
+		{
+			WaitFor(s => Directory.GetFiles(Path.Combine(Dir, "req_queue", "queue")).Length == 0);
+			Server.Stop();
 		}
 
 		public void StartServer()
@@ -174,7 +183,7 @@ namespace Galtarix.Tests.Client
 			Assert.True(app.PingServer);
 			Assert.False(app.IsLicensed);
 			Assert.Null(app.LicenseChecker.LicensedIpAddress);
-			fx.Server.Stop();
+			fx.StopServer();
 			try
 			{
 				Assert.False(app.PingServer);
@@ -201,7 +210,7 @@ namespace Galtarix.Tests.Client
 			Assert.True(dept.Required && dept.MustMatchValueChoice);
 
 			// A restart reads the saved profile; with the server down it still has shortcuts and flags.
-			fx.Server.Stop();
+			fx.StopServer();
 			try
 			{
 				app.ProfileData = null;
@@ -247,10 +256,15 @@ namespace Galtarix.Tests.Client
 			Assert.IsType<PersonalShortcut>(shortcuts[0]);
 			Assert.IsType<GroupShortcut>(shortcuts[1]);
 			Assert.Equal("Count", shortcuts[0].IndexFields[0].Name);
+			int logouts;
+			lock (fx.Server.Sync)
+			{
+				logouts = fx.Server.LoggedOut.Count(u => u == "Alice");
+			}
 			app.Logout();
 			Assert.False(app.LoggedIn);
 			Assert.Null(app.CurrentlyLoggedInUserName);
-			fx.WaitFor(s => s.LoggedOut.Contains("Alice"));
+			fx.WaitFor(s => s.LoggedOut.Count(u => u == "Alice") > logouts);
 		}
 
 		[Fact]
@@ -307,8 +321,9 @@ namespace Galtarix.Tests.Client
 		[Fact]
 		public void QueuedRequestsAreDeliveredOnceTheServerIsUpAlsoAfterARestart()
 		{
+			string queueDir = Path.Combine(app.QueueBaseDir.FullName, "req_queue");
 			Assert.True(app.Login("Bob", "bob-pw"));
-			fx.Server.Stop();
+			fx.StopServer();
 			app.Logout();
 			Thread.Sleep(1500);
 			lock (fx.Server.Sync)
@@ -319,8 +334,8 @@ namespace Galtarix.Tests.Client
 			fx.WaitFor(s => s.LoggedOut.Contains("Bob"));
 
 			// A request left on disk by an earlier run is found and delivered at the next start.
+			fx.WaitFor(s => Directory.GetFiles(Path.Combine(queueDir, "queue")).Length == 0);
 			app.Shutdown();
-			string queueDir = Path.Combine(app.QueueBaseDir.FullName, "req_queue");
 			MfpUserLogoutRequest left = new MfpUserLogoutRequest();
 			left.UserName = "Carol";
 			new FileRequestQueue(new DirectoryInfo(queueDir)).Add(left);
@@ -363,6 +378,7 @@ namespace Galtarix.Tests.Client
 			Assert.Equal("Alice", serverJob.UserName);
 			Assert.Equal(new[] { 1, 2 }, serverJob.Pages.Select(p => p.Part));
 			Assert.EndsWith(".jpeg", serverJob.Pages[1].File);
+			Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(fx.Dir, "scan")));
 			if (kind == "global")
 			{
 				Assert.Equal("Invoices", serverJob.Pages[0].Destination);
