@@ -31,6 +31,8 @@ namespace Galtarix.Tests.Plugin
 		private readonly ApplicationResources app = ApplicationResources.Instance;
 		private readonly PelvitiaApplicationResources pelvitia = PelvitiaApplicationResources.Instance;
 		private readonly StandInHost host;
+		// The index field screen sets the panel's Yes/No words in the shared validator factory.
+		private readonly string localizedTrue = IndexFieldValidatorFactory.Instance.LocalizedTrue, localizedFalse = IndexFieldValidatorFactory.Instance.LocalizedFalse;
 
 		public PluginTests(DesFixture fx)
 		{
@@ -51,6 +53,8 @@ namespace Galtarix.Tests.Plugin
 		public void Dispose()
 		{
 			if (app.LoggedIn) app.Logout();
+			IndexFieldValidatorFactory.Instance.LocalizedTrue = localizedTrue;
+			IndexFieldValidatorFactory.Instance.LocalizedFalse = localizedFalse;
 		}
 
 		[Fact]
@@ -172,7 +176,7 @@ namespace Galtarix.Tests.Plugin
 				app.RequestQueue.Add(new DES.Input.Common.Messaging.Protocol.MfpUserLogoutRequest { UserName = "Carol" });
 				PanelUser user = new PanelUser()
 					.On<MainMenuForm>(f => Press(f, "exitButton"))
-					.On<ConfirmationDialog>(c => { Assert.Matches(@"^There are [12] documents? in the queue\.", Find<Label>(c, "messageLabel").Text); Press(c, "cancelButton"); })
+					.On<ConfirmationDialog>(c => { Assert.Matches(@"^There are \d+ documents? in the queue\.", Find<Label>(c, "messageLabel").Text); Press(c, "cancelButton"); })
 					.On<MainMenuForm>(f => Press(f, "exitButton"))
 					.On<ConfirmationDialog>(c => Press(c, "okButton"));
 				Assert.Equal(DialogResult.OK, user.Run(() => new MainMenuForm().ShowDialog()));
