@@ -37,18 +37,28 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             FormClosing += new FormClosingEventHandler(MainMenuForm_FormClosing);
         }
 
+        // Set while one exit press is declined: Mono raises closing for the exit button's result,
+        // for the result HandleExitButton sets and for Close, and the question is asked once.
+        private bool exitDeclined;
+
         void MainMenuForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (exitDeclined)
+            {
+                e.Cancel = true;
+                DialogResult = DialogResult.None;
+                return;
+            }
             // Only warns when documents are still queued; with an empty queue the form closes with
             // no prompt.
             if (ApplicationResources.Instance.RequestQueue.Size > 0)
             {
                 // The count fills the first placeholder and "s" the second, so 1 gives "1
                 // document" and 3 gives "3 documents".
-                var message = string.Format(ErrorMessages.Warning_Documents_In_Queue_Title,
+                var message = string.Format(ErrorMessages.Warning_Documents_In_Queue,
                     ApplicationResources.Instance.RequestQueue.Size,
                     ApplicationResources.Instance.RequestQueue.Size > 1 ? "s" : "");
-                var confirmCloseForm = new ConfirmationDialog(message, ErrorMessages.Warning_Documents_In_Queue);
+                var confirmCloseForm = new ConfirmationDialog(ErrorMessages.Warning_Documents_In_Queue_Title, message);
                 var dialogResult = confirmCloseForm.ShowDialog();
 
                 // Only Cancel keeps the form open; any other result lets the close go ahead while
@@ -56,6 +66,11 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
                 if (DialogResult.Cancel == dialogResult)
                 {
                     e.Cancel = true;
+                    // Cleared so that the modal loop does not take the exit button's result as a
+                    // new close request and ask again.
+                    DialogResult = DialogResult.None;
+                    exitDeclined = true;
+                    BeginInvoke(new MethodInvoker(() => exitDeclined = false));
                 }
             }
         }
