@@ -417,7 +417,11 @@ namespace Galtarix.Stubs.DesServer
 			return string.IsNullOrEmpty(Text(r, "userName")) || Authenticate(Text(r, "userName"), Text(r, "encryptedPassword")) != null;
 		}
 
-		/// <summary>The named shortcut among the user's (when a user is given, with the right password) and the global ones.</summary>
+		/// <summary>
+		/// The named shortcut among the user's (when a user is given, with the right password) and the global ones.
+		/// The cover sheet, send-to-me and send-to-inbox destinations are asked for without a shortcut name: for
+		/// them it is the global element, which holds their scan settings.
+		/// </summary>
 		private XElement FindShortcut(XElement rq)
 		{
 			XElement r = rq.Elements().First();
@@ -430,6 +434,10 @@ namespace Galtarix.Stubs.DesServer
 					return null;
 				}
 				shortcuts = user.Elements("shortcut").Concat(shortcuts);
+			}
+			if (string.IsNullOrEmpty(Text(r, "shortcutName")))
+			{
+				return Data.Element("global");
 			}
 			return shortcuts.FirstOrDefault(s => Attr(s, "name") == Text(r, "shortcutName"));
 		}

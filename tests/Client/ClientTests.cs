@@ -5,6 +5,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using fi6000NS.SDK.Device;
 using Galtarix.DES.Input.Common;
 using Galtarix.DES.Input.Common.Messaging;
 using Galtarix.DES.Input.Common.Messaging.Protocol;
@@ -13,7 +14,8 @@ using Galtarix.DES.Input.Common.Model;
 using Galtarix.DES.Input.Common.Model.Shortcut;
 using Galtarix.DES.Input.Common.Scan;
 using Galtarix.DES.Input.Common.Scan.Controller;
-using Galtarix.DES.Input.Common.Util;
+using Galtarix.DES.Input.Pelvitia;
+using Galtarix.DES.Input.Pelvitia.Controller;
 using Galtarix.Stubs.DesServer;
 using Xunit;
 using Settings = Galtarix.DES.Input.Common.Properties.Settings;
@@ -95,75 +97,18 @@ namespace Galtarix.Tests.Client
 			Server.Stop();
 			Directory.Delete(Dir, true);
 		}
-	}
 
-	/// <summary>A device scan job as the host drives it: pages appear on Scan and are handed over, then deleted, on Done or Cancel.</summary>
-	internal class HostScanJob : UserScanJob
-	{
-		private readonly UserScanJobInfo info = new UserScanJobInfo();
-		private readonly List<string> files = new List<string>();
-		private readonly string dir;
-
-		public HostScanJob(ScanJobEventHandler handler, string dir) : base(handler)
+		/// <summary>A device stand-in with its own scan folder and the sample pages in its feeder.</summary>
+		public StandInHost NewHost()
 		{
-			this.dir = dir;
-		}
-
-		public override UserScanJobInfo UserScanJobInfo
-		{
-			get { return (UserScanJobInfo) info.Clone(); }
-		}
-
-		public override void Scan()
-		{
-			ScanJobEventHandler.ScanStarted();
-			NotifyStateChange(UserScanJobInterface.SCANNING, "", info);
-			for (int i = 0; i < 2; i++)
+			string dir = Path.Combine(Dir, Guid.NewGuid().ToString("N"));
+			StandInHost host = new StandInHost(Path.Combine(dir, "feeder"), Path.Combine(dir, "scan"));
+			Directory.CreateDirectory(host.FeederDir);
+			foreach (string page in Directory.GetFiles(Path.Combine(Path.GetDirectoryName(typeof(DesFixture).Assembly.Location), "feeder")))
 			{
-				string file = Path.Combine(dir, Guid.NewGuid().ToString("N") + (i == 0 ? ".tiff" : ".jpeg"));
-				File.WriteAllBytes(file, new byte[] { 0x49, 0x49, 0x2A, (byte) i, 7, 8, 9 });
-				files.Add(file);
-				NotifyStateChange(UserScanJobInterface.SCAN_FILE, "", info);
+				File.Copy(page, Path.Combine(host.FeederDir, Path.GetFileName(page)));
 			}
-		}
-
-		public override void Done()
-		{
-			NotifyStateChange(UserScanJobInterface.USER_ACTION, "", info);
-			HandOver();
-			ScanJobEventHandler.ScanCompleted();
-		}
-
-		public override void Cancel()
-		{
-			NotifyStateChange(UserScanJobInterface.SCAN_CANCELLED, "", info);
-			HandOver();
-			ScanJobEventHandler.ScanCancelled();
-		}
-
-		public override void Stop()
-		{
-		}
-
-		private void HandOver()
-		{
-			foreach (string file in files)
-			{
-				ScanJobEventHandler.PageScanned(new FileInfo(file));
-				File.Delete(file);
-			}
-		}
-	}
-
-	internal class HostScanJobManager : AbstractUserScanJobManager
-	{
-		public string Dir;
-
-		public override IUserScanJob CreateNewUserScanJob(string username, string password, Shortcut shortcut)
-		{
-			string jobId = Utils.GenerateJobId();
-			ApplicationResources.Instance.CurrentScanJobId = jobId;
-			return new HostScanJob(ScanJobEventHandlerFactory.Instance.NewScanJobEventHandler(jobId, shortcut), Dir);
+			return host;
 		}
 	}
 
@@ -345,100 +290,55 @@ namespace Galtarix.Tests.Client
 			Assert.Equal(0, app.RequestQueue.Size);
 		}
 
+		/// <summary>
+		/// A scan job as the plug-in joins it (its job manager and jobs on the device stand-in, a tracking
+		/// listener on the job) for the built-in destinations, which get their scan settings from the server.
+		/// </summary>
 		[Theory]
-		[InlineData("global", "sendImage")]
-		[InlineData("sendToMe", "sendToInbox")]
-		[InlineData("sendToInbox", "sendToInbox")]
-		[InlineData("coversheet", "submitRequest")]
-		public void AScanJobSendsItsPagesClosesTheJobAndIsTracked(string kind, string service)
+		[InlineData("sendToMe", "sendToInbox", false)]
+		[InlineData("sendToInbox", "sendToInbox", false)]
+		[InlineData("coversheet", "submitRequest", false)]
+		[InlineData("sendToMe", null, true)]
+		public void AScanJobSendsItsPagesClosesTheJobAndIsTrackedOrIsDroppedWhenCancelled(string kind, string service, bool cancel)
 		{
-			Assert.True(app.Login("Alice", "alice-pw"));
-			Shortcut destination;
-			switch (kind)
-			{
-				case "global":
-					destination = app.Profile.Shortcuts.Single(s => s.ShortcutName == "Invoices").Copy;
-					destination.IndexFields[0].Value = "HR";
-					break;
-				case "sendToMe":
-					destination = new SendToMeShortcut("M-Alice", "M-Alice") { InboxUserName = "Alice" };
-					break;
-				case "sendToInbox":
-					destination = new SendToInboxShortcut("Inbox", "Inbox") { InboxUserName = "Bob" };
-					break;
-				default:
-					destination = new CoversheetShortcut("Coversheet", "Coversheet");
-					break;
-			}
-			IUserScanJob job = RunJob(destination, false);
+			// The cover sheet is sent from the main menu, logged off.
+			string user = kind == "coversheet" ? null : "Alice";
+			Assert.True(user == null || app.Login(user, "alice-pw"));
+			Shortcut destination = kind == "sendToMe" ? new SendToMeShortcut("Send to Me", "Send to Me") { InboxUserName = "Alice" }
+				: kind == "sendToInbox" ? new SendToInboxShortcut("Send to Inbox", "Send to Inbox") { InboxUserName = "Bob" }
+				: (Shortcut) new CoversheetShortcut("Cover Sheet", "Cover Sheet");
+			StandInHost host = fx.NewHost();
+			PelvitiaApplicationResources.Instance.ExporterHost = host;
+			PelvitiaApplicationResources.Instance.ScanBatchSettings = ScanSettings.GetScanBatchSettings(destination);
+			PelvitiaUserScanJobManager.Instance.CreateNewCurrentUserScanJob(destination);
+			IUserScanJob job = PelvitiaUserScanJobManager.Instance.CurrentUserScanJob;
 			string jobId = app.CurrentScanJobId;
-			fx.WaitFor(s => s.Jobs.ContainsKey(jobId) && s.Jobs[jobId].Closed && s.Tracking.Count(t => t.JobId == jobId) == 7);
-			DesJob serverJob = fx.Server.Jobs[jobId];
-			Assert.Equal(service, serverJob.Service);
-			Assert.Equal("Alice", serverJob.UserName);
-			Assert.Equal(new[] { 1, 2 }, serverJob.Pages.Select(p => p.Part));
-			Assert.EndsWith(".jpeg", serverJob.Pages[1].File);
-			Assert.Empty(Directory.GetFileSystemEntries(Path.Combine(fx.Dir, "scan")));
-			if (kind == "global")
-			{
-				Assert.Equal("Invoices", serverJob.Pages[0].Destination);
-				Assert.Equal("HR", serverJob.Pages[0].IndexFields["Dept"]);
-			}
-			else if (kind != "coversheet")
-			{
-				Assert.Equal(kind == "sendToMe" ? "Alice" : "Bob", serverJob.InboxUser);
-			}
-			Assert.Equal(new[] { "JS", "SS", "SPS", "SPE", "SPS", "SPE", "SE" }, fx.Server.Tracking.Where(t => t.JobId == jobId).Select(t => t.EventType));
-			app.Logout();
-		}
-
-		[Fact]
-		public void ACancelledJobIsDroppedWithItsPages()
-		{
-			Assert.True(app.Login("Alice", "alice-pw"));
-			RunJob(app.Profile.Shortcuts[0], true);
-			string jobId = app.CurrentScanJobId;
-			fx.WaitFor(s => s.DroppedJobs.Contains(jobId) && !s.Jobs.ContainsKey(jobId) && s.Tracking.Any(t => t.JobId == jobId && t.EventType == "SE" && !t.Successful));
-			Assert.False(Directory.Exists(Path.Combine(fx.Dir, "store", jobId)));
-			app.Logout();
-		}
-
-		private IUserScanJob RunJob(Shortcut destination, bool cancel)
-		{
-			HostScanJobManager manager = new HostScanJobManager { Dir = fx.Dir };
-			manager.CreateNewCurrentUserScanJob(destination);
-			IUserScanJob job = manager.CurrentUserScanJob;
-			ScanJobTracker tracker = new ScanJobTracker(app.CurrentScanJobId, app.CurrentlyLoggedInUserName, destination);
-			job.StateEventHandler += (sender, e) =>
-			{
-				switch (e.State)
-				{
-					case UserScanJobInterface.SCANNING:
-						tracker.TrackScanJobStart();
-						tracker.TrackScanStart();
-						break;
-					case UserScanJobInterface.SCAN_FILE:
-						tracker.TrackPageScanStart(e.UserScanJobInfo.Timestamp);
-						tracker.TrackPageScanEnd(true, null, e.UserScanJobInfo.Timestamp);
-						break;
-					case UserScanJobInterface.SCAN_CANCELLED:
-						tracker.TrackScanCancelled();
-						break;
-					case UserScanJobInterface.USER_ACTION:
-						tracker.TrackScanEnd(true, null);
-						break;
-				}
-			};
+			new DocTrackerScanJobListener(job, new ScanJobTracker(jobId, app.CurrentlyLoggedInUserName, destination));
 			job.Scan();
 			if (cancel)
 			{
 				job.Cancel();
+				fx.WaitFor(s => s.DroppedJobs.Contains(jobId) && s.Tracking.Any(t => t.JobId == jobId && t.EventType == "SE" && !t.Successful));
+				Assert.False(Directory.Exists(Path.Combine(fx.Dir, "store", jobId)));
 			}
 			else
 			{
 				job.Done();
+				fx.WaitFor(s => s.Jobs.ContainsKey(jobId) && s.Jobs[jobId].Closed && s.Tracking.Count(t => t.JobId == jobId) == 7);
+				DesJob serverJob = fx.Server.Jobs[jobId];
+				Assert.Equal(service, serverJob.Service);
+				Assert.Equal(user, serverJob.UserName);
+				Assert.Equal(kind == "sendToInbox" ? "Bob" : user, serverJob.InboxUser);
+				Assert.Equal(new[] { 1, 2 }, serverJob.Pages.Select(p => p.Part));
+				// The server's bitonal setting for these destinations makes the pages TIFF.
+				Assert.All(serverJob.Pages, p => Assert.EndsWith(".tiff", p.File));
+				Assert.Equal(new[] { "JS", "SS", "SPS", "SPE", "SPS", "SPE", "SE" }, fx.Server.Tracking.Where(t => t.JobId == jobId).Select(t => t.EventType));
 			}
-			return job;
+			Assert.Empty(host.GetImageFiles());
+			if (user != null)
+			{
+				app.Logout();
+			}
 		}
 	}
 }

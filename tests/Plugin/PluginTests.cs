@@ -37,14 +37,7 @@ namespace Galtarix.Tests.Plugin
 		public PluginTests(DesFixture fx)
 		{
 			this.fx = fx;
-			string dir = Path.Combine(fx.Dir, Guid.NewGuid().ToString("N"));
-			host = new StandInHost(Path.Combine(dir, "feeder"), Path.Combine(dir, "scan"));
-			Directory.CreateDirectory(host.FeederDir);
-			string pages = Path.Combine(Path.GetDirectoryName(typeof(PluginTests).Assembly.Location), "feeder");
-			foreach (string page in Directory.GetFiles(pages))
-			{
-				File.Copy(page, Path.Combine(host.FeederDir, Path.GetFileName(page)));
-			}
+			host = fx.NewHost();
 			pelvitia.ExporterHost = host;
 			pelvitia.AutoLogoutTime = 60000;
 			pelvitia.ScanCompleteTimeout = 60000;
@@ -315,9 +308,7 @@ namespace Galtarix.Tests.Plugin
 		/// <summary>Runs a shortcut's scan jobs as the main menu does once the licence check is behind it.</summary>
 		private ScanJobUIController.Result Scan(Shortcut shortcut)
 		{
-			// The server stand-in keeps scan settings only for the shortcuts of its data file; the
-			// built-in destinations scan with the device defaults.
-			pelvitia.ScanBatchSettings = shortcut is GlobalShortcut ? ScanSettings.GetScanBatchSettings(shortcut) : ScanSettings.GetScanBatchSettings();
+			pelvitia.ScanBatchSettings = ScanSettings.GetScanBatchSettings(shortcut);
 			return new ScanJobUIController(shortcut, null).ScanJobsWithUI();
 		}
 
