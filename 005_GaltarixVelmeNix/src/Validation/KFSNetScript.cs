@@ -165,10 +165,8 @@ namespace Galtarix.VelmeNix.Validation
         {
             Assembly oAssembly = null;
             string stAbsolutePath = strAssembly;
-            Evidence evidence = new Evidence();
-            // The zone evidence is built but not passed: .NET 4 ignores load evidence, and Mono
-            // does not implement LoadFile with evidence.
-            evidence.AddHost(new Zone(System.Security.SecurityZone.MyComputer));
+            // Loaded without zone evidence: .NET 4 ignores load evidence, and Mono does not
+            // implement LoadFile with evidence.
             oAssembly = Assembly.LoadFile(stAbsolutePath);
             return oAssembly;
         }
