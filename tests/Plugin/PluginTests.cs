@@ -133,13 +133,17 @@ namespace Galtarix.Tests.Plugin
 					Assert.Equal(new[] { "Log On", "Send to Inbox", "Cover Sheet", "Archive", "Invoices" }, ButtonTexts(f));
 					Press(f, "logonButton");
 				})
+				// A refused entry leaves the same dialog on top with its message.
+				.On<LogOnDialog>(d => Press(d, "okButton"))
 				.On<LogOnDialog>(d =>
 				{
-					Press(d, "okButton");
 					Assert.Equal("Username required.", Find<Label>(d, "messageLabel").Text);
 					Find<TextBox>(d, "userNameTextBox").Text = "Alice";
 					Find<TextBox>(d, "passwordTextBox").Text = "wrong";
 					Press(d, "okButton");
+				})
+				.On<LogOnDialog>(d =>
+				{
 					Assert.Equal("Login failed.", Find<Label>(d, "messageLabel").Text);
 					Find<TextBox>(d, "passwordTextBox").Text = "alice-pw";
 					Press(d, "okButton");
@@ -250,6 +254,9 @@ namespace Galtarix.Tests.Plugin
 				{
 					Find<TextBox>(d, "userNameTextBox").Text = "nobody";
 					Press(d, "okButton");
+				})
+				.On<SelectUserDialog>(d =>
+				{
 					Assert.Equal("No user select", Find<Label>(d, "messageLabel").Text);
 					Find<TextBox>(d, "userNameTextBox").Text = "carol";
 					Press(d, "okButton");

@@ -167,7 +167,6 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             this.okButton.BackgroundImageMouseOver = null;
             this.okButton.BackgroundImagePressed = null;
             this.okButton.BackgroundImagePressedFocused = null;
-            this.okButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.okButton.FlatAppearance.BorderColor = System.Drawing.SystemColors.Window;
             this.okButton.FlatAppearance.BorderSize = 0;
             this.okButton.FlatAppearance.MouseDownBackColor = System.Drawing.Color.Transparent;

@@ -90,23 +90,25 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             
             if (this.ValidateChildren() == false)
             {
-                // okButton's DialogResult of OK is copied to the form before Click runs. Resetting
-                // it to None keeps the dialog open.
+                // okButton has no DialogResult: the form's stays None and the dialog open; OK is set
+                // only once SaveData accepts the entry.
                 this.DialogResult = DialogResult.None;
                 // Restarted only when the dialog stays open.
                 this.EnableUserInactivityTimer();
             }
-            else
+            else if (this.SaveData())
             {
-                this.SaveData();
+                this.DialogResult = DialogResult.OK;
             }
         }
 
         /// <summary>
-        /// Runs only after every child control validates. It is empty by default.
+        /// Runs only after every child control validates. It accepts the entry by default.
         /// </summary>
-        protected virtual void SaveData()
+        /// <returns>true when the entry is accepted and the dialog closes with OK.</returns>
+        protected virtual bool SaveData()
         {
+            return true;
         }
 
         #endregion Overrides of dialog methods and event handlers

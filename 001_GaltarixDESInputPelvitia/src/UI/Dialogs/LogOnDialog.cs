@@ -45,7 +45,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             dataEntryPanel.Controls.Add(messageLabel);
         }
 
-        protected override void SaveData()
+        protected override bool SaveData()
         {
             string message = null;
             if (CurrentUserName.Length == 0)
@@ -70,9 +70,9 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             if (message != null)
             {
                 messageLabel.Text = PelvitiaApplicationResources.Instance.ErrorMessage(message);
-                DialogResult = DialogResult.None;
                 EnableUserInactivityTimer();
             }
+            return message == null;
         }
     }
 }

@@ -69,7 +69,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             base.OnLoad(e);
         }
 
-        protected override void SaveData()
+        protected override bool SaveData()
         {
             string message = null;
             if (CurrentUserName.Length == 0)
@@ -99,9 +99,9 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             if (message != null)
             {
                 messageLabel.Text = PelvitiaApplicationResources.Instance.ErrorMessage(message);
-                DialogResult = DialogResult.None;
                 EnableUserInactivityTimer();
             }
+            return message == null;
         }
     }
 }
