@@ -24,9 +24,6 @@ namespace Galtarix.Examples.Device
 
             // The device id normally comes from the network card (a Windows-only lookup).
             ApplicationResources.Instance.DeviceId = settings["DeviceId"];
-            // The client library's server settings, pointed at the DES server (stand-in).
-            ApplicationResources.Instance.DesServerHost = settings["DesServerHost"];
-            ApplicationResources.Instance.DesServerPort = int.Parse(settings["DesServerPort"]);
             var host = new StandInHost(Path.Combine(baseDir, settings["FeederDir"]), Path.Combine(baseDir, settings["ScanDir"]));
 
             var exporter = new DESClientExporter();

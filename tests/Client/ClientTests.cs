@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -210,6 +211,31 @@ namespace Galtarix.Tests.Client
 			Assert.False(app.LoggedIn);
 			Assert.Null(app.CurrentlyLoggedInUserName);
 			fx.WaitFor(s => s.LoggedOut.Count(u => u == "Alice") > logouts);
+		}
+
+		[Fact]
+		public void AChangedServerHostIsSavedAndEverySettingComesBackAfterAReload()
+		{
+			Settings s = Settings.Default;
+			Dictionary<string, object> before = s.Properties.Cast<SettingsProperty>().ToDictionary(p => p.Name, p => s[p.Name]);
+			try
+			{
+				app.DesServerHost = "localhost";
+				app.DesServerPort = fx.Port + 1;
+				app.UpdateConfiguration();
+				s.Reload();
+				Assert.Equal("localhost", s.DesServerHost);
+				Assert.Equal(fx.Port + 1, s.DesServerPort);
+				Assert.Equal(fx.Dir, s.BaseDir);
+				Assert.Equal(fx.Dir, s.QueueBaseDir);
+				Assert.All(before.Where(b => !b.Key.StartsWith("DesServerHost") && !b.Key.StartsWith("DesServerPort")), b => Assert.Equal(b.Value, s[b.Key]));
+			}
+			finally
+			{
+				app.DesServerHost = "127.0.0.1";
+				app.DesServerPort = fx.Port;
+				app.UpdateConfiguration();
+			}
 		}
 
 		[Fact]

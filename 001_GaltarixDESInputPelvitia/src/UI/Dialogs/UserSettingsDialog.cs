@@ -32,13 +32,14 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
                 return "Intervals and timeouts must be at least 1.";
             }
             ApplicationResources res = ApplicationResources.Instance;
+            // These two setters do not save; the setters below save all settings.
+            res.Scancomplete_Timeout = scanComplete;
+            res.Disk_Space_Minimum_Mb = disk;
             res.DesServerCommTimeoutSecs = comm;
             res.LicenseCheckIntervalSecs = license;
             res.ProfileRefreshIntervalSecs = profile;
             res.UserListRefreshIntervalSecs = users;
             res.MessageRetryIntervalSecs = retry;
-            res.Scancomplete_Timeout = scanComplete;
-            res.Disk_Space_Minimum_Mb = disk;
             return null;
         }
     }
