@@ -2,7 +2,8 @@
 // 127.0.0.1, the 14 operations under /KFS/axis2/services/ that the client library's proxies call.
 // Every answer is computed from the request and the data file (desserver-data.xml): passwords are
 // checked with the client's own Utils.Encrypt and the key text in the file, sent pages are checked
-// against their checksum and stored under their job, and the licence check always refuses.
+// against their checksum and stored under their job, what is known of each job is kept in its folder
+// (job.xml) so that a restart finds it again, and the licence check always refuses.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -65,6 +66,22 @@ namespace Galtarix.Stubs.DesServer
 		{
 			this.dataFile = Path.GetFullPath(dataFile);
 			this.storeDir = Path.GetFullPath(storeDir);
+			// The jobs that an earlier run kept in the store (see Keep) are known again.
+			foreach (string file in Directory.Exists(this.storeDir) ? Directory.GetFiles(this.storeDir, "job.xml", SearchOption.AllDirectories) : new string[0])
+			{
+				XElement x = XElement.Load(file);
+				DesJob job = new DesJob { JobId = Attr(x, "id"), UserName = Attr(x, "user"), Service = Attr(x, "service"), InboxUser = Attr(x, "inboxUser"), Closed = Attr(x, "closed") == "true" };
+				foreach (XElement p in x.Elements("page"))
+				{
+					DesPage page = new DesPage { Part = int.Parse(Attr(p, "part")), File = Attr(p, "file"), Destination = Attr(p, "destination") };
+					foreach (XElement field in p.Elements("field"))
+					{
+						page.IndexFields[Attr(field, "name")] = Attr(field, "value");
+					}
+					job.Pages.Add(page);
+				}
+				Jobs[job.JobId] = job;
+			}
 		}
 
 		public void Start(int port)
@@ -247,6 +264,7 @@ namespace Galtarix.Stubs.DesServer
 					}
 					string jobId = Text(r, "jobId");
 					Jobs[jobId] = new DesJob { JobId = jobId, UserName = Text(r, "userName") };
+					Keep(Jobs[jobId]);
 					ret.Add(el("resultCode", 0), el("jobId", jobId));
 					break;
 				}
@@ -318,7 +336,25 @@ namespace Galtarix.Stubs.DesServer
 				job.Pages.Add(page);
 			}
 			job.Closed = Text(r, "done") == "true";
+			Keep(job);
 			return null;
+		}
+
+		/// <summary>Writes what is known of the job to job.xml in its folder, where a restart finds it again.</summary>
+		private void Keep(DesJob job)
+		{
+			string jobDir = Path.Combine(storeDir, job.JobId);
+			Directory.CreateDirectory(jobDir);
+			new XElement("job", Attribute("id", job.JobId), Attribute("user", job.UserName), Attribute("service", job.Service),
+				Attribute("inboxUser", job.InboxUser), Attribute("closed", job.Closed),
+				job.Pages.Select(p => new XElement("page", Attribute("part", p.Part), Attribute("file", p.File), Attribute("destination", p.Destination),
+					p.IndexFields.Select(f => new XElement("field", Attribute("name", f.Key), Attribute("value", f.Value)))))).Save(Path.Combine(jobDir, "job.xml"));
+		}
+
+		/// <summary>An attribute, or nothing when the value is null.</summary>
+		private static XAttribute Attribute(string name, object value)
+		{
+			return value == null ? null : new XAttribute(name, value);
 		}
 
 		/// <summary>

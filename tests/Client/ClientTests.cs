@@ -304,6 +304,17 @@ namespace Galtarix.Tests.Client
 			fx.StartServer();
 			fx.WaitFor(s => s.LoggedOut.Contains("Bob"));
 
+			// A job started before the server stopped: its queued parts are accepted by the restarted server.
+			StartJob(new CoversheetShortcut("Cover Sheet", "Cover Sheet"));
+			IUserScanJob job = PelvitiaUserScanJobManager.Instance.CurrentUserScanJob;
+			string jobId = app.CurrentScanJobId;
+			job.Scan();
+			fx.StopServer();
+			job.Done();
+			Thread.Sleep(1500);
+			fx.StartServer();
+			fx.WaitFor(s => s.Jobs.ContainsKey(jobId) && s.Jobs[jobId].Closed && s.Jobs[jobId].Pages.Count == 2);
+
 			// A request left on disk by an earlier run is found and delivered at the next start.
 			fx.WaitFor(s => Directory.GetFiles(Path.Combine(queueDir, "queue")).Length == 0);
 			app.Shutdown();
@@ -314,6 +325,16 @@ namespace Galtarix.Tests.Client
 			app.Startup();
 			fx.WaitFor(s => s.LoggedOut.Contains("Carol") && Directory.GetFiles(Path.Combine(queueDir, "queue")).Length == 0);
 			Assert.Equal(0, app.RequestQueue.Size);
+		}
+
+		/// <summary>Starts a scan job for the destination as the plug-in's job manager does, on a new device stand-in.</summary>
+		private StandInHost StartJob(Shortcut destination)
+		{
+			StandInHost host = fx.NewHost();
+			PelvitiaApplicationResources.Instance.ExporterHost = host;
+			PelvitiaApplicationResources.Instance.ScanBatchSettings = ScanSettings.GetScanBatchSettings(destination);
+			PelvitiaUserScanJobManager.Instance.CreateNewCurrentUserScanJob(destination);
+			return host;
 		}
 
 		/// <summary>
@@ -333,10 +354,7 @@ namespace Galtarix.Tests.Client
 			Shortcut destination = kind == "sendToMe" ? new SendToMeShortcut("Send to Me", "Send to Me") { InboxUserName = "Alice" }
 				: kind == "sendToInbox" ? new SendToInboxShortcut("Send to Inbox", "Send to Inbox") { InboxUserName = "Bob" }
 				: (Shortcut) new CoversheetShortcut("Cover Sheet", "Cover Sheet");
-			StandInHost host = fx.NewHost();
-			PelvitiaApplicationResources.Instance.ExporterHost = host;
-			PelvitiaApplicationResources.Instance.ScanBatchSettings = ScanSettings.GetScanBatchSettings(destination);
-			PelvitiaUserScanJobManager.Instance.CreateNewCurrentUserScanJob(destination);
+			StandInHost host = StartJob(destination);
 			IUserScanJob job = PelvitiaUserScanJobManager.Instance.CurrentUserScanJob;
 			string jobId = app.CurrentScanJobId;
 			new DocTrackerScanJobListener(job, new ScanJobTracker(jobId, app.CurrentlyLoggedInUserName, destination));

@@ -309,7 +309,8 @@ namespace Galtarix.Tests.Plugin
 			pelvitia.ScanCompleteTimeout = 500;
 			PanelUser idle = new PanelUser().On<ScanCompleteForm>(f => { });
 			Assert.Equal(Action.ReturnToMainMenuLoggedOffTimeout, idle.Run(() => Scan(new CoversheetShortcut("Cover Sheet", "Cover Sheet"))).Action);
-			fx.WaitFor(server => Closed() == closed + 1);
+			// The job whose finish was queued while the server was down, and the one that timed out.
+			fx.WaitFor(server => Closed() == closed + 2);
 		}
 
 		/// <summary>Runs a shortcut's scan jobs as the main menu does once the licence check is behind it.</summary>
