@@ -1,6 +1,7 @@
 // Plays the Java server of the JNI bridge (008): makes the stand-in JVM, loads the bridge
-// (JNI_OnLoad), builds the Java arguments of one native method from the command line, calls it and
-// prints the Java objects that come back, or the Java exception it leaves pending.
+// (JNI_OnLoad), builds the Java arguments of each native method from the command line (several calls
+// separated by a lone "+", on the one JVM), calls them in order and prints the Java objects that come
+// back, or the Java exception each leaves pending.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,9 +43,18 @@ internal static unsafe class Program
 
     private static int Main(string[] args)
     {
-        string[] names = Natives.Keys.Where(k => args.Length > 0 && ("." + k).EndsWith("." + args[0])).ToArray();
-        if (names.Length != 1) {
-            Console.Error.WriteLine("usage: JavaServer <[Class.]nativeMethod> [Java arguments...]; a Java argument is text, an int,");
+        var calls = new List<List<string>> { new List<string>() };
+        foreach (string arg in args) {
+            if (arg == "+") {
+                calls.Add(new List<string>());
+            } else {
+                calls[calls.Count - 1].Add(arg);
+            }
+        }
+        string[][] names = calls.Select(c => Natives.Keys.Where(k => c.Count > 0 && ("." + k).EndsWith("." + c[0])).ToArray()).ToArray();
+        if (names.Any(n => n.Length != 1)) {
+            Console.Error.WriteLine("usage: JavaServer <[Class.]nativeMethod> [Java arguments...] [+ <nativeMethod> [Java arguments...]]...;");
+            Console.Error.WriteLine("  calls separated by a lone \"+\" run in order on one JVM; a Java argument is text, an int,");
             Console.Error.WriteLine("  a user \"objectID;userID;name;profileID;isLinked;isLocal\", a SID \"S-1-5-...\",");
             Console.Error.WriteLine("  index fields \"Name=Value;Name=Value\" (validateField: \"Current|Name=Value;...\"),");
             Console.Error.WriteLine("  a form type \"BatchClass|FormType|page1;page2|*BatchField=Value;DocumentField=Value\".");
@@ -58,20 +68,24 @@ internal static unsafe class Program
             Console.Error.WriteLine("JNI_OnLoad failed: the JVM lacks a class or method the bridge needs");
             return 1;
         }
-        string[] javaArguments = args.Skip(1).Concat(Enumerable.Repeat((string)null, 5)).ToArray();
-        object result = Natives[names[0]](javaArguments);
-        JavaObject exception = vm.PendingException;
-        if (exception != null) {
-            Console.WriteLine("Java exception " + exception.Class.Name.Replace('/', '.') + ": " + exception["message"]
-                + (exception["errorCode"] != null ? " (code " + exception["errorCode"] + ")" : ""));
-            return 1;
+        int exitCode = 0;
+        for (int i = 0; i < calls.Count; i++) {
+            string[] javaArguments = calls[i].Skip(1).Concat(Enumerable.Repeat((string)null, 5)).ToArray();
+            object result = Natives[names[i][0]](javaArguments);
+            JavaObject exception = vm.PendingException;
+            if (exception != null) {
+                Console.WriteLine("Java exception " + exception.Class.Name.Replace('/', '.') + ": " + exception["message"]
+                    + (exception["errorCode"] != null ? " (code " + exception["errorCode"] + ")" : ""));
+                // Thrown in the Java server when the native method returns; the next call starts without it.
+                vm.PendingException = null;
+                exitCode = 1;
+            } else if (result is JavaObject list && list.Class.Name == "java/util/ArrayList") {
+                list.List().ForEach(Console.WriteLine);
+            } else {
+                Console.WriteLine(result ?? "null");
+            }
         }
-        if (result is JavaObject list && list.Class.Name == "java/util/ArrayList") {
-            list.List().ForEach(Console.WriteLine);
-        } else {
-            Console.WriteLine(result ?? "null");
-        }
-        return 0;
+        return exitCode;
     }
 
     private static object Ref(_jobject* reference)
