@@ -226,9 +226,8 @@ namespace Galtarix.Tests.Client
 				s.Reload();
 				Assert.Equal("localhost", s.DesServerHost);
 				Assert.Equal(fx.Port + 1, s.DesServerPort);
-				Assert.Equal(fx.Dir, s.BaseDir);
-				Assert.Equal(fx.Dir, s.QueueBaseDir);
-				Assert.All(before.Where(b => !b.Key.StartsWith("DesServerHost") && !b.Key.StartsWith("DesServerPort")), b => Assert.Equal(b.Value, s[b.Key]));
+				// BaseDir, QueueBaseDir, the intervals and all the others keep their values.
+				Assert.All(before.Where(b => b.Key != "DesServerHost" && b.Key != "DesServerPort"), b => Assert.Equal(b.Value, s[b.Key]));
 			}
 			finally
 			{
