@@ -17,11 +17,11 @@ namespace Galtarix.VelmeNix.KC8
 	/// <include file='KFSInterface.cs.KfsXmldoc.xml' path='KfsXmldoc/Class[@names="KFSInterface"]/*' />
 	public class KFSInterface : KFSObject, IKFSInterface 
 	{
-        private object securityManagerLock = new object();
-        private object licenseManagerLock = new object();
-        private object formTypeManagerLock = new object();
-        private object validationManagerLock = new object();
-        private object releaseManagerLock = new object();
+        private static object securityManagerLock = new object();
+        private static object licenseManagerLock = new object();
+        private static object formTypeManagerLock = new object();
+        private static object validationManagerLock = new object();
+        private static object releaseManagerLock = new object();
 
         /// <summary>
         /// These managers are static, so every KFSInterface instance hands out the same objects.
@@ -38,7 +38,7 @@ namespace Galtarix.VelmeNix.KC8
             {
                 // The check and the creation happen under one lock, so callers holding this lock
                 // object never create two managers.
-                lock (this.securityManagerLock)
+                lock (securityManagerLock)
                 {
                     if (null == kfsSecurityManager)
                     {
@@ -49,7 +49,7 @@ namespace Galtarix.VelmeNix.KC8
             }
             protected set
             {
-                lock (this.securityManagerLock)
+                lock (securityManagerLock)
                 {
                     // Setting the manager replaces it for every instance. Setting null makes the
                     // next get create a new default SecurityManager.
@@ -60,7 +60,7 @@ namespace Galtarix.VelmeNix.KC8
         /// <include file='KFSInterface.cs.KfsXmldoc.xml' path='KfsXmldoc/Class[@names="LicenseManager"]/Method[@name="LicenseManager"]/*' />
         public IKFSLicenseManager LicenseManager( string clusterID)
         {
-            lock (this.licenseManagerLock)
+            lock (licenseManagerLock)
             {
                 // The cluster ID is only used when the first manager is created. After that it is
                 // only checked.
@@ -84,7 +84,7 @@ namespace Galtarix.VelmeNix.KC8
         {
             get
             {
-                lock (this.formTypeManagerLock)
+                lock (formTypeManagerLock)
                 {
                     if (null == kfsFormTypeManager)
                     {
@@ -97,7 +97,7 @@ namespace Galtarix.VelmeNix.KC8
             // create a new FormTypeManager.
             protected set
             {
-                lock (this.formTypeManagerLock)
+                lock (formTypeManagerLock)
                 {
                     kfsFormTypeManager = value;
                 }
@@ -110,7 +110,7 @@ namespace Galtarix.VelmeNix.KC8
         {
             get
             {
-                lock (this.validationManagerLock)
+                lock (validationManagerLock)
                 {
                     if (null == kfsValidationManager)
                     {
@@ -123,7 +123,7 @@ namespace Galtarix.VelmeNix.KC8
             // create a new KFSValidationManager.
             protected set
             {
-                lock (this.validationManagerLock)
+                lock (validationManagerLock)
                 {
                     kfsValidationManager = value;
                 }
@@ -138,7 +138,7 @@ namespace Galtarix.VelmeNix.KC8
         {
             get
             {
-                lock (this.releaseManagerLock)
+                lock (releaseManagerLock)
                 {
                     if (null == kfsReleaseManager)
                     {
@@ -151,7 +151,7 @@ namespace Galtarix.VelmeNix.KC8
             // create a new KFSReleaseManager.
             protected set
             {
-                lock (this.releaseManagerLock)
+                lock (releaseManagerLock)
                 {
                     kfsReleaseManager = value;
                 }

@@ -1,16 +1,38 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Galtarix.ASBU.Configuration;
 using Galtarix.IKFSLib.FormTypes;
 using Galtarix.IKFSLib.Security;
 using Galtarix.VelmeNix;
+using Galtarix.VelmeNix.KC8;
 using Xunit;
 
 namespace Galtarix.Tests.Server
 {
     public class SecurityTests
     {
+        private class ForgettingInterface : KFSInterface
+        {
+            public void Forget() { SecurityManager = null; }
+        }
+
+        [Fact]
+        public void Interfaces_on_several_threads_share_one_security_manager()
+        {
+            for (int round = 0; round < 50; round++)
+            {
+                new ForgettingInterface().Forget();
+                Barrier start = new Barrier(8);
+                IKFSSecurityManager[] got = new IKFSSecurityManager[8];
+                Thread[] threads = Enumerable.Range(0, 8).Select(i => new Thread(() => { KFSInterface kfs = new KFSInterface(); start.SignalAndWait(); got[i] = kfs.SecurityManager; })).ToArray();
+                Array.ForEach(threads, t => t.Start());
+                Array.ForEach(threads, t => t.Join());
+                Assert.Single(got.Distinct());
+            }
+        }
+
         private static IKFSSecurityManager Security
         {
             get { return ServerSample.Kfs.SecurityManager; }
