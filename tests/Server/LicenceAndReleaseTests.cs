@@ -1,4 +1,5 @@
 using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using Galtarix.ASBU.Configuration;
 using Galtarix.AscentCaptureModule;
 using Galtarix.IKFSLib.FormTypes;
@@ -46,6 +47,12 @@ namespace Galtarix.Tests.Server
         {
             KFSReleaseException missing = Assert.Throws<KFSReleaseException>(() => Release(Input("Invoices", "Invoice Form", "InvoiceNo=912345")));
             Assert.True(missing.IsKnownKfxApiError);
+            // As the exception crosses an AppDomain boundary (the JNI bridge calls the library in its own domain).
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream();
+            formatter.Serialize(stream, missing);
+            stream.Position = 0;
+            Assert.True(((KFSReleaseException) formatter.Deserialize(stream)).IsKnownKfxApiError);
             Assert.Equal("Required batch field(s) Submitter missing for form type 'Invoice Form' in batch class 'Invoices'.", missing.Message);
             Assert.Equal("Batch class 'Receipts' does not exist.", Assert.Throws<KFSReleaseException>(() => Release(Input("Receipts", "Invoice Form"))).Message);
 

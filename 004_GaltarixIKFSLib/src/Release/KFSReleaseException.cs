@@ -8,7 +8,7 @@ namespace Galtarix.IKFSLib.Release
     public class KFSReleaseException : KFSException
     {
         /// <summary>
-        /// Set only by the two constructors taking the flag; false otherwise.
+        /// Set only by the two constructors taking the flag, and kept when serialized; false otherwise.
         /// </summary>
         protected bool isKnownKfxApiError;
 
@@ -42,8 +42,15 @@ namespace Galtarix.IKFSLib.Release
         protected KFSReleaseException(SerializationInfo info, StreamingContext context)
             : base(info, context)
         {
+            isKnownKfxApiError = info.GetBoolean("isKnownKfxApiError");
         }
         #endregion
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("isKnownKfxApiError", isKnownKfxApiError);
+        }
 
         public bool IsKnownKfxApiError
         {
