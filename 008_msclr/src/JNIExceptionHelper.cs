@@ -32,9 +32,12 @@ internal static class JNIExceptionHelper
 
                 Module1.pp(pEnv, exceptionClass, Module1.gp, (_jobject*)exceptionFrame);
 
-                // Each frame object is released after it is added, so a long trace does not use up
-                // the JNI local reference table.
+                // Each frame object and its strings are released after it is added, so a long trace
+                // does not use up the JNI local reference table.
                 Module1.nx(pEnv, (_jobject*)exceptionFrame);
+                Module1.nx(pEnv, (_jobject*)javaType);
+                Module1.nx(pEnv, (_jobject*)javaMethod);
+                Module1.nx(pEnv, (_jobject*)javaFile);
             }
         }
         else
@@ -62,6 +65,9 @@ internal static class JNIExceptionHelper
 
                 Module1.pp(pEnv, exceptionClass, Module1.gp, (_jobject*)exceptionFrame);
                 Module1.nx(pEnv, (_jobject*)exceptionFrame);
+                Module1.nx(pEnv, (_jobject*)javaType);
+                Module1.nx(pEnv, (_jobject*)javaMethod);
+                Module1.nx(pEnv, (_jobject*)javaFile);
             }
         }
 

@@ -50,6 +50,18 @@ namespace Galtarix.Tests.Jni
 
             Assert.Null(Thrown());
             Assert.Equal(File.GetLastWriteTime(Path.Combine(CaptureSample.ServerPath, "BatchDB", "Catalog", "BatchCat.xml")).Ticks, ticks);
+
+            // An install the library cannot read ends in a Java exception, not in a managed one escaping the native method.
+            System.Environment.SetEnvironmentVariable(Galtarix.ASBU.Configuration.AscentInfo.ServerPathVariable, Path.Combine(CaptureSample.LocalPath, "no-install"));
+            try
+            {
+                Assert.Equal(0, Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_getLastUpdateTime(Env, Self));
+                Assert.NotNull(Thrown());
+            }
+            finally
+            {
+                System.Environment.SetEnvironmentVariable(Galtarix.ASBU.Configuration.AscentInfo.ServerPathVariable, CaptureSample.ServerPath);
+            }
         }
     }
 
@@ -229,6 +241,26 @@ namespace Galtarix.Tests.Jni
             JavaObject exception = Thrown();
             Assert.Equal(0, id);
             Assert.Equal(new object[] { P + "release/KFSReleaseException", "Batch class 'Receipts' does not exist." }, new[] { exception.Class.Name, exception["message"] });
+        }
+    }
+
+    /// <summary>The bridge's marshal context, whose native string copies live until it is disposed.</summary>
+    public unsafe class MarshalContextTests
+    {
+        [Fact]
+        public void A_context_may_be_disposed_twice()
+        {
+            string text = "jdoe";
+            msclr.interop.marshal_context context = new msclr.interop.marshal_context();
+            Assert.Equal("jdoe", new string(context.MarshalString(&text)));
+            context.Dispose();
+            System.IntPtr next = System.Runtime.InteropServices.Marshal.StringToHGlobalUni("jdoe");
+            context.Dispose();
+            // A second dispose frees nothing more, so a buffer allocated now cannot be the one still in use.
+            System.IntPtr after = System.Runtime.InteropServices.Marshal.StringToHGlobalUni("jdoe");
+            Assert.NotEqual(next, after);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(next);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(after);
         }
     }
 }

@@ -30,6 +30,7 @@ namespace Galtarix.KFSNative
                 // OpenSubKey returns null when the key is absent, so a missing install throws here
                 // rather than creating a domain.
                 apppath = (string)key.GetValue("ExePath");
+                key.Close();
 
                 setup = new AppDomainSetup();
 
@@ -66,6 +67,7 @@ namespace Galtarix.KFSNative
             // registry lookup.
             key = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Galtarix Image Products\Ascent Capture\3.0");
             apppath = (string)key.GetValue("ExePath");
+            key.Close();
 
             Console.WriteLine("Try to load: " + System.IO.Path.Combine(apppath, "KFS", objAssemName.Name + ".dll"));
             // LoadFile takes an absolute path and binds to the file found there, whatever version

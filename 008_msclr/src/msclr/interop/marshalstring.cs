@@ -18,6 +18,7 @@ namespace msclr.interop
          if (_ptr != null)
          {
             Module1.ps((void*)_ptr);
+            _ptr = null;
          }
       }
 
@@ -69,11 +70,11 @@ namespace msclr.interop
 
       private void FreeString()
       {
-         // _ip is not reset after freeing, so disposing more than once would free the same buffer
-         // again; SuppressFinalize stops the finalizer from doing it a second time.
+         // _ip is reset after freeing, so disposing more than once frees the buffer only once.
          if (_ip != IntPtr.Zero)
          {
             Marshal.FreeHGlobal(_ip);
+            _ip = IntPtr.Zero;
          }
       }
 
