@@ -388,7 +388,12 @@ namespace Galtarix.Share.ACPublishedMetadata
 					oUserData = LoadUserGroupData(oUser.ProfilePrimaryKey);
 					// The cached entry lasts until the next successful RefreshData clears
 					// m_colUserData.
-					this.m_colUserData.Add(strUserID, oUserData);
+					// Requests share the reader lock, so two may load the same user at once: their
+					// writes are taken one at a time, and the later one replaces the earlier.
+					lock (this.m_colUserData)
+					{
+						this.m_colUserData[strUserID] = oUserData;
+					}
 				}
 
 				// check rights
@@ -441,7 +446,10 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					// load data
 					oUserData = LoadUserGroupData(oUser.ProfilePrimaryKey);
-					this.m_colUserData.Add(strUserID, oUserData);
+					lock (this.m_colUserData)
+					{
+						this.m_colUserData[strUserID] = oUserData;
+					}
 				}
 
 				// return the assigned batch classes
@@ -665,7 +673,10 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					// load data
 					oUserData = LoadUserGroupData(oUser.ProfilePrimaryKey);
-					this.m_colUserData.Add(strUserID, oUserData);
+					lock (this.m_colUserData)
+					{
+						this.m_colUserData[strUserID] = oUserData;
+					}
 				}
 
 				// return the assigned processes
