@@ -764,10 +764,11 @@ namespace Galtarix.Share.ACPublishedMetadata
 				// until the next refresh.
 				if (this.m_colDocClass.Count == 0)
 				{
-					// load batch class setups
+					// load batch class setups; as in RefreshData, only published, non-deleted
+					// batch classes have a publish file to load.
 					foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
 					{
-						if (this.m_colBatchClassSetup[oBatchClassID.Name] == null)
+						if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !"1".Equals(oBatchClassID.Deleted) && (this.m_colBatchClassSetup[oBatchClassID.Name] == null))
 						{
 							oBatchClassSetup = LoadABatchClassSetup(oBatchClassID.BatchDefID);
 							this.m_colBatchClassSetup.Add(oBatchClassID.Name, oBatchClassSetup);
@@ -778,6 +779,11 @@ namespace Galtarix.Share.ACPublishedMetadata
 					foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
 					{
 						oBatchClassSetup = (BatchClassSetup)this.m_colBatchClassSetup[oBatchClassID.Name];
+						if (oBatchClassSetup == null)
+						{
+							// not published, or deleted: no setup was loaded above
+							continue;
+						}
 						foreach (DocumentClass oDocClass in oBatchClassSetup.DocumentClasses)
 						{
 							try
