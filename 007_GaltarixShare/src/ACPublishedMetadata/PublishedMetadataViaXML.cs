@@ -761,43 +761,47 @@ namespace Galtarix.Share.ACPublishedMetadata
 				BatchClassSetup oBatchClassSetup;
 
 				// The document class cache fills on the first call after a refresh and is reused
-				// until the next refresh.
-				if (this.m_colDocClass.Count == 0)
+				// until the next refresh. Callers share the reader lock, so one fills it while the
+				// others wait here for the whole cache.
+				lock (this.m_colDocClass)
 				{
-					// load batch class setups; as in RefreshData, only published, non-deleted
-					// batch classes have a publish file to load.
-					foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
+					if (this.m_colDocClass.Count == 0)
 					{
-						if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !"1".Equals(oBatchClassID.Deleted) && (this.m_colBatchClassSetup[oBatchClassID.Name] == null))
+						// load batch class setups; as in RefreshData, only published, non-deleted
+						// batch classes have a publish file to load.
+						foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
 						{
-							oBatchClassSetup = LoadABatchClassSetup(oBatchClassID.BatchDefID);
-							this.m_colBatchClassSetup.Add(oBatchClassID.Name, oBatchClassSetup);
-						}
-					}
-
-					// add all doc class
-					foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
-					{
-						oBatchClassSetup = (BatchClassSetup)this.m_colBatchClassSetup[oBatchClassID.Name];
-						if (oBatchClassSetup == null)
-						{
-							// not published, or deleted: no setup was loaded above
-							continue;
-						}
-						foreach (DocumentClass oDocClass in oBatchClassSetup.DocumentClasses)
-						{
-							try
+							if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !"1".Equals(oBatchClassID.Deleted) && (this.m_colBatchClassSetup[oBatchClassID.Name] == null))
 							{
-								// Document class names are upper-cased keys. When several batch
-								// classes share a name, the first one met is kept and later ones
-								// are silently ignored.
-								this.m_colDocClass.Add(oDocClass.Name.ToUpper(), oDocClass);
-							}
-							catch
-							{
+								oBatchClassSetup = LoadABatchClassSetup(oBatchClassID.BatchDefID);
+								this.m_colBatchClassSetup.Add(oBatchClassID.Name, oBatchClassSetup);
 							}
 						}
 
+						// add all doc class
+						foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
+						{
+							oBatchClassSetup = (BatchClassSetup)this.m_colBatchClassSetup[oBatchClassID.Name];
+							if (oBatchClassSetup == null)
+							{
+								// not published, or deleted: no setup was loaded above
+								continue;
+							}
+							foreach (DocumentClass oDocClass in oBatchClassSetup.DocumentClasses)
+							{
+								try
+								{
+									// Document class names are upper-cased keys. When several batch
+									// classes share a name, the first one met is kept and later ones
+									// are silently ignored.
+									this.m_colDocClass.Add(oDocClass.Name.ToUpper(), oDocClass);
+								}
+								catch
+								{
+								}
+							}
+
+						}
 					}
 				}
 
