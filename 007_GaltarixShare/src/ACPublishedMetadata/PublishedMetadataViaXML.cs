@@ -1456,7 +1456,8 @@ namespace Galtarix.Share.ACPublishedMetadata
 							{
 								if (strProfilePrimaryKey.Equals(oMemberUser.UserProfilePrimaryKey))
 								{
-									UserData oGroupData = this.m_colGroupData[oMemberUser.GroupProfilePrimaryKey];
+									UserData oGroupData;
+									this.m_colGroupData.TryGetValue(oMemberUser.GroupProfilePrimaryKey, out oGroupData);
 									if (null != oGroupData)
 									{
 										MergeUserData(oUserData, oGroupData);
