@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Galtarix.Share.ACPublishedMetadata;
 using Xunit;
 
@@ -99,6 +100,54 @@ namespace Galtarix.Tests.Share
 
 			File.WriteAllText(Signal, "");
 			Assert.Throws<BatchCatRefreshingInProgressException>(() => metadata.RefreshData(root, Signal));
+		}
+
+		[Fact]
+		public void UnpublishedBatchClassesAndMembershipsOfUnknownGroupsArePassedOver()
+		{
+			// Draft is not published and has no publish file; group 9 is not in the catalog.
+			Write(Path.Combine("BatchDB", "Catalog", "BatchCat.xml"), Catalog.Replace("</MemberUsers>", "<MemberUser UserProfilePrimaryKey='5' GroupProfilePrimaryKey='9' /></MemberUsers>"));
+			IPublishedMetadata metadata = new PublishedMetadataViaXML();
+			Assert.True(metadata.RefreshData(root, Signal));
+
+			Assert.Equal(new[] { "INVOICE" }, metadata.GetAllDocumentClassNames());
+			Assert.Equal("Invoice", metadata.GetDocumentClassByName("invoice").Name);
+			Assert.Equal("Invoices", metadata.GetAllPublishedBatchClassesAssignedToUser("jdoe").Single().Name);
+			Assert.False(metadata.IsUserAdmin("5"));
+		}
+
+		[Fact]
+		public void RequestsRacingForTheFirstLookupsAfterARefreshAllSucceed()
+		{
+			for (int round = 0; round < 200; round++)
+			{
+				IPublishedMetadata metadata = new PublishedMetadataViaXML();
+				metadata.RefreshData(root, Signal);
+				Barrier start = new Barrier(4);
+				Exception[] failures = new Exception[4];
+				Thread[] threads = Enumerable.Range(0, 4).Select(i => new Thread(() =>
+				{
+					start.SignalAndWait();
+					try
+					{
+						Assert.True(metadata.HasUserScanRight("jdoe"));
+						Assert.Equal("Invoice", metadata.GetDocumentClassByName("INVOICE").Name);
+					}
+					catch (Exception e)
+					{
+						failures[i] = e;
+					}
+				})).ToArray();
+				foreach (Thread thread in threads)
+				{
+					thread.Start();
+				}
+				foreach (Thread thread in threads)
+				{
+					thread.Join();
+				}
+				Assert.All(failures, failure => Assert.Null(failure));
+			}
 		}
 	}
 }
