@@ -70,7 +70,8 @@ namespace Galtarix.Share.Tools
 
 		private byte[] EncryptByteArray(byte[] arrInput)
 		{
-			byte[] arrResult = new byte[arrInput.Length];
+			// Without a password the data comes back as it is.
+			byte[] arrResult = (byte[])arrInput.Clone();
 
 			if (arrInput.Length != 0 && m_sPassword.Length != 0)
 			{
