@@ -96,7 +96,7 @@ namespace Galtarix.Share.Tools
 		private string EncryptStringAscii(string sInput)
 		{
 			if (sInput.Length == 0 || m_sPassword.Length == 0)
-				return "";
+				return sInput;
 
 			m_abtPassword = System.Text.Encoding.Unicode.GetBytes(m_sPassword);
 
