@@ -255,6 +255,7 @@ namespace Galtarix.Share.Tools
 			catch(Exception stackTrace) 
 			{
 				string s = stackTrace.StackTrace;
+				throw;
 			}
 		}
 		#endregion
