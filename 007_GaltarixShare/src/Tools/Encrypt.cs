@@ -234,7 +234,7 @@ namespace Galtarix.Share.Tools
 			catch (Exception ex)
 			{
 				string s = ex.Message;
-				return null;
+				throw;
 			}
 		}
 
