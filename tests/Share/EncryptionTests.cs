@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Text;
 using Galtarix.Share.Tools;
 using Xunit;
@@ -25,6 +27,33 @@ namespace Galtarix.Tests.Share
 
 			Assert.Equal("secret", Encrypt.DecryptByteArray(Encrypt.EncryptString("secret")));
 			Assert.Equal("7300", Encrypt.ConvertToString(Encrypt.EncryptString("s")));
+		}
+
+		[Fact]
+		public void AnEmptyPasswordKeepsTheData()
+		{
+			BinaryEncryption binary = new BinaryEncryption { Password = "" };
+			Assert.Equal(Encoding.ASCII.GetBytes("hello"), binary.EncryptByte("hello"));
+			Assert.Equal("hello", binary.DecryptByte(binary.EncryptByte("hello")));
+
+			Encryption encryption = new Encryption { Password = "" };
+			Assert.Equal("secret", encryption.DecryptExt(encryption.EncryptExt("secret")));
+		}
+
+		[Fact]
+		public void AFileThatCannotBeWrittenIsReported()
+		{
+			string input = Path.GetTempFileName();
+			try
+			{
+				File.WriteAllText(input, "secret");
+				string output = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "secret.enc");
+				Assert.Throws<DirectoryNotFoundException>(() => Encrypt.EncryptFile(input, output));
+			}
+			finally
+			{
+				File.Delete(input);
+			}
 		}
 	}
 }
