@@ -111,8 +111,9 @@ namespace Galtarix.VelmeNix.FormTypes
 
         public override int GetHashCode()
         {
-            // This is inherited from Object. It's required by ReSharper, so I'm putting this here.
-            return base.GetHashCode();
+            // Built from the name and data type, which Equals compares and which are set only
+            // by the constructor, so equal field types give equal hash codes.
+            return this.Name.GetHashCode() ^ this.DataType.GetHashCode();
         }
 
         /// <summary>
