@@ -590,6 +590,11 @@ namespace Galtarix.VelmeNix.Security
             {
                 KCShareAscentCaptureData.User kcAdmin = FindInternalUser(AdministratorUserID);
                 // Returns null, and logs an error, when the admin user cannot be found or created.
+                if (kcAdmin == null)
+                {
+                    Logger.ErrorFormat("Unable to find user {0}", AdministratorUserID);
+                    return null;
+                }
                 IKFSSecurityObject kfsAdmin = CreateKFSUser(kcAdmin);
                 return kfsAdmin;
             }
