@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -97,6 +98,15 @@ namespace Galtarix.Tests.Server
             Assert.Equal(Path.Combine(AscentInfo.LocalPath, "Scripts", "KFS", "0000000B", "InvoiceValidation", "bin", "InvoiceValidation.dll"), formTypes[0].ValidationAssemblyPath);
             Assert.True(File.Exists(formTypes[0].ValidationAssemblyPath));
             Assert.Equal(new[] { "Submitter" }, formTypes[1].IndexFields.Select(f => f.Name));
+        }
+
+        [Fact]
+        public void A_field_type_read_twice_is_one_key()
+        {
+            IKFSFieldType first = FormTypes.RetrieveAllFormTypes().First().IndexFields.Last().FieldType;
+            IKFSFieldType second = FormTypes.RetrieveAllFormTypes().First().IndexFields.Last().FieldType;
+            Assert.NotSame(first, second);
+            Assert.Single(new HashSet<IKFSFieldType> { first, second });
         }
 
         [Fact]
