@@ -72,15 +72,15 @@ public class KFSUserToken : IDisposable
                 // Mark impersonation as inactive
                 this.impersonationContext = null;
             }
+        }
 
-            // Dispose of impersonating token object
-            if (IntPtr.Zero != this.userToken)
-            {
-                // If a handle to the logon token exists, release it
-                WindowsAuthenticator.CloseHandle(this.userToken);
-                // Mark token as released
-                this.userToken = IntPtr.Zero;
-            }
+        // Dispose of impersonating token object; an unmanaged handle, so the finalizer releases it too
+        if (IntPtr.Zero != this.userToken)
+        {
+            // If a handle to the logon token exists, release it
+            WindowsAuthenticator.CloseHandle(this.userToken);
+            // Mark token as released
+            this.userToken = IntPtr.Zero;
         }
     }
 
