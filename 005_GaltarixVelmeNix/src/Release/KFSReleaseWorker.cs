@@ -64,6 +64,8 @@ namespace Galtarix.VelmeNix.Release
                 Logger.Error("Unexpected error disposing worker", e);
             }
 
+            this.ReleaseComObject(ref this.batch);
+            this.ReleaseComObject(ref this.document);
             this.ReleaseComObject(ref this.importLogin);
         }
 
