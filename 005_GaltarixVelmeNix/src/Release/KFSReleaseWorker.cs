@@ -300,8 +300,8 @@ namespace Galtarix.VelmeNix.Release
             }
             catch (Exception deletionException) 
             {
-                Logger.ErrorFormat("Failed to delete batch '{0}' due to an error: ", batchName, deletionException);
-                throw deletionException;
+                Logger.ErrorFormat("Failed to delete batch '{0}' due to an error: {1}", batchName, deletionException);
+                throw;
             }
         }
 
