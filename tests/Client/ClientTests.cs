@@ -314,13 +314,15 @@ namespace Galtarix.Tests.Client
 			fx.StartServer();
 			fx.WaitFor(s => s.Jobs.ContainsKey(jobId) && s.Jobs[jobId].Closed && s.Jobs[jobId].Pages.Count == 2);
 
-			// A request left on disk by an earlier run is found and delivered at the next start.
+			// Requests left on disk by an earlier run are found and delivered at the next start.
 			fx.WaitFor(s => Directory.GetFiles(Path.Combine(queueDir, "queue")).Length == 0);
 			app.Shutdown();
 			MfpUserLogoutRequest left = new MfpUserLogoutRequest();
 			left.UserName = "Carol";
-			new FileRequestQueue(new DirectoryInfo(queueDir)).Add(left);
-			Assert.Single(Directory.GetFiles(Path.Combine(queueDir, "queue")));
+			FileRequestQueue earlier = new FileRequestQueue(new DirectoryInfo(queueDir));
+			earlier.Add(left);
+			earlier.Add(new MfpPingRequest());
+			Assert.Equal(2, Directory.GetFiles(Path.Combine(queueDir, "queue")).Length);
 			app.Startup();
 			fx.WaitFor(s => s.LoggedOut.Contains("Carol") && Directory.GetFiles(Path.Combine(queueDir, "queue")).Length == 0);
 			Assert.Equal(0, app.RequestQueue.Size);
