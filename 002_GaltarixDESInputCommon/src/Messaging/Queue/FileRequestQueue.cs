@@ -477,7 +477,13 @@ namespace Galtarix.DES.Input.Common.Messaging.Queue
 				{
 					if (File.Exists(file.FullName))
 					{
-						File.Delete(file.FullName);
+						try
+						{
+							File.Delete(file.FullName);
+						}
+						catch (IOException) // still held open: try again
+						{
+						}
 					}
 					success = !File.Exists(file.FullName);
 					if (!success)
