@@ -3,7 +3,8 @@
 // Every answer is computed from the request and the data file (desserver-data.xml): passwords are
 // checked with the client's own Utils.Encrypt and the key text in the file, sent pages are checked
 // against their checksum and stored under their job, what is known of each job is kept in its folder
-// (job.xml) so that a restart finds it again, and the licence check always refuses.
+// (job.xml) so that a restart finds it again, a login sets a session cookie, and the licence check
+// always refuses.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -135,6 +136,11 @@ namespace Galtarix.Stubs.DesServer
 				lock (Sync)
 				{
 					result = Answer(request.Name.LocalName, request, ns);
+				}
+				if (request.Name.LocalName == "login2")
+				{
+					// A login opens a session, as the servlet container does: its cookie comes with the reply.
+					context.Response.AppendCookie(new Cookie("JSESSIONID", Guid.NewGuid().ToString("N"), "/KFS"));
 				}
 				XDocument reply = new XDocument(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soapenv", Soap),
 					new XElement(Soap + "Body", new XElement(ns + (request.Name.LocalName + "Response"), result))));

@@ -198,6 +198,8 @@ namespace Galtarix.Tests.Client
 			Assert.False(app.LoggedIn);
 			Assert.True(app.Login("alice", "alice-pw"));
 			Assert.Equal("Alice", app.CurrentlyLoggedInUserName);
+			// The session cookie of the login reply is in the shared jar that the job and send calls use.
+			Assert.Contains(app.CookieJar.GetCookies(new Uri("http://127.0.0.1:" + fx.Port + "/KFS/axis2/services/StartJobService")).Cast<Cookie>(), c => c.Name == "JSESSIONID");
 			Shortcut[] shortcuts = app.PersonalAndGroupShortcuts();
 			Assert.IsType<PersonalShortcut>(shortcuts[0]);
 			Assert.IsType<GroupShortcut>(shortcuts[1]);

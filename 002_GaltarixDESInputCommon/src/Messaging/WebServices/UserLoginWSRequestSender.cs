@@ -48,6 +48,8 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices {
         }
 
         protected override MfpServerResponse InvokeWebService(MfpRequest request) {
+            // The shared cookie jar keeps the session cookie of the login reply for the later calls.
+            this.userLoginService.CookieContainer = ApplicationResources.Instance.CookieJar;
             MfpUserAuthRequest userAuthRequest = (MfpUserAuthRequest)request;
             // A missing password is sent as the encryption of an empty string, so login2 always
             // receives an encrypted value and never null.
