@@ -387,5 +387,11 @@ namespace Galtarix.Tests.Client
 				app.Logout();
 			}
 		}
+
+		[Fact]
+		public void TheScanCompleteScreensDataDescribesItselfAlsoWithoutJobInfo()
+		{
+			Assert.Equal("Destination: [], ScanJobInfo: []", new ScanCompleteData(null, new CoversheetShortcut("Cover Sheet", "Cover Sheet")).ToString());
+		}
 	}
 }

@@ -39,8 +39,8 @@ namespace Galtarix.DES.Input.Common.Model
             sb.Append("Destination: [");
             // The destination is not written into this text; the brackets stay empty.
             sb.Append("]");
-            // Throws NullReferenceException if the object was built with a null scanJobInfo.
-            sb.Append(", ScanJobInfo: [").Append(ScanJobInfo.ToString());
+            // A null scanJobInfo leaves these brackets empty.
+            sb.Append(", ScanJobInfo: [").Append(ScanJobInfo);
             sb.Append("]");
 
             return sb.ToString();
