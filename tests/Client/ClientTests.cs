@@ -169,8 +169,11 @@ namespace Galtarix.Tests.Client
 			{
 				fx.StartServer();
 			}
+			// A restart with the server up: the server answers that the saved profile is current, and its flags stay.
 			app.ProfileData = null;
-			Assert.Equal(ok, app.Profile.ProfileStatus);
+			profile = app.Profile;
+			Assert.Equal(ok, profile.ProfileStatus);
+			Assert.True(profile.HasCoversheet && profile.HasSendToMe && profile.HasSendToInbox);
 
 			string original = File.ReadAllText(fx.DataFile);
 			try
@@ -386,6 +389,24 @@ namespace Galtarix.Tests.Client
 			{
 				app.Logout();
 			}
+		}
+
+		/// <summary>A scan job to a personal shortcut sends the values of its index fields with every page, past an empty entry in the list.</summary>
+		[Fact]
+		public void AScanJobToAPersonalShortcutSendsItsIndexFieldValues()
+		{
+			Assert.True(app.Login("Alice", "alice-pw"));
+			Shortcut expenses = app.PersonalAndGroupShortcuts()[0];
+			expenses.IndexFields[0].Value = 5L;
+			expenses.IndexFields = new List<IndexField>(expenses.IndexFields) { null };
+			StartJob(expenses);
+			IUserScanJob job = PelvitiaUserScanJobManager.Instance.CurrentUserScanJob;
+			string jobId = app.CurrentScanJobId;
+			job.Scan();
+			job.Done();
+			fx.WaitFor(s => s.Jobs.ContainsKey(jobId) && s.Jobs[jobId].Closed && s.Jobs[jobId].Pages.Count == 2);
+			Assert.All(fx.Server.Jobs[jobId].Pages, p => Assert.Equal("Alice Expenses|5", p.Destination + "|" + p.IndexFields["Count"]));
+			app.Logout();
 		}
 
 		[Fact]
