@@ -234,10 +234,12 @@ namespace Galtarix.DES.Input.Common.Model
         {
             string thisDeviceId = ApplicationResources.Instance.DeviceId;
 
-            // These fields are set outside the lock, so GetProfile may briefly see a cleared error
-            // before the check completes.
-            status = Profile.Status.OK;
-            errorMessage = "";
+            // GetProfile may briefly see a cleared error before the check completes.
+            lock (this)
+            {
+                status = Profile.Status.OK;
+                errorMessage = "";
+            }
 
             try
             {
@@ -308,6 +310,7 @@ namespace Galtarix.DES.Input.Common.Model
                 // Clears the cached profile in memory. The caller then persists the change.
                 noProfileAssigned = true;
                 shortcuts = new GlobalShortcut[0];
+                hasCoversheet = hasSendToMe = hasSendToInbox = false;
                 currentProfileTimestamp = NoProfileTimestamp;
             }
             return stillNoProfile;
