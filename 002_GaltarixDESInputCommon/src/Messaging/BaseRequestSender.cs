@@ -137,7 +137,7 @@ namespace Galtarix.DES.Input.Common.Messaging
 			// The number subtracted is the tick count of the Unix epoch, so the suffix is
 			// milliseconds since 1970 in local time. The static counter makes ids unique within
 			// the process. For example: "7_1700000000000".
-			request.MessageId = Convert.ToString((++msgCounter)) + "_" + ((DateTime.Now.Ticks - 621355968000000000L) / TimeSpan.TicksPerMillisecond);
+			request.MessageId = Convert.ToString(Interlocked.Increment(ref msgCounter)) + "_" + ((DateTime.Now.Ticks - 621355968000000000L) / TimeSpan.TicksPerMillisecond);
 			if (request is MfpSubmitRequest)
 				((MfpSubmitRequest) request).DeviceType = ApplicationResources.Instance.DeviceType;
 			if (logger.IsDebugEnabled && !(request is MfpGetProfileRequest) && 

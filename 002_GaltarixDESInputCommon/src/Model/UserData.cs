@@ -524,7 +524,7 @@ namespace Galtarix.DES.Input.Common.Model
             catch (RequestQueueException e)
             {
                 logger.Error("Unexpected error", e);
-                throw new MFPClientException("Unable to send logout request to server: " + e.Message ?? e.GetType().Name);
+                throw new MFPClientException("Unable to send logout request to server: " + (e.Message ?? e.GetType().Name));
             }
             finally
             {

@@ -26,7 +26,8 @@ namespace Galtarix.DES.Input.Common.Messaging.Protocol{
 		public override String ToString() 
 		{ 
 			StringBuilder result = new StringBuilder();
-			result.Append(destinations);
+			if (destinations != null)
+				result.Append(String.Join<Shortcut>(", ", destinations));
 			result.Append(base.ToString());
 			return result.ToString();
 		}

@@ -59,10 +59,11 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices
 			// Successful is serialized only when true. A failed event sends no element rather than
 			// an explicit false.
 			wscRequest.successfulSpecified = request.Success;
-			string dateFormat = "MM/dd/yyyy HH:mm:ss.fffzz";
-			// "zz" yields only the signed offset hours, such as -05, and the appended "00" makes
-			// it -0500. A +05:30 zone is therefore sent as +0500.
-			string eventTime = request.EventTime.ToString(dateFormat) + "00";
+			string dateFormat = "MM/dd/yyyy HH:mm:ss.fffzzz";
+			// "zzz" yields the signed offset hours and minutes, such as -05:00, and dropping its
+			// colon makes it -0500. A +05:30 zone is sent as +0530.
+			string eventTime = request.EventTime.ToString(dateFormat);
+			eventTime = eventTime.Remove(eventTime.Length - 3, 1);
 			wscRequest.eventTime = eventTime;
 			wscRequest.wscClientId = request.DeviceId;
 			wscRequest.wscClientIp = request.DeviceIp;

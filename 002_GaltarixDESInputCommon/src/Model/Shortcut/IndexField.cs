@@ -585,7 +585,7 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut
             try
             {
                 // Enum.Parse also accepts numeric text, so "1" yields INT.
-                return (DataType)Enum.Parse(typeof(DataType), dataTypeStr.ToUpper());
+                return (DataType)Enum.Parse(typeof(DataType), dataTypeStr.ToUpperInvariant());
             }
             catch (Exception e)
             {
