@@ -177,6 +177,15 @@ namespace Galtarix.Tests.Plugin
 					.On<MainMenuForm>(f => Press(f, "exitButton"))
 					.On<ConfirmationDialog>(c => Press(c, "okButton"));
 				Assert.Equal(DialogResult.OK, user.Run(() => new MainMenuForm().ShowDialog()));
+
+				// After a declined exit the menu still times out when left alone (and asks once more).
+				pelvitia.AutoLogoutTime = 1500;
+				PanelUser declined = new PanelUser()
+					.On<MainMenuForm>(f => Press(f, "exitButton"))
+					.On<ConfirmationDialog>(c => Press(c, "cancelButton"))
+					.On<MainMenuForm>(f => { })
+					.On<ConfirmationDialog>(c => { });
+				Assert.Equal(DialogResult.Abort, declined.Run(() => new MainMenuForm().ShowDialog()));
 			}
 			finally
 			{

@@ -348,9 +348,17 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
 			// here and Close.
 			this.DisableUserInactivityTimer();
 			// Derived forms can override HandleExitButton to choose the result; by default the
-			// current DialogResult is kept, which the exit button sets to Cancel.
+			// current DialogResult is kept, which the exit button sets to Cancel. None keeps the
+			// form open, and its inactivity timer runs again.
 			this.DialogResult = this.HandleExitButton();
-			this.Close();
+			if (this.DialogResult != DialogResult.None)
+			{
+				this.Close();
+			}
+			else
+			{
+				this.EnableUserInactivityTimer();
+			}
 		}
 
 		/// <summary>

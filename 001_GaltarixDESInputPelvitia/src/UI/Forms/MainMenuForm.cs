@@ -37,8 +37,9 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             FormClosing += new FormClosingEventHandler(MainMenuForm_FormClosing);
         }
 
-        // Set while one exit press is declined: Mono raises closing for the exit button's result,
-        // for the result HandleExitButton sets and for Close, and the question is asked once.
+        // Set while one exit press is declined: Mono raises closing for the exit button's result
+        // and for the result HandleExitButton sets (Close follows only when a result stays), and
+        // the question is asked once.
         private bool exitDeclined;
 
         void MainMenuForm_FormClosing(object sender, FormClosingEventArgs e)
