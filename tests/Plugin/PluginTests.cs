@@ -163,6 +163,27 @@ namespace Galtarix.Tests.Plugin
 		}
 
 		[Fact]
+		public void PersonalMenuShowsGroupShortcutsOfTheSameNameFromTwoGroups()
+		{
+			PanelUser user = new PanelUser()
+				.On<MainMenuForm>(f => Press(f, "logonButton"))
+				.On<LogOnDialog>(d =>
+				{
+					Find<TextBox>(d, "userNameTextBox").Text = "Bob";
+					Find<TextBox>(d, "passwordTextBox").Text = "bob-pw";
+					Press(d, "okButton");
+				})
+				.On<PersonalMainMenuForm>(p =>
+				{
+					Assert.True(p.Enabled);
+					Assert.Equal(new[] { "Archive", "Cover Sheet", "Invoices", "Sales orders", "Sales orders (export)", "Send to Inbox", "Send to Me" }, ButtonTexts(p).OrderBy(t => t));
+					Press(p, "logonButton");
+				})
+				.On<MainMenuForm>(f => Press(f, "exitButton"));
+			Assert.Equal(DialogResult.OK, user.Run(() => new MainMenuForm().ShowDialog()));
+		}
+
+		[Fact]
 		public void ExitWithQueuedDocumentsAsksFirstAndInactivityLogsOut()
 		{
 			fx.Server.Stop();

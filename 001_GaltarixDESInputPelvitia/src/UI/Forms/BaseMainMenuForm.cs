@@ -299,9 +299,9 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
          {
             if (shortcut is GroupShortcut)
             {
-               // Hashtable.Add throws on a duplicate key, so two group shortcuts with the same
-               // name make the refresh fail.
-               groupShortcutNames.Add(shortcut.ShortcutName, shortcut.ShortcutName);
+               // Set by key, so two group shortcuts with the same name (from two groups) are both
+               // kept and the name is held once.
+               groupShortcutNames[shortcut.ShortcutName] = shortcut.ShortcutName;
             }
 
             allShortcuts.Add(shortcut);
