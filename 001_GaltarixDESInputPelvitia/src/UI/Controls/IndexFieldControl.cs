@@ -253,7 +253,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Controls
             iconPictureBox.Visible = false;
             if (!IndexFieldData.Required)
             {
-                ShowInstruction(PelvitiaApplicationResources.Instance.ErrorMessage(IndexFieldFailureReasonKey.OptionalValue));
+                ShowInstruction(IndexFieldFailureReasonKey.OptionalValue);
             }
             else
             {
