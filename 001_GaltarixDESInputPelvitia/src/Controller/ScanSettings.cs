@@ -184,6 +184,10 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             {
                 scanBatchSettings.ScanParam.PixelType = PixelType.Color;
             }
+            else if (scanParam_PixelType.Equals("Grayscale"))
+            {
+                scanBatchSettings.ScanParam.PixelType = PixelType.Grayscale;
+            }
             else if (scanParam_PixelType.Equals("Binary"))
             {
                 scanBatchSettings.ScanParam.PixelType = PixelType.Binary;
