@@ -184,7 +184,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             this.BackgroundImageLayout = ImageLayout.None;
             this.Size = this.BackgroundImage.Size;
             
-            if (this.Parent != null)
+            if (this.Parent != null || this.Owner != null)
             {
                 this.CenterToParent();
             }
