@@ -73,6 +73,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             this.okButton.FlatAppearance.MouseOverBackColor = System.Drawing.Color.Transparent;
             this.okButton.Name = "okButton";
             this.okButton.UseVisualStyleBackColor = true;
+            this.okButton.Click += new System.EventHandler(this.okButton_Click);
             // 
             // helpContent
             // 
