@@ -39,12 +39,12 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
         }
 
         /// <summary>
-        /// This reports the panel's visibility, not the label's. ShowDetailedErrorMessage toggles
-        /// only the label and the icon.
+        /// This reports the label's visibility; ShowDetailedErrorMessage shows and hides the label
+        /// and the icon together.
         /// </summary>
         public bool ErrorMessageVisible
         {
-            get { return validationErrorPanel.Visible; }
+            get { return validationErrorLabel.Visible; }
         }
 
         #endregion
