@@ -72,6 +72,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
             InitializeComponent();
             this.okButton = CreateOKButton();
             this.bottomButtonLayoutPanel.Controls.Add(this.okButton);
+            this.okButton.Click += new EventHandler(this.OKButton_Click);
         }
 
         public ConfirmationDialog(string title, string message)
