@@ -290,7 +290,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
          DisableAllButtons();
 
          // Clear all destination shortcut buttons
-         DestinationShortcutsPanel.Controls.Clear();
+         ClearDestinationShortcuts();
 
          // Add non-default destination shortcut buttons and sort them in proper order
          Hashtable groupShortcutNames = new Hashtable();
