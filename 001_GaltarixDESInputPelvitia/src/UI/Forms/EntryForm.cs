@@ -65,7 +65,9 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
          if (e.Control && e.Shift && !e.Alt && e.KeyCode.Equals(Keys.C))
          {
             UserSettingsDialog dlg = new UserSettingsDialog();
-            if (dlg.ShowDialog(this) == DialogResult.Abort)
+            DialogResult result = dlg.ShowDialog(this);
+            dlg.Dispose();
+            if (result == DialogResult.Abort)
             {
                DialogResult = DialogResult.Abort;
                Close();

@@ -61,6 +61,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
                     ApplicationResources.Instance.RequestQueue.Size > 1 ? "s" : "");
                 var confirmCloseForm = new ConfirmationDialog(ErrorMessages.Warning_Documents_In_Queue_Title, message);
                 var dialogResult = confirmCloseForm.ShowDialog();
+                confirmCloseForm.Dispose();
 
                 // Only Cancel keeps the form open; any other result lets the close go ahead while
                 // documents remain queued.
