@@ -197,7 +197,7 @@ namespace Galtarix.Tests.Jni
         }
     }
 
-    /// <summary>The release native (issue 7): a Java form type released into the capture stand-in.</summary>
+    /// <summary>The release native: a Java form type released into the capture stand-in.</summary>
     public unsafe class JniReleaseTests
     {
         private static _jobject* FormType(string batchClass, params string[] fields)
