@@ -22,8 +22,8 @@ namespace Galtarix.VelmeNix.KFSValidation {
         private bool readOnly;
         private bool selectOnly;
         private bool valid;
-        private List<string> sugestedValuesList;
-        private string validionMessage;
+        private List<string> suggestedValuesList;
+        private string validationMessage;
         private bool dirty;
 
         /// <summary>
@@ -47,10 +47,10 @@ namespace Galtarix.VelmeNix.KFSValidation {
             }
             this.selectOnly = false;
             this.valid = true;
-            this.validionMessage = "";
+            this.validationMessage = "";
             this.defaultValue = "";
 
-            this.sugestedValuesList = new List<string>();
+            this.suggestedValuesList = new List<string>();
 
             // Set last so that construction leaves the field clean. The assignments above write
             // the backing fields directly and do not go through the dirty-setting properties.
@@ -69,9 +69,9 @@ namespace Galtarix.VelmeNix.KFSValidation {
         /// has already been cleared.
         /// </summary>
         public void SetSuggestedValues(IList<string> values, bool selectOnly){
-            sugestedValuesList = new List<string>();
+            suggestedValuesList = new List<string>();
             foreach(string value in values){
-                sugestedValuesList.Add(value);
+                suggestedValuesList.Add(value);
             }
 
             this.selectOnly = selectOnly;
@@ -171,7 +171,7 @@ namespace Galtarix.VelmeNix.KFSValidation {
         }
 
         public int SuggestedValueCount{
-            get { return sugestedValuesList.Count; }
+            get { return suggestedValuesList.Count; }
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace Galtarix.VelmeNix.KFSValidation {
         }
 
         public List<string> SuggestedValuesList {
-            get { return sugestedValuesList; }
+            get { return suggestedValuesList; }
         }
 
         public bool Valid {
@@ -195,9 +195,9 @@ namespace Galtarix.VelmeNix.KFSValidation {
         }
 
         public string ValidationMessage{
-            get { return validionMessage; }
+            get { return validationMessage; }
             set { 
-                validionMessage = value;
+                validationMessage = value;
                 this.IsDirty = true;
             }
         }
