@@ -69,14 +69,12 @@ namespace Galtarix.IKFSLib
         private void InitTrace()
         {
             // Skips this method and the KFSException constructor.
-            var trace = new StackTrace(2, true);
-            InitTrace(trace);
+            InitTrace(new StackTrace(2, true));
         }
 
         private void InitTrace(Exception inner)
         {
-            var trace = inner == null ? new StackTrace(2, true) : new StackTrace(inner, true);
-            InitTrace(trace);
+            InitTrace(inner == null ? new StackTrace(2, true) : new StackTrace(inner, true));
         }
 
         private void InitTrace(StackTrace stackTrace)
@@ -105,8 +103,7 @@ namespace Galtarix.IKFSLib
                 // Keeps the file name without its directory.
                 string file = Path.GetFileName(frame.GetFileName());
                 int line = frame.GetFileLineNumber();
-                var miniFrame = new SerializableMiniStackFrame(type, method, file, line);
-                _frames.Add(miniFrame);
+                _frames.Add(new SerializableMiniStackFrame(type, method, file, line));
             }
         }
     }
