@@ -159,16 +159,16 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return true;
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
 				// Metadata exceptions such as a timeout or a missing publish file keep their type.
 				// Any other failure, like bad XML or a duplicate key, is reported as
 				// InvalidXMLDataException with the original message.
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new InvalidXMLDataException(exception2.Message);
+				throw new InvalidXMLDataException(caughtException.Message);
 			}
 			finally
 			{
@@ -203,13 +203,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				// check value of EnableUserProfiles
 				return "1".Equals(this.m_oCatalog.KGlobal.EnableUserProfiles);
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -239,13 +239,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return oUserData.IsAdmin();
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -274,13 +274,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return oUserData.IsAdminUtil();
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -311,9 +311,9 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				throw;
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -344,9 +344,9 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				throw;
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -400,13 +400,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return oUserData.HasScanRight();
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -456,13 +456,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return oUserData.BatchClassItems;
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -511,13 +511,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				}
 				return (BatchClassItem[])oResultList.ToArray(typeof(BatchClassItem));
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -552,13 +552,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				throw new NotExistBatchClassNameException(strBatchClassName);
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -590,13 +590,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return strArray;
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -631,9 +631,9 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				throw;
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -683,13 +683,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return oUserData.ProcessUniqueIDs;
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -727,13 +727,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				throw new NotExistProcessUniqueIDException(strProcessUniqueID);
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -811,13 +811,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return (string[])alNames.ToArray(typeof(string));
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -852,13 +852,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return oDocClass;
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -890,13 +890,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				return strArray;
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -934,13 +934,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				throw new NotExistFunctionNameException(strFunctionName);
 
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -965,13 +965,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				}
 				return this.m_oCatalog.KGlobal;
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -995,13 +995,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				}
 				return this.m_oCatalog.Domains;
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -1026,13 +1026,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 				}
 				return this.m_oCatalog.Users;
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				if (exception2 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception2;
+					throw caughtException;
 				}
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -1061,9 +1061,9 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				throw;
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -1094,9 +1094,9 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				throw;
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -1127,9 +1127,9 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				throw;
 			}
-			catch (System.Exception exception2)
+			catch (System.Exception caughtException)
 			{
-				throw new MetadataException(exception2);
+				throw new MetadataException(caughtException);
 			}
 			finally
 			{
@@ -1191,9 +1191,9 @@ namespace Galtarix.Share.ACPublishedMetadata
             {
                 throw;
             }
-            catch (System.Exception exception2)
+            catch (System.Exception caughtException)
             {
-                throw new MetadataException(exception2);
+                throw new MetadataException(caughtException);
             }
             finally
             {
@@ -1524,13 +1524,13 @@ namespace Galtarix.Share.ACPublishedMetadata
 
 				return oBatchClassSetup;
 			}
-			catch (System.Exception exception1)
+			catch (System.Exception caughtException)
 			{
-				if (exception1 is MetadataException)
+				if (caughtException is MetadataException)
 				{
-					throw exception1;
+					throw caughtException;
 				}
-				throw new InvalidXMLDataException(exception1.Message);
+				throw new InvalidXMLDataException(caughtException.Message);
 			}
 			finally
 			{
