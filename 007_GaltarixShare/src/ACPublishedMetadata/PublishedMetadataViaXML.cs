@@ -109,7 +109,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 					// is reported as TimeOutException.
 					this.m_oLock.AcquireWriterLock(180000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					// time out
 					throw new TimeOutException();
@@ -195,7 +195,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -228,7 +228,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -265,7 +265,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -299,7 +299,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -332,7 +332,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -365,7 +365,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -425,7 +425,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -481,7 +481,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -536,7 +536,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -577,7 +577,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -614,7 +614,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -652,7 +652,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -708,7 +708,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -753,7 +753,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -836,7 +836,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -877,7 +877,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -915,7 +915,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -959,7 +959,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -989,7 +989,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -1020,7 +1020,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -1051,7 +1051,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -1082,7 +1082,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -1117,7 +1117,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					this.m_oLock.AcquireReaderLock(60000);
 				}
-				catch (System.Exception exception1)
+				catch (System.Exception)
 				{
 					throw new TimeOutException();
 				}
@@ -1148,7 +1148,7 @@ namespace Galtarix.Share.ACPublishedMetadata
                 {
                     this.m_oLock.AcquireReaderLock(60000);
                 }
-                catch (System.Exception exception1)
+                catch (System.Exception)
                 {
                     throw new TimeOutException();
                 }
@@ -1509,7 +1509,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 					// second failure is reported as InvalidXMLDataException.
 					oBatchClassSetup = (BatchClassSetup)serializer.Deserialize(objFileStr);
 				}
-				catch (System.Exception e)
+				catch (System.Exception)
 				{
 					if (objFileStr != null)
 					{
