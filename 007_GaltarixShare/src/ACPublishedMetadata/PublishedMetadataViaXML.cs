@@ -193,7 +193,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -226,7 +226,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -263,7 +263,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -297,7 +297,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -330,7 +330,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -363,7 +363,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -423,7 +423,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -479,7 +479,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -534,7 +534,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -575,7 +575,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -612,7 +612,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -650,7 +650,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -706,7 +706,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -751,7 +751,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -834,7 +834,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -875,7 +875,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -913,7 +913,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -957,7 +957,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -987,7 +987,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -1018,7 +1018,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -1049,7 +1049,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -1080,7 +1080,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -1115,7 +1115,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 			{
 				try
 				{
-					this.m_oLock.AcquireReaderLock(60000);
+					this.m_oLock.AcquireReaderLock(cm_locktimeout);
 				}
 				catch (System.Exception)
 				{
@@ -1146,7 +1146,7 @@ namespace Galtarix.Share.ACPublishedMetadata
             {
                 try
                 {
-                    this.m_oLock.AcquireReaderLock(60000);
+                    this.m_oLock.AcquireReaderLock(cm_locktimeout);
                 }
                 catch (System.Exception)
                 {
