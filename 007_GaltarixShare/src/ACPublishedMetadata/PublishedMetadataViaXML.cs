@@ -144,7 +144,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
 				{
 					//only active&published batch classes are loaded.
-					if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !"1".Equals(oBatchClassID.Deleted))
+					if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !ACConstant.cm_True.Equals(oBatchClassID.Deleted))
 					{
 						oBatchClassSetup = LoadABatchClassSetup(oBatchClassID.BatchDefID);
 						// Keys are upper-cased so lookups by name ignore case. Two published batch
@@ -201,7 +201,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				}
 
 				// check value of EnableUserProfiles
-				return "1".Equals(this.m_oCatalog.KGlobal.EnableUserProfiles);
+				return ACConstant.cm_True.Equals(this.m_oCatalog.KGlobal.EnableUserProfiles);
 			}
 			catch (System.Exception caughtException)
 			{
@@ -493,7 +493,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				{
 					// Same published filter as the load: LastPublished is non-empty and Deleted is
 					// not "1".
-					if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !"1".Equals(oBatchClassID.Deleted))
+					if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !ACConstant.cm_True.Equals(oBatchClassID.Deleted))
 					{
 						oBatchClassItem = new BatchClassItem();
 						oBatchClassItem.ID = oBatchClassID.BatchDefID;
@@ -771,7 +771,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 						// batch classes have a publish file to load.
 						foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
 						{
-							if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !"1".Equals(oBatchClassID.Deleted) && (this.m_colBatchClassSetup[oBatchClassID.Name] == null))
+							if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !ACConstant.cm_True.Equals(oBatchClassID.Deleted) && (this.m_colBatchClassSetup[oBatchClassID.Name] == null))
 							{
 								oBatchClassSetup = LoadABatchClassSetup(oBatchClassID.BatchDefID);
 								this.m_colBatchClassSetup.Add(oBatchClassID.Name, oBatchClassSetup);
@@ -1368,7 +1368,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 							if (oBatchClassID.BatchDefID.Equals(oRelationship.RightTablePrimaryKey) &&
 								(oBatchClassID.LastPublished != null) &&
 								(oBatchClassID.LastPublished != String.Empty) &&
-								!"1".Equals(oBatchClassID.Deleted))
+								!ACConstant.cm_True.Equals(oBatchClassID.Deleted))
 							{
 								oBatchClassItem = new BatchClassItem();
 								oBatchClassItem.ID = oBatchClassID.BatchDefID;

@@ -20,7 +20,7 @@ namespace Galtarix.Share.ACPublishedMetadata
         {
             foreach (AscentCaptureData.Right rightItem in Rights)
             {
-                if ("1".Equals(rightItem.RightID))
+                if (ACConstant.cm_RightAdmin.Equals(rightItem.RightID))
                     return true;
             }
             return false;
@@ -30,7 +30,7 @@ namespace Galtarix.Share.ACPublishedMetadata
         {
             foreach (AscentCaptureData.Right rightItem in Rights)
             {
-                if ("2".Equals(rightItem.RightID))
+                if (ACConstant.cm_RightAdminUtil.Equals(rightItem.RightID))
                     return true;
             }
             return false;
