@@ -1270,68 +1270,68 @@ namespace Galtarix.Share.ACPublishedMetadata
 			// Set union keyed by batch class ID, process unique ID and Right. The entries in oOrig
 			// are added first, so on a clash they win and oSource's copy is dropped. The result
 			// order follows the Hashtable, not the input.
-			Hashtable htTemp1 = new Hashtable();
-			Hashtable htTemp2 = new Hashtable();
-			Hashtable htTemp3 = new Hashtable();
+			Hashtable htBatchClasses = new Hashtable();
+			Hashtable htProcesses = new Hashtable();
+			Hashtable htRights = new Hashtable();
 
 			// merge batch classses
 			for (int j = 0; j < oOrig.BatchClassItems.Length; j++)
 			{
 				// Add throws if oOrig itself holds the same key twice. That can happen when a
 				// profile has two relationships to the same item.
-				htTemp1.Add(oOrig.BatchClassItems[j].ID, oOrig.BatchClassItems[j]);
+				htBatchClasses.Add(oOrig.BatchClassItems[j].ID, oOrig.BatchClassItems[j]);
 			}
 
 			for (int j = 0; j < oSource.BatchClassItems.Length; j++)
 			{
 				try
 				{
-					htTemp1.Add(oSource.BatchClassItems[j].ID, oSource.BatchClassItems[j]);
+					htBatchClasses.Add(oSource.BatchClassItems[j].ID, oSource.BatchClassItems[j]);
 				}
 				catch
 				{
 					//dupicate data
 				}
 			}
-			oOrig.BatchClassItems = (BatchClassItem[])new ArrayList(htTemp1.Values).ToArray(typeof(BatchClassItem));
+			oOrig.BatchClassItems = (BatchClassItem[])new ArrayList(htBatchClasses.Values).ToArray(typeof(BatchClassItem));
 
 			// merge processes
 			for (int j = 0; j < oOrig.ProcessUniqueIDs.Length; j++)
 			{
-				htTemp2.Add(oOrig.ProcessUniqueIDs[j], oOrig.ProcessUniqueIDs[j]);
+				htProcesses.Add(oOrig.ProcessUniqueIDs[j], oOrig.ProcessUniqueIDs[j]);
 			}
 
 			for (int j = 0; j < oSource.ProcessUniqueIDs.Length; j++)
 			{
 				try
 				{
-					htTemp2.Add(oSource.ProcessUniqueIDs[j], oSource.ProcessUniqueIDs[j]);
+					htProcesses.Add(oSource.ProcessUniqueIDs[j], oSource.ProcessUniqueIDs[j]);
 				}
 				catch
 				{
 					//dupicate data
 				}
 			}
-			oOrig.ProcessUniqueIDs = (string[])new ArrayList(htTemp2.Values).ToArray(typeof(string));
+			oOrig.ProcessUniqueIDs = (string[])new ArrayList(htProcesses.Values).ToArray(typeof(string));
 
 			// merge rights
 			for (int j = 0; j < oOrig.Rights.Length; j++)
 			{
-				htTemp3.Add(oOrig.Rights[j], oOrig.Rights[j]);
+				htRights.Add(oOrig.Rights[j], oOrig.Rights[j]);
 			}
 
 			for (int j = 0; j < oSource.Rights.Length; j++)
 			{
 				try
 				{
-					htTemp3.Add(oSource.Rights[j], oSource.Rights[j]);
+					htRights.Add(oSource.Rights[j], oSource.Rights[j]);
 				}
 				catch
 				{
 					//dupicate data
 				}
 			}
-			oOrig.Rights = (Right[])new ArrayList(htTemp3.Values).ToArray(typeof(Right));
+			oOrig.Rights = (Right[])new ArrayList(htRights.Values).ToArray(typeof(Right));
 		}
 
 		private UserData LoadUserGroupData(string strProfilePrimaryKey)
@@ -1391,21 +1391,21 @@ namespace Galtarix.Share.ACPublishedMetadata
 
 				//GetAllProcessUniqueIDsAssignedToProfile
 				{
-					string sRightTableType1 = "";
+					string sProcessesRightTableType = "";
 					// Same scan for "Processes": the last match wins. Processes are matched by
 					// ProcessID, but their UniqueID is what gets returned.
 					foreach (ACRightTableType oRightTableType in this.m_oCatalog.RightTableTypes)
 					{
 						if (oRightTableType.Table_Name.Equals("Processes"))
 						{
-							sRightTableType1 = oRightTableType.RightTableType;
+							sProcessesRightTableType = oRightTableType.RightTableType;
 						}
 					}
 
 					foreach (Relationship oRelationship in this.m_oCatalog.Relationships)
 					{
 						if ((oRelationship.ProfilePrimaryKey.Equals(strProfilePrimaryKey)) &&
-							(oRelationship.RightTableType.Equals(sRightTableType1)))
+							(oRelationship.RightTableType.Equals(sProcessesRightTableType)))
 						{
 							foreach (Process oProcess in this.m_oCatalog.Processes)
 							{
@@ -1422,34 +1422,34 @@ namespace Galtarix.Share.ACPublishedMetadata
 
 					//GetRightsAssignedToProfile()
 					{
-						ArrayList oResultList2 = new ArrayList();
+						ArrayList oRightList = new ArrayList();
 						{
-							string sRightTableType2 = "";
+							string sRightsRightTableType = "";
 							// Same scan for "Rights": the last match wins, and matching Right
 							// objects are collected by RightID.
 							foreach (ACRightTableType oRightTableType in this.m_oCatalog.RightTableTypes)
 							{
 								if (oRightTableType.Table_Name.Equals("Rights"))
 								{
-									sRightTableType2 = oRightTableType.RightTableType;
+									sRightsRightTableType = oRightTableType.RightTableType;
 								}
 							}
 
 							foreach (Relationship oRelationship in this.m_oCatalog.Relationships)
 							{
 								if ((oRelationship.ProfilePrimaryKey.Equals(strProfilePrimaryKey)) &&
-									(oRelationship.RightTableType.Equals(sRightTableType2)))
+									(oRelationship.RightTableType.Equals(sRightsRightTableType)))
 								{
 									foreach (Right oRight in this.m_oCatalog.Rights)
 									{
 										if (oRight.RightID.Equals(oRelationship.RightTablePrimaryKey))
 										{
-											oResultList2.Add(oRight);
+											oRightList.Add(oRight);
 										}
 									}
 								}
 							}
-							oUserData.Rights = (Right[])oResultList2.ToArray(typeof(Right));
+							oUserData.Rights = (Right[])oRightList.ToArray(typeof(Right));
 
 							// merge data from user's groups
 							foreach (MemberUser oMemberUser in this.m_oCatalog.MemberUsers)
@@ -1518,8 +1518,8 @@ namespace Galtarix.Share.ACPublishedMetadata
 					}
 
 					// read the file by the tolerant tool
-					XmlTextReader toleranXMLReader = createNonPrintCharTolerantXMLTextReader(strPubFilePath);
-					oBatchClassSetup = (BatchClassSetup)serializer.Deserialize(toleranXMLReader);
+					XmlTextReader tolerantXMLReader = createNonPrintCharTolerantXMLTextReader(strPubFilePath);
+					oBatchClassSetup = (BatchClassSetup)serializer.Deserialize(tolerantXMLReader);
 				}
 
 				return oBatchClassSetup;
