@@ -53,8 +53,7 @@ namespace Galtarix.Share.Tools
 
 			try
 			{
-				Encoding utf8 = Encoding.Unicode;
-				byCipher = ConvertToSByteArray(utf8.GetBytes(strText));
+				byCipher = ConvertToSByteArray(Encoding.Unicode.GetBytes(strText));
 			}
 			catch (Exception)
 			{
@@ -77,8 +76,7 @@ namespace Galtarix.Share.Tools
 
 			try
 			{
-				Encoding utf8 = Encoding.Unicode;
-				strPlain = utf8.GetString(ConvertToByteArray(byPlain));
+				strPlain = Encoding.Unicode.GetString(ConvertToByteArray(byPlain));
 			}
 			catch (Exception)
 			{
@@ -108,7 +106,7 @@ namespace Galtarix.Share.Tools
 			for (int i = 0, len = sbyValueArray.Length; i < len; i++) 
 			{
 				// convert byte to hexadecimal int
-				int intValue = ((int) sbyValueArray[i]) & 0xff;
+				int intValue = sbyValueArray[i] & 0xff;
 				// convert int value to hexadecimal string
 				string hexString = intValue.ToString("X2");
 				if(hexString.Length == 1)
@@ -231,9 +229,8 @@ namespace Galtarix.Share.Tools
 				fsIn.Close();
 				return byFileContents;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				string s = ex.Message;
 				throw;
 			}
 		}
@@ -248,13 +245,11 @@ namespace Galtarix.Share.Tools
 			try 
 			{
 				FileStream fsOut = File.Create(strOutputFileName);
-				int size = byFileContent.Length;
-				fsOut.Write(byFileContent, 0, size);
+				fsOut.Write(byFileContent, 0, byFileContent.Length);
 				fsOut.Close();
 			}
-			catch(Exception stackTrace) 
+			catch(Exception) 
 			{
-				string s = stackTrace.StackTrace;
 				throw;
 			}
 		}
