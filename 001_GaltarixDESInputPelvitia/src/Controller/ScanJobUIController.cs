@@ -14,51 +14,51 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
     using System.Collections.Generic;
     using System.Threading;
     using System.Windows.Forms;
+    using Shortcut = Galtarix.DES.Input.Common.Model.Shortcut.Shortcut;
 
     public class ScanJobUIController
     {
-        protected Galtarix.DES.Input.Common.Model.Shortcut.Shortcut destination;
-        public ScanJobUIController.ExitEventHandler ExitEventCallBack;
-        protected Galtarix.DES.Input.Pelvitia.UI.Forms.BaseMainMenuForm formOwner;
+        protected Shortcut destination;
+        public ExitEventHandler ExitEventCallBack;
+        protected BaseMainMenuForm formOwner;
         private int jobCount;
-        protected volatile ScanJobUIController.Result scanResult;
-        protected Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob userScanJob;
-        protected static readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(ScanJobUIController));
-        protected readonly Galtarix.DES.Input.Common.Model.Shortcut.Shortcut originalDestination;
+        protected volatile Result scanResult;
+        protected IUserScanJob userScanJob;
+        protected static readonly ILog logger = LogManager.GetLogger(typeof(ScanJobUIController));
+        protected readonly Shortcut originalDestination;
 
-        public ScanJobUIController(Galtarix.DES.Input.Common.Model.Shortcut.Shortcut destination, Galtarix.DES.Input.Pelvitia.UI.Forms.BaseMainMenuForm owner)
+        public ScanJobUIController(Shortcut destination, BaseMainMenuForm owner)
         {
             this.originalDestination = destination;
             this.formOwner = owner;
             this.jobCount = 0;
         }
 
-        protected virtual void createDocTracker(Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob)
+        protected virtual void createDocTracker(IUserScanJob scanJob)
         {
-            string currentScanJobId = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentScanJobId;
-            string currentlyLoggedInUserName = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentlyLoggedInUserName;
-            Galtarix.DES.Input.Common.Scan.ScanJobTracker tracker = new Galtarix.DES.Input.Common.Scan.ScanJobTracker(currentScanJobId, currentlyLoggedInUserName, this.destination);
+            string currentScanJobId = ApplicationResources.Instance.CurrentScanJobId;
+            string currentlyLoggedInUserName = ApplicationResources.Instance.CurrentlyLoggedInUserName;
+            ScanJobTracker tracker = new ScanJobTracker(currentScanJobId, currentlyLoggedInUserName, this.destination);
             // The listener is created only for its side effect of attaching to the job; no
             // reference is kept here.
             new DocTrackerScanJobListener(scanJob, tracker);
         }
 
-        protected virtual Galtarix.DES.Input.Pelvitia.UI.Forms.ScanCompleteForm GetScanCompleteForm(Galtarix.DES.Input.Common.Model.ScanCompleteData scanCompleteData)
+        protected virtual ScanCompleteForm GetScanCompleteForm(ScanCompleteData scanCompleteData)
         {
-            Galtarix.DES.Input.Pelvitia.UI.Forms.ScanCompleteForm form = new Galtarix.DES.Input.Pelvitia.UI.Forms.ScanCompleteForm(scanCompleteData);
-            return form;
+            return new ScanCompleteForm(scanCompleteData);
         }
 
-        protected virtual Galtarix.DES.Input.Pelvitia.UI.Dialogs.IndexFieldDialog GetIndexFieldDialog()
+        protected virtual IndexFieldDialog GetIndexFieldDialog()
         {
-            return new Galtarix.DES.Input.Pelvitia.UI.Dialogs.IndexFieldDialog(this.destination);
+            return new IndexFieldDialog(this.destination);
         }
 
-        protected virtual Galtarix.DES.Input.Pelvitia.UI.Dialogs.SelectUserDialog GetSelectUserDialog()
+        protected virtual SelectUserDialog GetSelectUserDialog()
         {
             // The cast throws when destination is not a SendToInboxShortcut. ShowIndexDialog calls
             // this only after checking the type.
-            return new Galtarix.DES.Input.Pelvitia.UI.Dialogs.SelectUserDialog((Galtarix.DES.Input.Common.Model.Shortcut.SendToInboxShortcut) this.destination);
+            return new SelectUserDialog((SendToInboxShortcut) this.destination);
         }
 
         protected virtual bool HasSufficientStorageSpace()
@@ -68,29 +68,29 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
 
         private void InitSendToInboxShortcut()
         {
-            Galtarix.DES.Input.Common.Model.Shortcut.SendToInboxShortcut shortcut = this.destination as Galtarix.DES.Input.Common.Model.Shortcut.SendToInboxShortcut;
+            SendToInboxShortcut shortcut = this.destination as SendToInboxShortcut;
             if (shortcut != null)
             {
-                shortcut.InboxUserName = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentInboxUserName;
+                shortcut.InboxUserName = ApplicationResources.Instance.CurrentInboxUserName;
                 if (string.IsNullOrEmpty(shortcut.InboxUserName))
                 {
-                    shortcut.InboxUserName = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentlyLoggedInUserName;
+                    shortcut.InboxUserName = ApplicationResources.Instance.CurrentlyLoggedInUserName;
                 }
             }
         }
 
         private void InitSendToMeShortcut()
         {
-            Galtarix.DES.Input.Common.Model.Shortcut.SendToMeShortcut shortcut = this.destination as Galtarix.DES.Input.Common.Model.Shortcut.SendToMeShortcut;
+            SendToMeShortcut shortcut = this.destination as SendToMeShortcut;
             if (shortcut != null)
             {
-                shortcut.InboxUserName = Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentlyLoggedInUserName;
+                shortcut.InboxUserName = ApplicationResources.Instance.CurrentlyLoggedInUserName;
             }
         }
 
         protected virtual bool IsServerConnectionOk()
         {
-            return Galtarix.DES.Input.Common.ApplicationResources.Instance.ServerConnectionOk;
+            return ApplicationResources.Instance.ServerConnectionOk;
         }
 
         private void CallExitEventCallback()
@@ -103,12 +103,12 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             logger.Debug("<- CallExitEventCallback");
         }
 
-        protected virtual void ScanBatch(Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob)
+        protected virtual void ScanBatch(IUserScanJob scanJob)
         {
             logger.Debug("-> userScanJob.Scan: " + scanJob.UserScanJobInfo);
             scanJob.Scan();
             logger.Debug("<- userScanJob.Scan: " + scanJob.UserScanJobInfo);
-            this.scanResult = new ScanJobUIController.Result(scanJob);
+            this.scanResult = new Result(scanJob);
         }
 
         protected virtual void ScanBatchInNewThread()
@@ -142,7 +142,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                 // Any exception from the scan becomes a failure result here. The thread therefore
                 // always ends with scanResult set and never takes down the process with an
                 // unhandled exception.
-                this.scanResult = ScanJobUIController.Result.CreateFailureResult(this.userScanJob, exception.Message);
+                this.scanResult = Result.CreateFailureResult(this.userScanJob, exception.Message);
             }
             logger.Debug("<- ScanBatchSafely: scanResult: " + this.scanResult);
         }
@@ -150,7 +150,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
         protected virtual void ScanBatchWithUI()
         {
             logger.Debug("-> ScanBatchWithUI");
-            DialogResult error = System.Windows.Forms.DialogResult.None;
+            DialogResult error = DialogResult.None;
             do
             {
                 ScanInProgressDialog dialog = new ScanInProgressDialog(this.destination);
@@ -174,17 +174,17 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                 this.scanResult.IsSuccess = true;
                 this.scanResult.FailureReason = null;
             }
-            while (error == System.Windows.Forms.DialogResult.Retry);
-            if (error == System.Windows.Forms.DialogResult.Abort)
+            while (error == DialogResult.Retry);
+            if (error == DialogResult.Abort)
             {
-                this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.AutoLogOffTimeout;
+                this.scanResult.Action = ScanCompleteData.Action.AutoLogOffTimeout;
                 logger.Debug("ShowResultMessageWithRetry timed out. scanResult=" + this.scanResult);
             }
             else
             {
                 // The completion screen is also shown after a declined retry, so the user still
                 // chooses the next step for the pages already scanned.
-                Galtarix.DES.Input.Common.Model.ScanCompleteData scanCompleteData = new Galtarix.DES.Input.Common.Model.ScanCompleteData(this.scanResult.ScanJob.UserScanJobInfo, this.destination);
+                ScanCompleteData scanCompleteData = new ScanCompleteData(this.scanResult.ScanJob.UserScanJobInfo, this.destination);
                 ScanCompleteForm form = this.GetScanCompleteForm(scanCompleteData);
                 this.ShowScanCompleteForm(form);
                 this.scanResult.Action = form.Action;
@@ -194,7 +194,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             logger.Debug("<- ScanBatchWithUI: scanResult: " + this.scanResult);
         }
 
-        public virtual ScanJobUIController.Result ScanJobsWithUI()
+        public virtual Result ScanJobsWithUI()
         {
             logger.Info("-> ScanJobsWithUI: destination: " + this.originalDestination.DisplayValue);
             // Works on a copy so that index values and inbox user settings from this run never
@@ -204,22 +204,22 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             // SendToMe is always the logged-in user; SendToInbox prefers the inbox user remembered
             // from an earlier run and falls back to the logged-in user.
             this.InitSendToInboxShortcut();
-            ScanJobUIController.Result result;
+            Result result;
             do
             {
                 logger.Info("-> ScanJobWithUI: destination: " + this.destination.DisplayValue);
                 result = this.ScanJobWithUI();
                 logger.Info("<- ScanJobWithUI: result: " + result);
             }
-            while (result.Action == Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.NewJob);
+            while (result.Action == ScanCompleteData.Action.NewJob);
             // Clears the remembered inbox user once the NewJob loop ends, so the next session does
             // not inherit it.
-            Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentInboxUserName = "";
+            ApplicationResources.Instance.CurrentInboxUserName = "";
             logger.Info("<- ScanJobsWithUI: result: " + result);
             return result;
         }
 
-        protected virtual ScanJobUIController.Result ScanJobWithUI()
+        protected virtual Result ScanJobWithUI()
         {
             if (!this.HasSufficientStorageSpace())
             {
@@ -227,37 +227,37 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                 this.ShowErrorMessage(PelvitiaApplicationResources.Instance.ErrorMessage("dialog_title_low_storage_error"), message);
                 // The job is refused before any dialog if storage is low. The null job and the
                 // None action end the ScanJobsWithUI loop.
-                return ScanJobUIController.Result.CreateFailureResult(null, message);
+                return Result.CreateFailureResult(null, message);
             }
             DialogResult result = this.ShowIndexDialog();
             switch (result)
             {
-                case System.Windows.Forms.DialogResult.Abort:
+                case DialogResult.Abort:
                     // scanResult here is the empty Result that ShowIndexDialog set before showing
                     // a dialog. When no dialog was needed, OK is returned, so these branches are
                     // reached only after a dialog ran.
-                    this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.AutoLogOffTimeout;
+                    this.scanResult.Action = ScanCompleteData.Action.AutoLogOffTimeout;
                     return this.scanResult;
 
-                case System.Windows.Forms.DialogResult.Cancel:
-                    this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Cancel;
+                case DialogResult.Cancel:
+                    this.scanResult.Action = ScanCompleteData.Action.Cancel;
                     this.CallExitEventCallback();
                     return this.scanResult;
 
-                case System.Windows.Forms.DialogResult.OK:
+                case DialogResult.OK:
                     try
                     {
                         PelvitiaUserScanJobManager.Instance.CreateNewCurrentUserScanJob(this.destination);
                         this.userScanJob = PelvitiaUserScanJobManager.Instance.CurrentUserScanJob;
                         this.userScanJob.StateEventHandler += new ScanJobStateEventHandler(this.HandleStateChanged);
                         this.createDocTracker(this.userScanJob);
-                        this.scanResult = new ScanJobUIController.Result(this.userScanJob);
+                        this.scanResult = new Result(this.userScanJob);
                     }
                     catch (Exception exception)
                     {
                         logger.Error("ScanJobWithUI caught an exception.", exception);
                         this.ShowErrorMessage(null, exception.Message);
-                        return ScanJobUIController.Result.CreateFailureResult(null, exception.Message);
+                        return Result.CreateFailureResult(null, exception.Message);
                     }
                     this.jobCount++;
                     // Repeats ScanBatchWithUI for each AddMorePages choice within the same scan job.
@@ -274,13 +274,13 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                             logger.Error("ScanBatchWithUI threw an exception.", batchException);
                             // An exception outside the scan thread is turned into a cancel, so the
                             // job is cancelled rather than finished with Done.
-                            this.scanResult = ScanJobUIController.Result.CreateFailureResult(this.userScanJob, batchException.Message);
+                            this.scanResult = Result.CreateFailureResult(this.userScanJob, batchException.Message);
                             this.ShowErrorMessage(null, batchException.Message);
-                            this.scanResult.Action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Cancel;
+                            this.scanResult.Action = ScanCompleteData.Action.Cancel;
                         }
                         switch (this.scanResult.Action)
                         {
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Cancel:
+                            case ScanCompleteData.Action.Cancel:
                                 this.CallExitEventCallback();
                                 // The server warning on cancel is shown only from the second job
                                 // onward; FinishJob always checks the connection.
@@ -291,7 +291,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                                 this.userScanJob.Cancel();
                                 return this.scanResult;
 
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.FinishJob:
+                            case ScanCompleteData.Action.FinishJob:
                                 this.CallExitEventCallback();
                                 this.ShowServerConnectionWarning();
                                 this.userScanJob.Done();
@@ -299,20 +299,20 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
 
                             // NewJob finishes this job; ScanJobsWithUI then loops and starts
                             // another one with the same destination copy.
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.NewJob:
+                            case ScanCompleteData.Action.NewJob:
                                 this.CallExitEventCallback();
                                 this.userScanJob.Done();
                                 return this.scanResult;
 
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.AddMorePages:
+                            case ScanCompleteData.Action.AddMorePages:
                                 break;
 
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.AutoLogOffTimeout:
+                            case ScanCompleteData.Action.AutoLogOffTimeout:
                                 this.CallExitEventCallback();
                                 this.userScanJob.Done();
                                 return this.scanResult;
 
-                            case Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.ReturnToMainMenuLoggedOffTimeout:
+                            case ScanCompleteData.Action.ReturnToMainMenuLoggedOffTimeout:
                                 this.CallExitEventCallback();
                                 this.userScanJob.Done();
                                 return this.scanResult;
@@ -327,62 +327,62 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                     // ShowIndexDialog can return values other than Abort, Cancel or OK, for
                     // example when a dialog is closed in another way. These are reported as
                     // failures without an Action.
-                    return ScanJobUIController.Result.CreateFailureResult(null, "Invalid DialogResult from the IndexFieldDialog.");
+                    return Result.CreateFailureResult(null, "Invalid DialogResult from the IndexFieldDialog.");
             }
         }
 
-        protected virtual System.Windows.Forms.DialogResult ShowErrorMessageWithRetry(string title, string message)
+        protected virtual DialogResult ShowErrorMessageWithRetry(string title, string message)
         {
             return RetryMessageDialog.ShowRetryMessage(title, message, PelvitiaClientUIText.screen_home_button_retry_name, DialogConfiguration.LargeMessageConfiguration);
         }
 
-        protected virtual System.Windows.Forms.DialogResult ShowIndexDialog()
+        protected virtual DialogResult ShowIndexDialog()
         {
-            System.Windows.Forms.DialogResult ok;
+            DialogResult result;
             try
             {
                 IList<IndexField> indexFields = this.destination.VisibleIndexFields;
                 // SendToInbox destinations always go through user selection instead of the index
                 // dialog, even when they have visible index fields.
-                if (this.destination is Galtarix.DES.Input.Common.Model.Shortcut.SendToInboxShortcut)
+                if (this.destination is SendToInboxShortcut)
                 {
-                    this.scanResult = new ScanJobUIController.Result(null);
-                    using (Galtarix.DES.Input.Pelvitia.UI.Dialogs.SelectUserDialog selectUserDialog = this.GetSelectUserDialog())
+                    this.scanResult = new Result(null);
+                    using (SelectUserDialog selectUserDialog = this.GetSelectUserDialog())
                     {
-                        ok = selectUserDialog.ShowDialog(this.formOwner);
-                        if (ok == System.Windows.Forms.DialogResult.OK)
+                        result = selectUserDialog.ShowDialog(this.formOwner);
+                        if (result == DialogResult.OK)
                         {
                             // Remembered so that a NewJob run starts with the same inbox user
                             // selected.
-                            Galtarix.DES.Input.Common.ApplicationResources.Instance.CurrentInboxUserName = selectUserDialog.Destination.InboxUserName;
+                            ApplicationResources.Instance.CurrentInboxUserName = selectUserDialog.Destination.InboxUserName;
                         }
-                        return ok;
+                        return result;
                     }
                 }
                 if ((indexFields != null) && (indexFields.Count > 0))
                 {
-                    this.scanResult = new ScanJobUIController.Result(null);
-                    using (Galtarix.DES.Input.Pelvitia.UI.Dialogs.IndexFieldDialog indexFieldDialog = this.GetIndexFieldDialog())
+                    this.scanResult = new Result(null);
+                    using (IndexFieldDialog indexFieldDialog = this.GetIndexFieldDialog())
                     {
                         return indexFieldDialog.ShowDialog(this.formOwner);
                     }
                 }
                 // Without visible index fields no dialog is shown, and scanning starts at once.
-                ok = System.Windows.Forms.DialogResult.OK;
+                result = DialogResult.OK;
             }
             catch (Exception exception)
             {
                 logger.Error("Error showing index dialog.", exception);
-                this.scanResult = new ScanJobUIController.Result(null);
+                this.scanResult = new Result(null);
                 // Passes a resource key, unlike other calls that pass exception text. How it is
                 // displayed depends on ErrorMessageDialog.
                 this.ShowErrorMessage(null, "dialog_index_dialog_exception");
-                ok = System.Windows.Forms.DialogResult.Cancel;
+                result = DialogResult.Cancel;
             }
-            return ok;
+            return result;
         }
 
-        protected virtual void ShowResultMessage(ScanJobUIController.Result result)
+        protected virtual void ShowResultMessage(Result result)
         {
             if (!result.IsSuccess)
             {
@@ -390,15 +390,15 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             }
         }
 
-        protected virtual System.Windows.Forms.DialogResult ShowResultMessageWithRetry(ScanJobUIController.Result result)
+        protected virtual DialogResult ShowResultMessageWithRetry(Result result)
         {
             // When the result is not a failure, this returns Cancel, so no retry loop follows.
-            System.Windows.Forms.DialogResult cancel = System.Windows.Forms.DialogResult.Cancel;
+            DialogResult dialogResult = DialogResult.Cancel;
             if (!result.IsSuccess)
             {
-                cancel = this.ShowErrorMessageWithRetry(null, result.FailureReason);
+                dialogResult = this.ShowErrorMessageWithRetry(null, result.FailureReason);
             }
-            return cancel;
+            return dialogResult;
         }
 
         protected virtual void ShowScanCompleteForm(ScanCompleteForm scanCompleteForm)
@@ -432,7 +432,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             }
         }
 
-        protected virtual void HandleStateChanged(object sender, Galtarix.DES.Input.Common.Scan.Controller.UserScanJobEvent userScanJobEvent)
+        protected virtual void HandleStateChanged(object sender, UserScanJobEvent userScanJobEvent)
         {
             logger.Debug("sender: " + sender + ", userScanJobEvent: " + userScanJobEvent);
             logger.Debug("this.scanResult: " + this.scanResult);
@@ -443,7 +443,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             ErrorMessageDialog.ShowErrorMessage(this.formOwner, title, message);
         }
 
-        public delegate void ExitEventHandler(ScanJobUIController.Result result);
+        public delegate void ExitEventHandler(Result result);
 
         /// <summary>
         /// Outcome of one scan job and the next step the user chose. Each member takes a lock on
@@ -451,26 +451,26 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
         /// </summary>
         public class Result
         {
-            private Galtarix.DES.Input.Common.Model.ScanCompleteData.Action action;
+            private ScanCompleteData.Action action;
             private string failureReason;
             private bool isSuccess;
-            private readonly Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob;
+            private readonly IUserScanJob scanJob;
 
             /// <summary>
             /// A null job or null job info gives a successful result with Action None. A cancelled
             /// job gets Action Cancel but stays a success; only a failed job carries a failure
             /// reason.
             /// </summary>
-            public Result(Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob)
+            public Result(IUserScanJob scanJob)
             {
                 this.scanJob = scanJob;
-                this.action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.None;
+                this.action = ScanCompleteData.Action.None;
                 this.IsSuccess = true;
                 if ((scanJob != null) && (scanJob.UserScanJobInfo != null))
                 {
                     if (scanJob.UserScanJobInfo.Cancelled)
                     {
-                        this.action = Galtarix.DES.Input.Common.Model.ScanCompleteData.Action.Cancel;
+                        this.action = ScanCompleteData.Action.Cancel;
                     }
                     else if (scanJob.UserScanJobInfo.Failed)
                     {
@@ -480,11 +480,11 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                 }
             }
 
-            public static ScanJobUIController.Result CreateFailureResult(Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob scanJob, string reason)
+            public static Result CreateFailureResult(IUserScanJob scanJob, string reason)
             {
                 // Still derives Action from the job's state, so a cancelled job yields a failure
                 // with Action Cancel.
-                return new ScanJobUIController.Result(scanJob) { isSuccess = false, FailureReason = reason };
+                return new Result(scanJob) { isSuccess = false, FailureReason = reason };
             }
 
             public override string ToString()
@@ -496,7 +496,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                 {
                     builder.Append(", FailureReason=").Append(this.failureReason);
                 }
-                builder.Append(", Action=").Append(Enum.GetName(typeof(Galtarix.DES.Input.Common.Model.ScanCompleteData.Action), this.action));
+                builder.Append(", Action=").Append(Enum.GetName(typeof(ScanCompleteData.Action), this.action));
                 if ((this.scanJob != null) && (this.scanJob.UserScanJobInfo != null))
                 {
                     builder.Append(", userScanJob.UserScanJobInfo: [").Append(this.scanJob.UserScanJobInfo.ToString()).Append("]");
@@ -504,7 +504,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                 return builder.ToString();
             }
 
-            public Galtarix.DES.Input.Common.Model.ScanCompleteData.Action Action
+            public ScanCompleteData.Action Action
             {
                 get
                 {
@@ -522,7 +522,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
                 }
             }
 
-            public Galtarix.DES.Input.Common.Scan.Controller.IUserScanJob ScanJob
+            public IUserScanJob ScanJob
             {
                 get
                 {
