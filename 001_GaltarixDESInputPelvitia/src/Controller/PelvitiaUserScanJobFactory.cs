@@ -26,8 +26,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
         public virtual IUserScanJob NewPelvitiaUserScanJob(ScanJobEventHandler scanJobEventHandler)
         {
 			//// create next pelvitia scan job and connect to event handler
-			IUserScanJob userScanJob = new PelvitiaUserScanJob(scanJobEventHandler);
-			return userScanJob;
+			return new PelvitiaUserScanJob(scanJobEventHandler);
 		}
     }
 }

@@ -157,10 +157,8 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
                 control.DataEntryFont = new Font(this.Font.FontFamily, 18);
                 // For example, a 900 px panel minus 10+10 padding and 5+5 margin gives an 870 px
                 // control.
-                var size = (Size) indexFieldsPanel.ClientSize;
-
                 // Width = Panel Width - Panel Left Padding - Panel Right Padding - Control Left Margin - Control Right Margin.
-                int controlWidth = size.Width - this.indexFieldsPanel.Padding.Left - 
+                int controlWidth = indexFieldsPanel.ClientSize.Width - this.indexFieldsPanel.Padding.Left - 
                     this.indexFieldsPanel.Padding.Right - control.Margin.Left - 
                     control.Margin.Right;
                 control.Size = new Size(controlWidth, control.Size.Height);
