@@ -206,7 +206,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Controls
 
             // A non-empty choice list takes priority over the data type. A Boolean field without
             // choices gets a list of the localized true and false words.
-            if (field.ValueChoices != null && ((field.ValueChoices)).Length > 0)
+            if (field.ValueChoices != null && field.ValueChoices.Length > 0)
             {
                 var comboBoxChoices = IndexField.GetLocalStringArray(field.ValueChoices, PelvitiaClientUIText.boolean_true, PelvitiaClientUIText.boolean_false);
                 dataInputControl = CreateComboBox(field, ComboBoxStyle.DropDown, comboBoxChoices);
@@ -297,7 +297,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Controls
             comboBox.Click += comboBox_Click;
             // The stored value is selected again when the control loads, after the choices are in
             // place.
-            Load += (e, i) => SetComboBoxInitialSelectedItem(field, comboBox);
+            Load += (sender, e) => SetComboBoxInitialSelectedItem(field, comboBox);
             return comboBox;
         }
 
@@ -334,8 +334,8 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Controls
             // The lookup is an exact, case-sensitive string match against the trimmed value.
             int valueIndex = comboBox.Items.IndexOf(value);
 
-            bool valueHasChanged = valueIndex >= 0;
-            if (valueHasChanged)
+            bool valueFound = valueIndex >= 0;
+            if (valueFound)
             {
                 comboBox.SelectedIndex = valueIndex;
             }
