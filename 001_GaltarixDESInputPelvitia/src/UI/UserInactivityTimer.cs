@@ -62,10 +62,10 @@ namespace Galtarix.DES.Input.Pelvitia.UI {
         protected override void OnTick(EventArgs e) {
             // Example: with an Interval of 60000 ms and user activity 45000 ms ago, delta is 15000
             // ms, so the timer restarts for 15000 ms instead of firing.
-            var elapsed = TimeSpan.FromMilliseconds(this.originalInterval);
+            var interval = TimeSpan.FromMilliseconds(this.originalInterval);
             var timeSinceLastUserActivity = UserActivityMonitor.Instance.ElapsedTimeSinceLastUserActivity;
             logger.Debug("ElapsedTimeSinceLastUserActivity = " + timeSinceLastUserActivity);
-            var delta = elapsed.Subtract(timeSinceLastUserActivity);
+            var delta = interval.Subtract(timeSinceLastUserActivity);
             logger.Debug("delta.TotalMilliseconds: " + delta.TotalMilliseconds);
 
             // The tolerance is a tenth of the interval, capped at 50 ms. With 60000 ms, 6000

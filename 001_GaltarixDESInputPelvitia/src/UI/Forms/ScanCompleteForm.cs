@@ -339,14 +339,14 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
             // Page counts, the starting page and the button states all depend on it.
             SetUpImagesForPreview();
 
-            int btachPages = data.ScanJobInfo.BatchPages;
+            int batchPageCount = data.ScanJobInfo.BatchPages;
             int totalPages = GetTotalPageCount();
             // The new-page count starts as the batch size from the scan job. Deletes then lower
             // it, but only when the removed page is one of the new pages.
-            numberOfNewPages = btachPages;
+            numberOfNewPages = batchPageCount;
 
             SetPageCounts();
-            PopulateCurrentPreviewPage(btachPages, totalPages);
+            PopulateCurrentPreviewPage(batchPageCount, totalPages);
             // With no pages at all, only adding pages or cancelling stays possible.
             DisableActionButtons(totalPages);
 
@@ -541,8 +541,8 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Forms
         private void deletePageButton_Click(object sender, EventArgs e)
         {
             DisableUserInactivityTimer();
-            bool boolDelete = ShowConfirmMessage(PelvitiaClientUIText.dialog_title_confirm_delete_page, PelvitiaClientUIText.dialog_label_confirm_delete);
-            if (boolDelete)
+            bool deleteConfirmed = ShowConfirmMessage(PelvitiaClientUIText.dialog_title_confirm_delete_page, PelvitiaClientUIText.dialog_label_confirm_delete);
+            if (deleteConfirmed)
             {
                 int totalPages = GetTotalPageCount();
                 // Pages after this index belong to the current batch. Example: with 10 pages in
