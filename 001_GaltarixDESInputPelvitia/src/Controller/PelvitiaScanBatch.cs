@@ -17,7 +17,7 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
         public const int SCAN_STATUS_CANCEL = 1;
         public const int SCAN_STATUS_FAIL = 2;
 
-        private static log4net.ILog logger = log4net.LogManager.GetLogger(typeof(PelvitiaScanBatch));
+        private static ILog logger = LogManager.GetLogger(typeof(PelvitiaScanBatch));
         private IExporterHost pelvitiaHost;
         private ScanBatchSetting scanBatchSettings;
 

@@ -23,7 +23,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Controls
         public const string DATA_ENTRY_CONTROL_NAME = "dataEntryControl";
         private const string EMPTY_CHOICE_VALUE = "";
         private const string EMPTY_STRING = "";
-        private readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(IndexFieldControl));
+        private readonly ILog logger = LogManager.GetLogger(typeof(IndexFieldControl));
         private readonly Control dataEntryControl;
         private readonly IndexField indexFieldData;
         private readonly IndexFieldValidator indexFieldValidator;

@@ -17,7 +17,7 @@ namespace Galtarix.DES.Input.Pelvitia.UI.Dialogs
         /// <summary>
         /// Logger
         /// </summary>
-        protected readonly log4net.ILog logger = log4net.LogManager.GetLogger(typeof(BaseDialog));
+        protected readonly ILog logger = LogManager.GetLogger(typeof(BaseDialog));
 
         /// <summary>
         /// Passed unchanged to HelpDialog. Nothing in this class sets these two fields, so derived
