@@ -69,8 +69,6 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
 
         public override IUserScanJob CreateNewUserScanJob(string username, string password, Shortcut shortcut)
         {
-            IUserScanJob userScanJob = null;
-
             ApplicationResources applicationResources = ApplicationResources.Instance;
 
             // The id is generated here and passed to the handler, so the job constructor keeps it
@@ -78,13 +76,10 @@ namespace Galtarix.DES.Input.Pelvitia.Controller
             string jobId = Utils.GenerateJobId();
             applicationResources.CurrentScanJobId = jobId;
 
-            ScanJobEventHandler scanJobEventHandler = null;
             // Reads through the locked properties so a factory replaced concurrently is seen as a
             // whole.
-            scanJobEventHandler = ScanJobEventHandlerFactory.NewScanJobEventHandler(jobId, shortcut);
-            userScanJob = PelvitiaUserScanJobFactory.NewPelvitiaUserScanJob(scanJobEventHandler);
-
-            return userScanJob;
+            ScanJobEventHandler scanJobEventHandler = ScanJobEventHandlerFactory.NewScanJobEventHandler(jobId, shortcut);
+            return PelvitiaUserScanJobFactory.NewPelvitiaUserScanJob(scanJobEventHandler);
         }
     }
 }
