@@ -23,9 +23,9 @@ namespace Galtarix.VelmeNix.Security
 
         /// <summary>Encrypt an ASCII string</summary>
         /// <remarks>Takes in a plain text ASCII string, encrypts it and returns encrypted string.</remarks>
-        internal static string Encrypt(string ciphertext)
+        internal static string Encrypt(string plaintext)
         {
-            string internalEncryption = BatchCatEncryptor.InternalEncrypt(ciphertext);
+            string internalEncryption = BatchCatEncryptor.InternalEncrypt(plaintext);
             internalEncryption = internalEncryption.Replace('Ā', '\0');
             string separator = "";
             StringBuilder sb = new StringBuilder();
@@ -39,9 +39,9 @@ namespace Galtarix.VelmeNix.Security
         }
 
         /// <summary> Encrypt/Decrypt operation. </summary>
-        private static string InternalEncrypt(string ciphertext)
+        private static string InternalEncrypt(string text)
         {
-            if (string.IsNullOrEmpty(ciphertext))
+            if (string.IsNullOrEmpty(text))
             {
                 return string.Empty;
             }
@@ -50,7 +50,7 @@ namespace Galtarix.VelmeNix.Security
             int arrayIndexer = 0;
             // Initialize encryption/decryption table
             byte[] encryptionTable = Encoding.Unicode.GetBytes(EncryptionKey);
-            byte[] cipher = Encoding.Unicode.GetBytes(ciphertext);
+            byte[] cipher = Encoding.Unicode.GetBytes(text);
             // Encryption/Decryption loop.
             for (int i = 0; i < cipher.Length; i += 2)
             {
@@ -84,11 +84,11 @@ namespace Galtarix.VelmeNix.Security
             }
 
             // Input string must be in the form of 1,32534,2234,<etc>
-            string[] st = encrypted.Split(',');
+            string[] codes = encrypted.Split(',');
             string cipher = string.Empty;
-            foreach (string s in st)
+            foreach (string code in codes)
             {
-                char c = (char)short.Parse(s);
+                char c = (char)short.Parse(code);
                 cipher += c;
             }
 
