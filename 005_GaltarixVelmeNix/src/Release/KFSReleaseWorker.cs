@@ -387,13 +387,13 @@ namespace Galtarix.VelmeNix.Release
         {
             this.batchFieldMap = new Dictionary<string, BatchField>();
             
-            for (int batchIndexField = 1; batchIndexField <= this.batch.BatchFields.Count; batchIndexField++)
+            for (int batchFieldIndex = 1; batchFieldIndex <= this.batch.BatchFields.Count; batchFieldIndex++)
             {
-                var indexField = this.batch.BatchFields[batchIndexField];
-                this.batchFieldMap.Add(indexField.Name, indexField);
-                if (indexField.Required)
+                var batchField = this.batch.BatchFields[batchFieldIndex];
+                this.batchFieldMap.Add(batchField.Name, batchField);
+                if (batchField.Required)
                 {
-                    this.requiredBatchFields.Add(indexField.Name);
+                    this.requiredBatchFields.Add(batchField.Name);
                 }
             }
         }
