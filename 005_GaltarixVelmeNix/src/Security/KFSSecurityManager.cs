@@ -700,11 +700,11 @@ namespace Galtarix.VelmeNix.Security
         {
           if (member.UserProfilePrimaryKey == profileId)
           {
-            Group g = SecurityHelper.FindGroup(member.GroupProfilePrimaryKey);
+            Group group = SecurityHelper.FindGroup(member.GroupProfilePrimaryKey);
 
-            IKFSSecurityObject ckfsObj = SecurityHelper.CreateKFSGroup(g);
-            results.Add(ckfsObj);
-            seenResults.Add(ckfsObj.ObjectID, ckfsObj);
+            IKFSSecurityObject memberGroup = SecurityHelper.CreateKFSGroup(group);
+            results.Add(memberGroup);
+            seenResults.Add(memberGroup.ObjectID, memberGroup);
           }
         }
       }
@@ -730,12 +730,12 @@ namespace Galtarix.VelmeNix.Security
         // get all groups associated with user
         IList<IKFSSecurityObject> assocGroups = AssociatedLinkedGroups(objectID);
         
-        foreach (IKFSSecurityObject gkfsObj in assocGroups)
+        foreach (IKFSSecurityObject linkedGroup in assocGroups)
         {
-          if (!seenResults.ContainsKey(gkfsObj.ObjectID))
+          if (!seenResults.ContainsKey(linkedGroup.ObjectID))
           {
-            results.Add(gkfsObj);
-            seenResults.Add(gkfsObj.ObjectID, gkfsObj);
+            results.Add(linkedGroup);
+            seenResults.Add(linkedGroup.ObjectID, linkedGroup);
           }
         }
       }
