@@ -9,6 +9,7 @@ using Galtarix.Share.AscentCaptureData;
 using System.Diagnostics;
 using Galtarix.Share.ACPublishedMetadata;
 using Galtarix.ASBU.Configuration;
+using Galtarix.VelmeNix.Security;
 
 namespace Galtarix.VelmeNix.FormTypes
 {
@@ -81,7 +82,7 @@ namespace Galtarix.VelmeNix.FormTypes
                 var profileIds = new List<string>();
                 // A profile ID of "0" is not searched, so in that case only the group profiles
                 // grant access.
-                if (profileId != "0")
+                if (profileId != KFSSecurityManager.NoneGroupProfileID)
                 {
                     profileIds.Add(profileId);
                 }

@@ -208,7 +208,7 @@ namespace Galtarix.VelmeNix.Security
                 string description = kcGroup.Description;
 
                 // Load the object up
-                if (isLinked || kcGroup.ProfilePrimaryKey != "0")
+                if (isLinked || kcGroup.ProfilePrimaryKey != KFSSecurityManager.NoneGroupProfileID)
                 {
                     if (isLocal)
                     {
