@@ -137,8 +137,7 @@ namespace Galtarix.VelmeNix.Validation
                 // Unwraps the reflection wrapper so callers can catch the script's own exceptions,
                 // such as ValidationErrorException in form validation. Rethrowing resets the inner
                 // exception's stack trace.
-                System.Exception onException = onReflectException.InnerException;
-                throw onException;
+                throw onReflectException.InnerException;
             }
         }
 
@@ -163,12 +162,9 @@ namespace Galtarix.VelmeNix.Validation
 
         protected Assembly LoadScriptAssembly(string strAssembly)
         {
-            Assembly oAssembly = null;
-            string stAbsolutePath = strAssembly;
             // Loaded without zone evidence: .NET 4 ignores load evidence, and Mono does not
             // implement LoadFile with evidence.
-            oAssembly = Assembly.LoadFile(stAbsolutePath);
-            return oAssembly;
+            return Assembly.LoadFile(strAssembly);
         }
 
     }
