@@ -5,11 +5,11 @@ namespace Galtarix.DES.Input.Common{
 	[System.Serializable]
 	public class MFPClientException : System.Exception
 	{
-		private System.Exception th;
+		private System.Exception cause;
 
 		virtual public System.Exception Cause{
 			get {
-				return th;
+				return cause;
 			}
         }
 
@@ -17,13 +17,13 @@ namespace Galtarix.DES.Input.Common{
         {
         }
 
-        public MFPClientException(string arg0) : base(arg0)
+        public MFPClientException(string message) : base(message)
         {
         }
 
-		public MFPClientException(string s, System.Exception th):base(s)
+		public MFPClientException(string message, System.Exception cause):base(message)
 		{
-			this.th = th;
+			this.cause = cause;
 		}
 	}
 }

@@ -186,9 +186,9 @@ namespace Galtarix.DES.Input.Common.Messaging
 			}
 			if (response.isError())
 			{
-				ServerOperationException throwea = new ServerOperationException(response.ErrorMessage);
-				throwea.RetryOk = response.RetryOk != null && (System.Boolean) response.RetryOk;
-				throw throwea;
+				ServerOperationException exception = new ServerOperationException(response.ErrorMessage);
+				exception.RetryOk = response.RetryOk != null && (System.Boolean) response.RetryOk;
+				throw exception;
 			}
 			return response;
 		}

@@ -19,14 +19,14 @@ namespace Galtarix.DES.Input.Common.Messaging{
         {
         }
 
-        public MFPClientConnectException(string arg0) : base(arg0)
+        public MFPClientConnectException(string message) : base(message)
         {
         }
 
 
-        public MFPClientConnectException(string s, System.Exception th) : base(s,th)
+        public MFPClientConnectException(string message, System.Exception cause) : base(message,cause)
 		{
-			this.cause = th;
+			this.cause = cause;
 		}
 	}
 }
