@@ -932,7 +932,7 @@ namespace Galtarix.DES.Input.Common
 
       // Shutdown is hooked to Windows Forms application exit, so the queue is stopped when the
       // message loop ends.
-      Application.ApplicationExit += delegate(object c, EventArgs e) {
+      Application.ApplicationExit += delegate(object sender, EventArgs e) {
         logger.Warn("Application is exiting!");
         Shutdown();
       };

@@ -78,9 +78,9 @@ namespace Galtarix.DES.Input.Common.Messaging.Protocol
         public virtual IList PropertiesAsList {
             get {
                 IList propertyList;
-                Property[] propertiesz = Properties;
-                if (propertiesz != null) {
-                    propertyList = new ArrayList(propertiesz);
+                Property[] propertyArray = Properties;
+                if (propertyArray != null) {
+                    propertyList = new ArrayList(propertyArray);
                 } else {
                     propertyList = ArrayList.ReadOnly(new ArrayList());
                 }

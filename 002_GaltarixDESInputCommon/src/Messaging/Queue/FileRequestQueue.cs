@@ -149,10 +149,10 @@ namespace Galtarix.DES.Input.Common.Messaging.Queue
 		/// </summary>
 		public virtual void Add(MfpRequest request)
 		{
-			String requestFileNamez = NextFileName;
+			String requestFileName = NextFileName;
 			try
 			{
-				WriteRequest(request, requestFileNamez);
+				WriteRequest(request, requestFileName);
 			}
 			catch (IOException e)
 			{
@@ -161,7 +161,7 @@ namespace Galtarix.DES.Input.Common.Messaging.Queue
 			}
 			lock (queue.SyncRoot)
 			{
-				if (queue.Add(requestFileNamez) < 0)
+				if (queue.Add(requestFileName) < 0)
 				{
 					throw new RequestQueueException("Could not add request to the this.queue");
 				}
@@ -312,10 +312,10 @@ namespace Galtarix.DES.Input.Common.Messaging.Queue
 
 		private class FileComparator : IComparer
 		{
-			public virtual int Compare(Object obj1, Object obj2)
+			public virtual int Compare(Object x, Object y)
 			{
-				FileInfo file1 = (FileInfo) obj1;
-				FileInfo file2 = (FileInfo) obj2;
+				FileInfo file1 = (FileInfo) x;
+				FileInfo file2 = (FileInfo) y;
 				long diff = (file1.LastWriteTime.Ticks - file2.LastWriteTime.Ticks);
 				if (diff == 0)
 				{

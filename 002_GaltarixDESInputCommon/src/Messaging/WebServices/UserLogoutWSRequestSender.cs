@@ -62,19 +62,19 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices {
         /// <summary>
         ///  Gets the response to be returned by this class.
         /// </summary>
-        /// <param name="WscUserLogoutResponse">the logout2 response</param>
+        /// <param name="logoutResponse">the logout2 response</param>
         /// <returns><c>MfpServerResponse</c> containing the fields returned by the logout2</returns>
-        private MfpServerResponse GetResponse(WscUserLogoutResponse WscUserLogoutResponse) {
+        private MfpServerResponse GetResponse(WscUserLogoutResponse logoutResponse) {
             MfpServerResponse response = new MfpServerResponse();
-            response.ResultCode = WscUserLogoutResponse.resultCode;
+            response.ResultCode = logoutResponse.resultCode;
             // Logout never offers a retry hint, so RetryOk stays null.
             response.RetryOk = null;
 
             // An error message is copied and logged only for a non-zero result code; a zero code
             // leaves ErrorMessage unset even if the service sent text.
-            if (WscUserLogoutResponse.resultCode != 0 && WscUserLogoutResponse.errorMessage != null) {
-                response.ErrorMessage = WscUserLogoutResponse.errorMessage;
-                logger.Error("Error in logout WS: " + WscUserLogoutResponse.errorMessage);
+            if (logoutResponse.resultCode != 0 && logoutResponse.errorMessage != null) {
+                response.ErrorMessage = logoutResponse.errorMessage;
+                logger.Error("Error in logout WS: " + logoutResponse.errorMessage);
             }
 
             return response;
