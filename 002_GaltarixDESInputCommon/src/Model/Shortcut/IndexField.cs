@@ -81,12 +81,12 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut
             this.mustMatchValueChoice = mustMatchChoice;
             // The limits are parsed from server strings. A bad limit is logged and left null, so
             // the field has no limit instead of failing construction.
-            getMin(min);
-            getMax(max);
+            ParseMin(min);
+            ParseMax(max);
             this.hidden = hidden;
             this.displayName = displayName;
-            getWidth(width);
-            getScale(scale);
+            ParseWidth(width);
+            ParseScale(scale);
             this.batchClassIndexField = batchClassIndexField;
             this.documentClassIndexField = documentClassIndexField; 
         }
@@ -110,16 +110,16 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut
             this.value = value;
             this.valueChoices = valueChoices;
             this.mustMatchValueChoice = mustMatchChoice;
-            getMin(min);
-            getMax(max);
+            ParseMin(min);
+            ParseMax(max);
         }
 
-        private void getMax(String max)
+        private void ParseMax(String max)
         {
             if (max != null)
             {
                 // The maximum is read for STRING fields as well as INT, as an integer, while
-                // getMin reads it for INT only. For a STRING field IntMax therefore holds a limit
+                // ParseMin reads it for INT only. For a STRING field IntMax therefore holds a limit
                 // and IntMin stays null.
                 if (dataType == DataType.INT || dataType == DataType.STRING)
                 {
@@ -146,7 +146,7 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut
             }
         }
 
-        private void getMin(String min)
+        private void ParseMin(String min)
         {
             if (min != null)
             {
@@ -175,7 +175,7 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut
             }
         }
 
-        private void getWidth(string width)
+        private void ParseWidth(string width)
         {
             if (width != null)
             {
@@ -189,7 +189,7 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut
                 }
             }
         }
-        private void getScale(string scale)
+        private void ParseScale(string scale)
         {
             if (scale != null)
             {
