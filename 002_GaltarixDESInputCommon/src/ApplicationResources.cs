@@ -338,8 +338,7 @@ namespace Galtarix.DES.Input.Common
       { 
         try
         {
-          MfpPingRequest rq = new MfpPingRequest();
-          RequestSender.Send(rq);
+          RequestSender.Send(new MfpPingRequest());
 
           // Reached only if Send returned without throwing. Any reply counts as a working
           // connection.
@@ -928,8 +927,6 @@ namespace Galtarix.DES.Input.Common
       QueueBaseDir = new DirectoryInfo(Common.Properties.Settings.Default.QueueBaseDir);
       logger.Debug("queueBaseDir = " + queueBaseDir);
 	  
-      FileInfo fileDevSettings = new FileInfo(Path.Combine(baseDir, DeviceSettingsFile));
-
       // Shutdown is hooked to Windows Forms application exit, so the queue is stopped when the
       // message loop ends.
       Application.ApplicationExit += delegate(object sender, EventArgs e) {

@@ -85,9 +85,8 @@ namespace Galtarix.DES.Input.Common.Model
         {
             lock (this)
             {
-                Profile result = new Profile(shortcuts, status, errorMessage, DeviceProfileTimestamp, hasCoversheet,
-                                             hasSendToMe, hasSendToInbox);
-                return result;
+                return new Profile(shortcuts, status, errorMessage, DeviceProfileTimestamp, hasCoversheet,
+                                   hasSendToMe, hasSendToInbox);
             }
         }
 
@@ -136,8 +135,7 @@ namespace Galtarix.DES.Input.Common.Model
                     }
                 }
 
-                string result = Path.Combine(profileDir.FullName, ProfileFileName);
-                return result;
+                return Path.Combine(profileDir.FullName, ProfileFileName);
             }
         }
 

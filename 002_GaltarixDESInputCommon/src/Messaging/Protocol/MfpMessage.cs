@@ -67,7 +67,7 @@ namespace Galtarix.DES.Input.Common.Messaging.Protocol
 	    /// </summary>
 	    public static MfpMessage ReadFrom(FileInfo file) 
 	    {
-	        return (MfpMessage) FileUtil.DeserializeFromFile<MfpMessage>(file.FullName);
+	        return FileUtil.DeserializeFromFile<MfpMessage>(file.FullName);
 	    }
 
 	    public override String ToString() 

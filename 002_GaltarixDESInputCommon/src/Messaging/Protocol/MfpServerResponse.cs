@@ -24,7 +24,7 @@ namespace Galtarix.DES.Input.Common.Messaging.Protocol
 		{
 			get
 			{
-				return (System.Int32)(resultCode != null?resultCode:(System.Object) UNKNOWN_RESULT);
+				return (System.Int32)(resultCode != null?resultCode:UNKNOWN_RESULT);
 			}
 
 			set

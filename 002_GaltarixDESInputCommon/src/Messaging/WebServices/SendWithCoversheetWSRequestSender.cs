@@ -59,8 +59,7 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices
 
 		private WscSendWithCoversheetRequest GetWSRequest(MfpSendWithCoversheetRequest request)
 		{
-			WscSendWithCoversheetRequest result;
-			result = new WscSendWithCoversheetRequest();
+			WscSendWithCoversheetRequest result = new WscSendWithCoversheetRequest();
 			result.wscClientId = request.DeviceId;
 			result.wscClientIp = request.DeviceIp;
 			result.wscClientType = request.DeviceType;

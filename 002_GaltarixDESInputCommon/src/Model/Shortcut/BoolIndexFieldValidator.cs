@@ -26,9 +26,8 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut {
         }
 
         static private Result GetInvalidBooleanResult(string value) {
-            Result invalidResult = Result.InvalidResult(value, 
+            return Result.InvalidResult(value, 
                 IndexFieldFailureReasonKey.InvalidBooleanValue, IndexFieldDetailedMessageKey.InvalidBooleanValue);
-            return invalidResult;
         }
 
     }

@@ -11,7 +11,7 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut {
         }
 
         public CoversheetShortcut(string valueStr, string displayValue) :
-            base((sbyte)0, null, null, null, null, valueStr, displayValue) {
+            base(0, null, null, null, null, valueStr, displayValue) {
         }
 
         // coversheet has a special icon

@@ -11,7 +11,6 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut {
         }
 
         override public Result DoValidate(string value) {
-            Result result;
             double x;
             try {
                 object obj = Galtarix.DES.Input.Common.Model.Shortcut.IndexField.GetObjectFromLocalString(value,
@@ -27,8 +26,7 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut {
                 // parsing the float raised an exception
                 return Result.InvalidResult(value, IndexFieldFailureReasonKey.InvalidFloatValue, IndexFieldDetailedMessageKey.InvalidFloatValue);
             }
-            result = CheckMinMax(value, x);
-            return result;
+            return CheckMinMax(value, x);
         }
 
         /// <summary>

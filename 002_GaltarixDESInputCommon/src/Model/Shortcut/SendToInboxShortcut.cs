@@ -16,7 +16,7 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut
 		/// Passes backend type 0 and null ids, so equals(null, null, null) matches any inbox
 		/// shortcut built this way; the inbox user name is set afterwards through the property.
 		/// </summary>
-		public SendToInboxShortcut(string valueStr, string displayValue) : base((sbyte)0,null,null,null,null,valueStr,displayValue)
+		public SendToInboxShortcut(string valueStr, string displayValue) : base(0,null,null,null,null,valueStr,displayValue)
 		{
 			
 		}

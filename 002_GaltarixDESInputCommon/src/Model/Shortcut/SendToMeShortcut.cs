@@ -13,7 +13,7 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut {
         }
 
         public SendToMeShortcut(string valueStr, string displayValue): 
-            base((sbyte)0, null, null, null, null, valueStr, displayValue) {
+            base(0, null, null, null, null, valueStr, displayValue) {
         }
 
         public string InboxUserName {

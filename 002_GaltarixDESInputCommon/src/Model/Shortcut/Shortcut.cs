@@ -93,8 +93,7 @@ namespace Galtarix.DES.Input.Common.Model.Shortcut
 		{
 			get
 			{
-				Shortcut clone = Utils.CloneObject(this);
-				return clone;
+				return Utils.CloneObject(this);
 			}
 		}
 
