@@ -218,7 +218,7 @@ namespace Galtarix.DES.Input.Common.Model
                 shortcuts = new GlobalShortcut[0];
                 // Ticks are 100 ns units, so dividing by 10,000 gives milliseconds since
                 // 0001-01-01. For example, 10,000,000 ticks is 1,000 ms.
-                DeviceProfileTimestamp = DateTime.Now.Ticks/10000;
+                DeviceProfileTimestamp = DateTime.Now.Ticks/TimeSpan.TicksPerMillisecond;
                 noProfileAssigned = true;
             }
         }
@@ -271,7 +271,7 @@ namespace Galtarix.DES.Input.Common.Model
                     {
                         logger.Debug("server result=" + response.DeviceProfileState);
                         // Save the timestamp to memory and disk
-                        DeviceProfileTimestamp = DateTime.Now.Ticks/10000;
+                        DeviceProfileTimestamp = DateTime.Now.Ticks/TimeSpan.TicksPerMillisecond;
                         WriteProfileData(this);
                     }
                 }

@@ -185,7 +185,7 @@ namespace Galtarix.DES.Input.Common.Model
                     batch = GetUserBatch(limit, afterThisUser);
                     // GetUserBatch stores the server's result code in userListErrorCode. Any
                     // non-zero value stops the loop and leaves the published list unchanged.
-                    if (userListErrorCode != 0)
+                    if (userListErrorCode != SuccessResultCode)
                     {
                         // An error occurred; it has been logged in GetUserBatch()
                         return;

@@ -88,13 +88,13 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices
 					{
 						// -32768 marks "no timestamp". It is the same value GetWSRequest sends
 						// when the device has no profile.
-						response.ProfileTimestamp = -32768L;
+						response.ProfileTimestamp = Int16.MinValue;
 						response.ProfileId = profileResponse.profileId;
 						response.DeviceProfileState = MfpGetProfileResponse.ProfileState.UseCurrent;
 					}
 					else
 					{
-						response.ProfileTimestamp = -32768L;
+						response.ProfileTimestamp = Int16.MinValue;
 						// An empty string rather than null, so callers can compare ProfileId
 						// without a null check.
 						response.ProfileId = "";
@@ -233,7 +233,7 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices
 			{
 				// The -32768 sentinel tells the server the device holds no profile. It matches the
 				// value stored on none-assigned replies.
-				wscProfileRequest.currentProfileTimestamp = -32768L;
+				wscProfileRequest.currentProfileTimestamp = Int16.MinValue;
 			}
 			else
 			{
