@@ -107,8 +107,7 @@ namespace Galtarix.DES.Input.Common.Messaging.Protocol
         /// </summary>
         public virtual IList DataFiles {
             get {
-                ArrayList list = new ArrayList();
-                return list;
+                return new ArrayList();
             }
         }
 

@@ -60,8 +60,7 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices {
             WscUserLoginResponse userLoginResponse = this.userLoginService.login2(userAuthRequest.UserName, encryptedPassword, userAuthRequest.DeviceId);
             // The plain password, which may be null, is passed on so every shortcut built below
             // holds the user's credentials.
-            MfpUserAuthResponse response = this.GetResponse(userLoginResponse, userAuthRequest.UserName, userAuthRequest.Password);
-            return response;
+            return this.GetResponse(userLoginResponse, userAuthRequest.UserName, userAuthRequest.Password);
         }
 
         /// <summary>

@@ -55,8 +55,7 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices {
             // InvalidCastException.
             MfpUserLogoutRequest userLogoutRequest = (MfpUserLogoutRequest)request;
             WscUserLogoutResponse userLogoutResponse = this.userLogoutService.logout2(userLogoutRequest.UserName, userLogoutRequest.DeviceId);
-            MfpServerResponse response = this.GetResponse(userLogoutResponse);
-            return response;
+            return this.GetResponse(userLogoutResponse);
         }
 
         /// <summary>

@@ -42,8 +42,7 @@ namespace Galtarix.DES.Input.Common.Messaging.WebServices
 		protected override MfpServerResponse InvokeWebService(MfpRequest request)
 		{
 			WscValidateUserNameResponse response = validateUserService.validateUser(request.UserName, request.DeviceId);
-			MfpServerResponse result = GetResponse(response);
-			return result;
+			return GetResponse(response);
 		}
 
 		private MfpServerResponse GetResponse(WscValidateUserNameResponse wscResponse)
