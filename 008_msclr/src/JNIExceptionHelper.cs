@@ -20,24 +20,24 @@ internal static class JNIExceptionHelper
         // are instead of walking the local trace.
         if (kfse != null)
         {
-            foreach (var mf in kfse.Frames)
+            foreach (var InitializeDefaultDomain in kfse.Frames)
             {
-                _jstring* javaType = Module1.oi(pEnv, mf.Type);
-                _jstring* javaMethod = Module1.oi(pEnv, mf.Method);
-                _jstring* javaFile = Module1.oi(pEnv, mf.File);
+                _jstring* javaType = Module1.NewString(pEnv, InitializeDefaultDomain.Type);
+                _jstring* javaMethod = Module1.NewString(pEnv, InitializeDefaultDomain.Method);
+                _jstring* javaFile = Module1.NewString(pEnv, InitializeDefaultDomain.File);
 
-                int javaLineNumber = mf.Line;
+                int javaLineNumber = InitializeDefaultDomain.Line;
 
-                _jthrowable* exceptionFrame = (_jthrowable*)Module1.po(pEnv, Module1.gl, Module1.gk, javaType, javaMethod, javaFile, javaLineNumber);
+                _jthrowable* exceptionFrame = (_jthrowable*)Module1.NewObject(pEnv, Module1.StackFrameClass, Module1.StackFrameConstructor, javaType, javaMethod, javaFile, javaLineNumber);
 
-                Module1.pp(pEnv, exceptionClass, Module1.gp, (_jobject*)exceptionFrame);
+                Module1.CallBooleanMethod(pEnv, exceptionClass, Module1.ArrayListAdd, (_jobject*)exceptionFrame);
 
                 // Each frame object and its strings are released after it is added, so a long trace
                 // does not use up the JNI local reference table.
-                Module1.nx(pEnv, (_jobject*)exceptionFrame);
-                Module1.nx(pEnv, (_jobject*)javaType);
-                Module1.nx(pEnv, (_jobject*)javaMethod);
-                Module1.nx(pEnv, (_jobject*)javaFile);
+                Module1.DeleteLocalRef(pEnv, (_jobject*)exceptionFrame);
+                Module1.DeleteLocalRef(pEnv, (_jobject*)javaType);
+                Module1.DeleteLocalRef(pEnv, (_jobject*)javaMethod);
+                Module1.DeleteLocalRef(pEnv, (_jobject*)javaFile);
             }
         }
         else
@@ -55,41 +55,41 @@ internal static class JNIExceptionHelper
                 // (as Mono gives for a trace that crossed from another AppDomain) get empty names.
                 var method = sf.GetMethod();
                 String cliType = method == null || method.DeclaringType == null ? "" : method.DeclaringType.FullName;
-                _jstring* javaType = Module1.oi(pEnv, cliType);
-                _jstring* javaMethod = Module1.oi(pEnv, method == null ? "" : method.Name);
+                _jstring* javaType = Module1.NewString(pEnv, cliType);
+                _jstring* javaMethod = Module1.NewString(pEnv, method == null ? "" : method.Name);
                 // Only the file name is kept, so the Java trace does not show the build machine's
                 // folders.
-                _jstring* javaFile = Module1.oi(pEnv, Path.GetFileName(sf.GetFileName()));
+                _jstring* javaFile = Module1.NewString(pEnv, Path.GetFileName(sf.GetFileName()));
                 int javaLineNumber = sf.GetFileLineNumber();
-                _jthrowable* exceptionFrame = (_jthrowable*)Module1.po(pEnv, Module1.gl, Module1.gk, javaType, javaMethod, javaFile, javaLineNumber);
+                _jthrowable* exceptionFrame = (_jthrowable*)Module1.NewObject(pEnv, Module1.StackFrameClass, Module1.StackFrameConstructor, javaType, javaMethod, javaFile, javaLineNumber);
 
-                Module1.pp(pEnv, exceptionClass, Module1.gp, (_jobject*)exceptionFrame);
-                Module1.nx(pEnv, (_jobject*)exceptionFrame);
-                Module1.nx(pEnv, (_jobject*)javaType);
-                Module1.nx(pEnv, (_jobject*)javaMethod);
-                Module1.nx(pEnv, (_jobject*)javaFile);
+                Module1.CallBooleanMethod(pEnv, exceptionClass, Module1.ArrayListAdd, (_jobject*)exceptionFrame);
+                Module1.DeleteLocalRef(pEnv, (_jobject*)exceptionFrame);
+                Module1.DeleteLocalRef(pEnv, (_jobject*)javaType);
+                Module1.DeleteLocalRef(pEnv, (_jobject*)javaMethod);
+                Module1.DeleteLocalRef(pEnv, (_jobject*)javaFile);
             }
         }
 
         // The list is attached only after every frame is added.
-        Module1.pq(pEnv, jThrowable, Module1.gm, exceptionClass);
+        Module1.CallVoidMethod(pEnv, jThrowable, Module1.NativeExceptionSetNativeStack, exceptionClass);
     }
 
     public static unsafe void ThrowJavaException(JNIEnv_* pEnv, _jclass* javaExceptionClass, _jmethodID* javaExceptionConstructor, Exception cliException, int errorCode)
     {
-        _jstring* message = Module1.oi(pEnv, cliException.Message);
-        _jthrowable* ex = (_jthrowable*)Module1.po(pEnv, javaExceptionClass, javaExceptionConstructor, message, errorCode);
+        _jstring* message = Module1.NewString(pEnv, cliException.Message);
+        _jthrowable* ex = (_jthrowable*)Module1.NewObject(pEnv, javaExceptionClass, javaExceptionConstructor, message, errorCode);
 
         // Frames are copied only when the check on the new Java exception returns true; otherwise
         // it is thrown with just the message.
-        if (Module1.JByteToBool(Module1.ny(pEnv, (_jobject*)ex, Module1.gn)))
+        if (Module1.JByteToBool(Module1.IsInstanceOf(pEnv, (_jobject*)ex, Module1.NativeExceptionClass)))
         {
             SetNativeStack(pEnv, (_jobject*)ex, cliException);
         }
 
         // This throw only marks the exception as pending; control goes back to native code, and
         // Java raises it when the native call returns.
-        Module1.nw(pEnv, ex);
+        Module1.Throw(pEnv, ex);
     }
 
     /// <summary>
@@ -97,14 +97,14 @@ internal static class JNIExceptionHelper
     /// </summary>
     public static unsafe void ThrowJavaException(JNIEnv_* pEnv, _jclass* javaExceptionClass, _jmethodID* javaExceptionConstructor, Exception cliException)
     {
-        _jstring* message = Module1.oi(pEnv, cliException.Message);
-        _jthrowable* ex = (_jthrowable*)Module1.po(pEnv, javaExceptionClass, javaExceptionConstructor, message);
+        _jstring* message = Module1.NewString(pEnv, cliException.Message);
+        _jthrowable* ex = (_jthrowable*)Module1.NewObject(pEnv, javaExceptionClass, javaExceptionConstructor, message);
 
-        if (Module1.JByteToBool(Module1.ny(pEnv, (_jobject*)ex, Module1.gn)))
+        if (Module1.JByteToBool(Module1.IsInstanceOf(pEnv, (_jobject*)ex, Module1.NativeExceptionClass)))
         {
             SetNativeStack(pEnv, (_jobject*)ex, cliException);
         }
 
-        Module1.nw(pEnv, ex);
+        Module1.Throw(pEnv, ex);
     }
 }

@@ -248,9 +248,10 @@ internal partial class Module1 {
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool ShouldRunStartup() {
         int num;
-        // Startup runs in one of two cases. The first is mb() holding while cq is clear. The
-        // second is mc() holding while cs is clear and native startup is still uninitialized.
-        if ((mb() && !cq) || (mc() && !cs && (__native_startup_state == __enative_startup_state.__uninitialized))) {
+        // Startup runs in one of two cases. The first is HasPerProcess() holding while
+        // InitializedPerProcess is clear. The second is HasNative() holding while
+        // InitializedNative is clear and native startup is still uninitialized.
+        if ((HasPerProcess() && !InitializedPerProcess) || (HasNative() && !InitializedNative && (__native_startup_state == __enative_startup_state.__uninitialized))) {
             num = 1;
         } else {
             num = 0;
@@ -260,7 +261,7 @@ internal partial class Module1 {
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsCleanupRequired() {
-        return cr;
+        return CleanupRequired;
     }
 
     internal static void ResetExitPending() {
@@ -291,9 +292,9 @@ internal partial class Module1 {
         UnloadProgress = Interop.Progress.State.DoingNothing;
     }
 
-    internal static unsafe void ReportAppDomainInitFailure(Interop.LanguageSupport* pT) {
+    internal static unsafe void InitializeDefaultAppDomain(Interop.LanguageSupport* pT) {
         SetGcHandleTarget((GcHandleSlot*)pT, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        mf();
+        InitializeDefaultDomain();
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -308,18 +309,18 @@ internal partial class Module1 {
 
     /// <summary>
     /// This is the process-exit hook. It runs the exit callback and then clears the startup flags.
-    /// The C runtime's _cexit is called, and the startup state reset to uninitialized, only when db
-    /// was set. The reset is what lets ShouldRunStartup pass again later.
+    /// The C runtime's _cexit is called, and the startup state reset to uninitialized, only when
+    /// CexitRequired was set. The reset is what lets ShouldRunStartup pass again later.
     /// </summary>
     internal static unsafe int OnProcessExit(void* cookie) {
         _exit_callback();
-        cq = false;
-        if (db) {
+        InitializedPerProcess = false;
+        if (CexitRequired) {
             _cexit();
             __native_startup_state = __enative_startup_state.__uninitialized;
-            db = false;
+            CexitRequired = false;
         }
-        cs = false;
+        InitializedNative = false;
         return 0;
     }
 
@@ -328,13 +329,13 @@ internal partial class Module1 {
     internal static void OnAppDomainUnload(object source, System.EventArgs arguments) {
         // This runs only once, even if the unload event fires more than once. ExitPending has to
         // be set, and the atomic swap of ExitGuard from 0 to 1 lets just one caller through. The
-        // app-exit callback always runs. mw runs only when this decrement brings ct to exactly
-        // zero, meaning the last registered load has now gone.
+        // app-exit callback always runs. UninitializeDefaultDomain runs only when this decrement
+        // brings LoadedDomainCount to exactly zero, meaning the last registered load has now gone.
         if ((ExitPending != 0) && System.Threading.Interlocked.Exchange(ref ExitGuard, 1) == 0) {
-            bool b = ((System.Threading.Interlocked.Decrement(ref ct) == 0) ? true : false);
+            bool b = ((System.Threading.Interlocked.Decrement(ref LoadedDomainCount) == 0) ? true : false);
             _app_exit_callback();
             if ((byte)((b == false) ? 0 : 1) != 0) {
-                mw();
+                UninitializeDefaultDomain();
             }
         }
     }
@@ -348,10 +349,10 @@ internal partial class Module1 {
             // TryLoadNativeModule with the same decrement-to-zero rule as OnAppDomainUnload. If
             // the cleanup itself fails, both the original load exception and the cleanup exception
             // are carried in a nested load exception.
-            b = ((System.Threading.Interlocked.Decrement(ref ct) == 0) ? true : false);
+            b = ((System.Threading.Interlocked.Decrement(ref LoadedDomainCount) == 0) ? true : false);
             InvokeAppExitCallback();
             if ((byte)((b == false) ? 0 : 1) != 0) {
-                mw();
+                UninitializeDefaultDomain();
             }
         } catch (System.Exception failureException) {
             ThrowNestedModuleLoadException(innerException, failureException);
@@ -363,24 +364,25 @@ internal partial class Module1 {
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void TryLoadNativeModule(Interop.LanguageSupport* pT) {
-        // The flag records whether ct was incremented. The failure path then decrements only what
-        // was actually added.
+        // The flag records whether LoadedDomainCount was incremented. The failure path then
+        // decrements only what was actually added.
         bool b = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try {
-            // The message is stored in the GC handle before the work starts. If mt throws, the
-            // catch reads this same text back and uses it as the load-exception message.
+            // The message is stored in the GC handle before the work starts. If InitializeModule
+            // throws, the catch reads this same text back and uses it as the load-exception
+            // message.
             SetGcHandleTarget((GcHandleSlot*)pT, "The C++ module failed to load.\n");
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             // The increment and the flag are set inside a finally block within a constrained
-            // region. A thread abort therefore cannot fall between the two and leave ct counted
-            // but b false.
+            // region. A thread abort therefore cannot fall between the two and leave
+            // LoadedDomainCount counted but b false.
             try {
             } finally {
-                System.Threading.Interlocked.Increment(ref ct);
+                System.Threading.Interlocked.Increment(ref LoadedDomainCount);
                 b = true;
             }
-            mt(pT);
+            InitializeModule(pT);
         } catch (System.Exception innerException) {
             if (b) {
                 OnLoadFailureCleanup(pT, innerException);
@@ -457,17 +459,17 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void SetManagedHandleValue(object value) {
-        // The raw pointer is cleared before ni stores the new value, so nothing can read a stale
-        // handle in between.
+        // The raw pointer is cleared before AllocManagedHandle stores the new value, so nothing can
+        // read a stale handle in between.
         ManagedHandle = null;
-        ni(value);
+        AllocManagedHandle(value);
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool HasManagedHandle() {
         int num;
-        if (nj() == null) {
+        if (GetManagedHandleTarget() == null) {
             num = 0;
         } else {
             num = 1;
@@ -479,11 +481,11 @@ internal partial class Module1 {
     internal static unsafe void EnsureLockObject() {
         // The sync object is created only on first use, and LockDepth is reset to 0 at that point.
         // After that, each call adds one level. Every EnsureLockObject must be matched by
-        // ReleaseLockScope or DecrementLockDepth, or nk is never reached.
+        // ReleaseLockScope or DecrementLockDepth, or FreeManagedHandle is never reached.
         if (!HasManagedHandle()) {
             System.Object syncObject = new System.Object();
             ManagedHandle = null;
-            ni(syncObject);
+            AllocManagedHandle(syncObject);
             LockDepth = 0;
         }
         LockDepth++;
@@ -491,22 +493,22 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static void ReleaseLockScope() {
-        // nk runs only when the depth returns to exactly 0. An extra release would drive the depth
-        // negative and skip it.
+        // FreeManagedHandle runs only when the depth returns to exactly 0. An extra release would
+        // drive the depth negative and skip it.
         LockDepth--;
         if (LockDepth == 0) {
-            nk();
+            FreeManagedHandle();
         }
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static void EnterLock() {
-        System.Threading.Monitor.Enter(nj());
+        System.Threading.Monitor.Enter(GetManagedHandleTarget());
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static void ExitLock() {
-        System.Threading.Monitor.Exit(nj());
+        System.Threading.Monitor.Exit(GetManagedHandleTarget());
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -516,7 +518,7 @@ internal partial class Module1 {
         // The caller must call exit only when this returned true.
         bool flag = false;
         if (HasManagedHandle()) {
-            System.Threading.Monitor.Enter(nj());
+            System.Threading.Monitor.Enter(GetManagedHandleTarget());
             flag = true;
         }
         return flag;
@@ -529,7 +531,7 @@ internal partial class Module1 {
         // nothing and returns false.
         bool flag = false;
         if (HasManagedHandle()) {
-            System.Threading.Monitor.Exit(nj());
+            System.Threading.Monitor.Exit(GetManagedHandleTarget());
             flag = true;
         }
         return flag;
@@ -544,11 +546,11 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static void DecrementLockDepth() {
-        // This follows the same depth rule as ReleaseLockScope: nk runs only on the transition to
-        // zero.
+        // This follows the same depth rule as ReleaseLockScope: FreeManagedHandle runs only on the
+        // transition to zero.
         LockDepth--;
         if (LockDepth == 0) {
-            nk();
+            FreeManagedHandle();
         }
     }
 
@@ -561,9 +563,9 @@ internal partial class Module1 {
             // 32. The begin and end pointers start out equal, meaning the list is empty. The
             // pointer is stored encoded, so it has to be decoded before use.
             System.IntPtr iPtr = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
-            dg = (delegate*<void>*)_encode_pointer(iPtr.ToPointer());
-            dh = dg;
-            df = 32u;
+            __onexitbegin_m = (delegate*<void>*)_encode_pointer(iPtr.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             num = 1;
         }
         return (int)num;
@@ -631,14 +633,14 @@ internal partial class Module1 {
         // A null jstring becomes a null .NET string, not an empty one. Callers pass that null
         // straight on to the back end.
         if (!(0 == (nint)javaString)) {
-            int num = oa(pEnv, javaString);
-            ushort* javaChars = ob(pEnv, javaString, 0);
+            int num = GetStringLength(pEnv, javaString);
+            ushort* javaChars = GetStringChars(pEnv, javaString, 0);
             char* ptr = ToNativeChars(javaChars);
             // The string is built from the reported length, not from a terminator, because JNI
             // string characters are not NUL-terminated. The copy must finish before the characters
             // are released on the next line.
             text = new string(ptr, 0, num);
-            oc(pEnv, javaString, javaChars);
+            ReleaseStringChars(pEnv, javaString, javaChars);
         }
         result = text;
         return result;
@@ -697,9 +699,9 @@ internal partial class Module1 {
         if (null == kfsObject) {
             result = null;
         } else {
-            _jstring* ptr = oi(pEnv, kfsObject.ObjectID);
-            _jstring* ptr2 = oi(pEnv, kfsObject.Name);
-            _jstring* ptr3 = oi(pEnv, kfsObject.Description);
+            _jstring* ptr = NewString(pEnv, kfsObject.ObjectID);
+            _jstring* ptr2 = NewString(pEnv, kfsObject.Name);
+            _jstring* ptr3 = NewString(pEnv, kfsObject.Description);
             byte by = BoolToJByte(kfsObject.IsLinked);
             byte by2 = BoolToJByte(kfsObject.IsLocal);
             byte by3 = BoolToJByte(kfsObject.IsAdmin);
@@ -707,10 +709,10 @@ internal partial class Module1 {
             // Four flags go to the constructor in a fixed order: linked, local, admin, then
             // admin-util. Profile id and user id are set as fields afterwards, not passed to the
             // constructor.
-            _jobject* ptr4 = po(pEnv, gj, Module1.gi, ptr, ptr2, ptr3, by, by2, by3, by4);
-            _jstring* ptr5 = oi(pEnv, kfsObject.UserID);
-            pq(pEnv, ptr4, du, kfsObject.ProfileID);
-            pq(pEnv, ptr4, dv, ptr5);
+            _jobject* ptr4 = NewObject(pEnv, UserClass, Module1.UserConstructor, ptr, ptr2, ptr3, by, by2, by3, by4);
+            _jstring* ptr5 = NewString(pEnv, kfsObject.UserID);
+            CallVoidMethod(pEnv, ptr4, SecurityObjectSetProfileID, kfsObject.ProfileID);
+            CallVoidMethod(pEnv, ptr4, SecurityObjectSetUserID, ptr5);
             result = ptr4;
         }
         return result;
@@ -721,17 +723,17 @@ internal partial class Module1 {
         // NullReferenceException, which the caller's handler turns into a Java exception with code
         // 0.
         _jobject* result;
-        _jstring* ptr = oi(pEnv, kfsObject.ObjectID);
-        _jstring* ptr2 = oi(pEnv, kfsObject.Name);
-        _jstring* ptr3 = oi(pEnv, kfsObject.Description);
+        _jstring* ptr = NewString(pEnv, kfsObject.ObjectID);
+        _jstring* ptr2 = NewString(pEnv, kfsObject.Name);
+        _jstring* ptr3 = NewString(pEnv, kfsObject.Description);
         byte by = BoolToJByte(kfsObject.IsLinked);
         byte by2 = BoolToJByte(kfsObject.IsLocal);
         byte by3 = BoolToJByte(kfsObject.IsAdmin);
         byte by4 = BoolToJByte(kfsObject.IsAdminUtil);
-        _jobject* ptr4 = po(pEnv, gh, Module1.gg, ptr, ptr2, ptr3, by, by2, by3, by4);
-        _jstring* ptr5 = oi(pEnv, kfsObject.UserID);
-        pq(pEnv, ptr4, du, kfsObject.ProfileID);
-        pq(pEnv, ptr4, dv, ptr5);
+        _jobject* ptr4 = NewObject(pEnv, GroupClass, Module1.GroupConstructor, ptr, ptr2, ptr3, by, by2, by3, by4);
+        _jstring* ptr5 = NewString(pEnv, kfsObject.UserID);
+        CallVoidMethod(pEnv, ptr4, SecurityObjectSetProfileID, kfsObject.ProfileID);
+        CallVoidMethod(pEnv, ptr4, SecurityObjectSetUserID, ptr5);
         result = ptr4;
         return result;
     }
@@ -741,16 +743,16 @@ internal partial class Module1 {
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSIndexField> enumerator = null;
         current = null;
         _jobject* result;
-        _jstring* ptr = oi(pEnv, kfsFormType.FormTypeName);
-        _jstring* ptr2 = oi(pEnv, kfsFormType.BatchClassName);
+        _jstring* ptr = NewString(pEnv, kfsFormType.FormTypeName);
+        _jstring* ptr2 = NewString(pEnv, kfsFormType.BatchClassName);
         _jobject* ptr3 = CreateJavaList(pEnv);
-        _jstring* ptr4 = oi(pEnv, kfsFormType.ValidationAssemblyPath);
+        _jstring* ptr4 = NewString(pEnv, kfsFormType.ValidationAssemblyPath);
         enumerator = kfsFormType.IndexFields.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr5 = oi(pEnv, current.Name);
-                _jstring* ptr6 = oi(pEnv, current.DefaultValue);
+                _jstring* ptr5 = NewString(pEnv, current.Name);
+                _jstring* ptr6 = NewString(pEnv, current.DefaultValue);
                 byte by = BoolToJByte(current.Required);
                 byte by2 = BoolToJByte(current.Hidden);
                 _jobject* ptr7 = ToJavaFieldType(pEnv, current.FieldType);
@@ -763,18 +765,18 @@ internal partial class Module1 {
                     num = 0;
                 }
                 int num2 = (byte)BoolToJByte(num != 0);
-                _jobject* ptr8 = po(pEnv, fs, fr, ptr5, ptr6, by, by2, ptr7, (byte)num2);
+                _jobject* ptr8 = NewObject(pEnv, IndexFieldClass, IndexFieldConstructor, ptr5, ptr6, by, by2, ptr7, (byte)num2);
                 // The label is set only when it is neither null nor empty. In all other cases the
                 // Java object keeps its default value.
                 if (!string.IsNullOrEmpty(current.DisplayLabel)) {
-                    _jstring* ptr9 = oi(pEnv, current.DisplayLabel);
-                    pq(pEnv, ptr8, fm, ptr9);
+                    _jstring* ptr9 = NewString(pEnv, current.DisplayLabel);
+                    CallVoidMethod(pEnv, ptr8, IndexFieldSetDisplayLabel, ptr9);
                 }
-                pp(pEnv, ptr3, gp, ptr8);
+                CallBooleanMethod(pEnv, ptr3, ArrayListAdd, ptr8);
                 // The element is already held by the list, and this happens after every add. Each
                 // iteration does the same, so the number of local references stays bounded however
                 // many fields there are.
-                nx(pEnv, ptr8);
+                DeleteLocalRef(pEnv, ptr8);
             }
         } finally {
             System.IDisposable disposable = enumerator;
@@ -784,25 +786,25 @@ internal partial class Module1 {
         }
         // The constructor takes the batch class name before the form type name. The validation
         // assembly path is assigned afterwards as a field.
-        result = po(pEnv, gb, ga, ptr2, ptr, ptr3);
-        pq(pEnv, result, fv, ptr4);
+        result = NewObject(pEnv, FormTypeClass, FormTypeConstructor, ptr2, ptr, ptr3);
+        CallVoidMethod(pEnv, result, FormTypeSetValidationAssemblyPath, ptr4);
         return result;
     }
 
     internal static unsafe _jobject* ToJavaFormTypeName(JNIEnv_* pEnv, Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType) {
         _jobject* result;
-        _jstring* ptr = oi(pEnv, kfsFormType.FormTypeName);
-        _jstring* ptr2 = oi(pEnv, kfsFormType.BatchClassName);
+        _jstring* ptr = NewString(pEnv, kfsFormType.FormTypeName);
+        _jstring* ptr2 = NewString(pEnv, kfsFormType.BatchClassName);
         // This uses the same argument order as the full form type: batch class first, then form
         // type name.
-        _jobject* ptr3 = po(pEnv, fu, ft, ptr2, ptr);
+        _jobject* ptr3 = NewObject(pEnv, FormTypeNameClass, FormTypeNameConstructor, ptr2, ptr);
         result = ptr3;
         return result;
     }
 
     internal static unsafe _jobject* ToJavaFieldType(JNIEnv_* pEnv, Galtarix.IKFSLib.FormTypes.IKFSFieldType kfsFieldType) {
         _jobject* result;
-        _jstring* ptr = oi(pEnv, kfsFieldType.DataType);
+        _jstring* ptr = NewString(pEnv, kfsFieldType.DataType);
         byte by = BoolToJByte(kfsFieldType.ForceMatch);
         _jobject* ptr2 = CreateJavaList(pEnv);
         System.Collections.Generic.IEnumerator<string> enumerator = null;
@@ -811,8 +813,8 @@ internal partial class Module1 {
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr3 = oi(pEnv, current);
-                pp(pEnv, ptr2, gp, ptr3);
+                _jstring* ptr3 = NewString(pEnv, current);
+                CallBooleanMethod(pEnv, ptr2, ArrayListAdd, ptr3);
             }
         } finally {
             System.IDisposable disposable = enumerator;
@@ -825,24 +827,24 @@ internal partial class Module1 {
         int num = (int)kfsFieldType.LookupType;
         // Width, scale and lookup type are set as fields after construction. The lookup type enum
         // is passed as its underlying int value.
-        _jobject* ptr4 = po(pEnv, fl, fk, ptr, ptr2, by);
-        pq(pEnv, ptr4, fj, width);
-        pq(pEnv, ptr4, fi, scale);
-        pq(pEnv, ptr4, fh, num);
+        _jobject* ptr4 = NewObject(pEnv, FieldTypeClass, FieldTypeConstructor, ptr, ptr2, by);
+        CallVoidMethod(pEnv, ptr4, FieldTypeSetWidth, width);
+        CallVoidMethod(pEnv, ptr4, FieldTypeSetScale, scale);
+        CallVoidMethod(pEnv, ptr4, FieldTypeSetLookupType, num);
         result = ptr4;
         return result;
     }
 
     internal static unsafe _jobject* CreateJavaList(JNIEnv_* pEnv) {
         _jobject* result;
-        _jobject* ptr = po(pEnv, gr, gq);
+        _jobject* ptr = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
         result = ptr;
         return result;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool TryFindJavaClass(JNIEnv_* pEnv, _jclass** javaRef, sbyte* className) {
-        *javaRef = (_jclass*)os(pEnv, className);
+        *javaRef = (_jclass*)FindClass(pEnv, className);
         int num;
         if (null != *javaRef) {
             num = 1;
@@ -851,7 +853,7 @@ internal partial class Module1 {
         }
         bool flag = num != 0;
         if (flag) {
-            *javaRef = (_jclass*)ou(pEnv, *javaRef);
+            *javaRef = (_jclass*)NewGlobalRef(pEnv, *javaRef);
         }
         int num2;
         if (null != *javaRef) {
@@ -866,7 +868,7 @@ internal partial class Module1 {
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool TryGetJavaMethodId(JNIEnv_* pEnv, _jclass* javaClass, _jmethodID** javaRef, sbyte* methodName, sbyte* methodDescriptor) {
-        *javaRef = (_jmethodID*)ot(pEnv, javaClass, methodName, methodDescriptor);
+        *javaRef = (_jmethodID*)GetMethodID(pEnv, javaClass, methodName, methodDescriptor);
         int num;
         if (null != *javaRef) {
             num = 1;
@@ -882,7 +884,7 @@ internal partial class Module1 {
     /// An empty back-end list produces an empty Java list, not null. Any failure, including one
     /// partway through, raises a Java exception, and the method returns null.
     /// </summary>
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypes(JNIEnv_* pEnv, _jobject* __unnamed001) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypes(JNIEnv_* pEnv, _jobject* javaThis) {
         System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
         list = null;
@@ -904,10 +906,10 @@ internal partial class Module1 {
                 while (enumerator.MoveNext()) {
                     kfsFormType = enumerator.Current;
                     ptr3 = ToJavaFormType(pEnv, kfsFormType);
-                    pp(pEnv, ptr, gp, ptr3);
+                    CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr3);
                     // The element reference is dropped after it is added to the list. That keeps
                     // local references bounded for large lists.
-                    nx(pEnv, ptr3);
+                    DeleteLocalRef(pEnv, ptr3);
                 }
             } finally {
                 disposable = enumerator;
@@ -918,13 +920,13 @@ internal partial class Module1 {
             result = ptr;
         } catch (System.Exception ex2) {
             ex = ex2;
-            JNIExceptionHelper.ThrowJavaException(pEnv, fg, ff, ex);
+            JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypesAccessibleToUser(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* javaKfsUser) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypesAccessibleToUser(JNIEnv_* pEnv, _jobject* javaThis, _jobject* javaKfsUser) {
         System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
         list = null;
@@ -948,12 +950,12 @@ internal partial class Module1 {
             Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = marshalledInterface.FormTypeManager;
             // These field reads take the Java user object as given, with no null check on
             // javaKfsUser itself.
-            _jstring* ptr2 = (_jstring*)pt(pEnv, javaKfsUser, ec);
-            _jstring* ptr4 = (_jstring*)pt(pEnv, javaKfsUser, dz);
-            _jstring* ptr5 = (_jstring*)pt(pEnv, javaKfsUser, eb);
-            int num = pu(pEnv, javaKfsUser, ea);
-            byte b = pp(pEnv, javaKfsUser, dy);
-            byte b2 = pp(pEnv, javaKfsUser, dx);
+            _jstring* ptr2 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetObjectID);
+            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetUserID);
+            _jstring* ptr5 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetName);
+            int num = CallIntMethod(pEnv, javaKfsUser, SecurityObjectGetProfileID);
+            byte b = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLinked);
+            byte b2 = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLocal);
             text3 = JStringToString(pEnv, ptr2);
             text2 = JStringToString(pEnv, ptr4);
             text = JStringToString(pEnv, ptr5);
@@ -969,8 +971,8 @@ internal partial class Module1 {
                 while (enumerator.MoveNext()) {
                     kfsFormType = enumerator.Current;
                     ptr3 = ToJavaFormType(pEnv, kfsFormType);
-                    pp(pEnv, ptr, gp, ptr3);
-                    nx(pEnv, ptr3);
+                    CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr3);
+                    DeleteLocalRef(pEnv, ptr3);
                 }
             } finally {
                 disposable = enumerator;
@@ -981,13 +983,13 @@ internal partial class Module1 {
             result = ptr;
         } catch (System.Exception ex2) {
             ex = ex2;
-            JNIExceptionHelper.ThrowJavaException(pEnv, fg, ff, ex);
+            JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypeNamesAccessibleToUser(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* javaKfsUser) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypeNamesAccessibleToUser(JNIEnv_* pEnv, _jobject* javaThis, _jobject* javaKfsUser) {
         System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
         list = null;
@@ -1009,12 +1011,12 @@ internal partial class Module1 {
             kfsFormType = null;
             Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = marshalledInterface.FormTypeManager;
-            _jstring* ptr2 = (_jstring*)pt(pEnv, javaKfsUser, ec);
-            _jstring* ptr4 = (_jstring*)pt(pEnv, javaKfsUser, dz);
-            _jstring* ptr5 = (_jstring*)pt(pEnv, javaKfsUser, eb);
-            int num = pu(pEnv, javaKfsUser, ea);
-            byte b = pp(pEnv, javaKfsUser, dy);
-            byte b2 = pp(pEnv, javaKfsUser, dx);
+            _jstring* ptr2 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetObjectID);
+            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetUserID);
+            _jstring* ptr5 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetName);
+            int num = CallIntMethod(pEnv, javaKfsUser, SecurityObjectGetProfileID);
+            byte b = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLinked);
+            byte b2 = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLocal);
             text3 = JStringToString(pEnv, ptr2);
             text2 = JStringToString(pEnv, ptr4);
             text = JStringToString(pEnv, ptr5);
@@ -1029,8 +1031,8 @@ internal partial class Module1 {
                     ptr3 = ToJavaFormTypeName(pEnv, kfsFormType);
                     // Only form type and batch class names are sent to Java here, not the index
                     // fields.
-                    pp(pEnv, ptr, gp, ptr3);
-                    nx(pEnv, ptr3);
+                    CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr3);
+                    DeleteLocalRef(pEnv, ptr3);
                 }
             } finally {
                 disposable = enumerator;
@@ -1041,13 +1043,13 @@ internal partial class Module1 {
             result = ptr;
         } catch (System.Exception ex2) {
             ex = ex2;
-            JNIExceptionHelper.ThrowJavaException(pEnv, fg, ff, ex);
+            JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe long Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_getLastUpdateTime(JNIEnv_* pEnv, _jobject* __unnamed001) {
+    internal static unsafe long Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_getLastUpdateTime(JNIEnv_* pEnv, _jobject* javaThis) {
         Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = null;
         formTypeManager = null;
         long result;
@@ -1058,13 +1060,13 @@ internal partial class Module1 {
             long num2 = num;
             result = num2;
         } catch (System.Exception ex) {
-            JNIExceptionHelper.ThrowJavaException(pEnv, fg, ff, ex);
+            JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = 0;
         }
         return result;
     }
 
-    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_nativeVerifySystemLicense(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jclusterID) {
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_nativeVerifySystemLicense(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jclusterID) {
         Galtarix.IKFSLib.Licensing.IKFSLicenseManager licenseManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         string clusterId = null;
@@ -1078,11 +1080,11 @@ internal partial class Module1 {
             licenseManager.VerifyKFSSystem();
         } catch (System.Exception ex2) {
             ex = ex2;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gd, gc, ex);
+            JNIExceptionHelper.ThrowJavaException(pEnv, LicenseExceptionClass, LicenseExceptionConstructor, ex);
         }
     }
 
-    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_nativeVerifyEnterpriseLicense(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jclusterID) {
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_nativeVerifyEnterpriseLicense(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jclusterID) {
         Galtarix.IKFSLib.Licensing.IKFSLicenseManager licenseManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         string clusterId = null;
@@ -1096,11 +1098,11 @@ internal partial class Module1 {
             licenseManager.VerifyKFSEnterprise();
         } catch (System.Exception ex2) {
             ex = ex2;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gd, gc, ex);
+            JNIExceptionHelper.ThrowJavaException(pEnv, LicenseExceptionClass, LicenseExceptionConstructor, ex);
         }
     }
 
-    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_nativeVerifySharedLicenses(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrClusterID, int jLicenseType, int jLicenseCount) {
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_nativeVerifySharedLicenses(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jstrClusterID, int jLicenseType, int jLicenseCount) {
         Galtarix.IKFSLib.Licensing.IKFSLicenseManager licenseManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         string clusterId = null;
@@ -1114,11 +1116,11 @@ internal partial class Module1 {
             licenseManager.VerifySharedLicenses(jLicenseType, jLicenseCount);
         } catch (System.Exception ex2) {
             ex = ex2;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gd, gc, ex);
+            JNIExceptionHelper.ThrowJavaException(pEnv, LicenseExceptionClass, LicenseExceptionConstructor, ex);
         }
     }
 
-    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_doNativeShutdown(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrClusterID) {
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_licensing_KFSLicenseManager_doNativeShutdown(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jstrClusterID) {
         Galtarix.IKFSLib.Licensing.IKFSLicenseManager licenseManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         string clusterId = null;
@@ -1135,7 +1137,7 @@ internal partial class Module1 {
         }
     }
 
-    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_release_KFSReleaseManager_doNativeShutdown(JNIEnv_* pEnv, _jobject* __unnamed001) {
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_release_KFSReleaseManager_doNativeShutdown(JNIEnv_* pEnv, _jobject* javaThis) {
         Galtarix.IKFSLib.Release.IKFSReleaseManager releaseManager = null;
         releaseManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
@@ -1154,7 +1156,7 @@ internal partial class Module1 {
     /// system and returns the new batch's id. A failure raises a Java release exception and
     /// returns 0.
     /// </summary>
-    internal static unsafe int Java_com_galtarix_avalin_library_kfsnative_release_KFSReleaseManager_nativeRelease(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* jKfsFormType, _jstring* jReservedMetadata, _jstring* jBatchName) {
+    internal static unsafe int Java_com_galtarix_avalin_library_kfsnative_release_KFSReleaseManager_nativeRelease(JNIEnv_* pEnv, _jobject* javaThis, _jobject* jKfsFormType, _jstring* jReservedMetadata, _jstring* jBatchName) {
         Galtarix.IKFSLib.Release.IKFSReleaseManager releaseManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType = null;
@@ -1167,7 +1169,7 @@ internal partial class Module1 {
             result = releaseManager.Release(kfsFormType, JStringToString(pEnv, jReservedMetadata), JStringToString(pEnv, jBatchName));
         } catch (System.Exception ex2) {
             ex = ex2;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gt, gs, ex);
+            JNIExceptionHelper.ThrowJavaException(pEnv, ReleaseExceptionClass, ReleaseExceptionConstructor, ex);
             result = 0;
         }
         return result;
@@ -1179,31 +1181,31 @@ internal partial class Module1 {
         text = null;
         text2 = null;
         Galtarix.IKFSLib.FormTypes.IKFSFormType result;
-        _jstring* ptr = (_jstring*)pt(pEnv, jKfsFormType, fy);
-        _jstring* ptr2 = (_jstring*)pt(pEnv, jKfsFormType, fz);
-        _jobject* ptr3 = pt(pEnv, jKfsFormType, fw);
+        _jstring* ptr = (_jstring*)CallObjectMethod(pEnv, jKfsFormType, FormTypeGetBatchClassName);
+        _jstring* ptr2 = (_jstring*)CallObjectMethod(pEnv, jKfsFormType, FormTypeGetFormTypeName);
+        _jobject* ptr3 = CallObjectMethod(pEnv, jKfsFormType, FormTypeGetPages);
         // Pages and index fields are each read from a member of the Java object as an object
         // array. A null wrapper or a null array makes the JNI calls fail.
-        _jobjectArray* ptr4 = (_jobjectArray*)pt(pEnv, ptr3, go);
-        _jobject* ptr5 = pt(pEnv, jKfsFormType, fx);
-        _jobjectArray* ptr6 = (_jobjectArray*)pt(pEnv, ptr5, go);
+        _jobjectArray* ptr4 = (_jobjectArray*)CallObjectMethod(pEnv, ptr3, ArrayListToArray);
+        _jobject* ptr5 = CallObjectMethod(pEnv, jKfsFormType, FormTypeGetIndexFields);
+        _jobjectArray* ptr6 = (_jobjectArray*)CallObjectMethod(pEnv, ptr5, ArrayListToArray);
         text = JStringToString(pEnv, ptr);
         text2 = JStringToString(pEnv, ptr2);
         // The second string holds the form type name only until it is reused for each page name
         // below.
         result = formTypeManager.CreateKFSFormType(text, text2);
-        int num = pf(pEnv, (_jarray*)ptr4);
+        int num = GetArrayLength(pEnv, (_jarray*)ptr4);
         for (int i = 0; i < num; i++) {
-            _jstring* ptr7 = (_jstring*)pg(pEnv, ptr4, i);
+            _jstring* ptr7 = (_jstring*)GetObjectArrayElement(pEnv, ptr4, i);
             text2 = JStringToString(pEnv, ptr7);
             result.AddPage(text2);
         }
         // This releases the local reference to the page array once all of its pages have been
         // added.
-        nx(pEnv, (_jobject*)ptr4);
-        int num2 = pf(pEnv, (_jarray*)ptr6);
+        DeleteLocalRef(pEnv, (_jobject*)ptr4);
+        int num2 = GetArrayLength(pEnv, (_jarray*)ptr6);
         for (int j = 0; j < num2; j++) {
-            _jobject* jKfsIndexField = pg(pEnv, ptr6, j);
+            _jobject* jKfsIndexField = GetObjectArrayElement(pEnv, ptr6, j);
             Galtarix.IKFSLib.FormTypes.IKFSIndexField kfsIndexField = javaIndexFieldToNative(pEnv, jKfsIndexField, formTypeManager);
             result.AddIndexField(kfsIndexField);
         }
@@ -1212,9 +1214,9 @@ internal partial class Module1 {
 
     internal static unsafe Galtarix.IKFSLib.FormTypes.IKFSIndexField javaIndexFieldToNative(JNIEnv_* pEnv, _jobject* jKfsIndexField, Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager) {
         Galtarix.IKFSLib.FormTypes.IKFSIndexField result;
-        _jstring* ptr = (_jstring*)pt(pEnv, jKfsIndexField, fq);
-        _jstring* ptr2 = (_jstring*)pt(pEnv, jKfsIndexField, fp);
-        byte b = pp(pEnv, jKfsIndexField, fo);
+        _jstring* ptr = (_jstring*)CallObjectMethod(pEnv, jKfsIndexField, IndexFieldGetName);
+        _jstring* ptr2 = (_jstring*)CallObjectMethod(pEnv, jKfsIndexField, IndexFieldGetValue);
+        byte b = CallBooleanMethod(pEnv, jKfsIndexField, IndexFieldIsBatchField);
         string name = JStringToString(pEnv, ptr);
         string value = JStringToString(pEnv, ptr2);
         bool flag = JByteToBool(b);
@@ -1223,7 +1225,7 @@ internal partial class Module1 {
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_authenticate(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrDomain, _jstring* jstrUserID, _jstring* jstrPassword) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_authenticate(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jstrDomain, _jstring* jstrUserID, _jstring* jstrPassword) {
         _jobject* result;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
         System.Exception ex = null;
@@ -1253,17 +1255,17 @@ internal partial class Module1 {
             result = ((!(null == securityObject)) ? ToJavaSecurityObject(pEnv, securityObject) : null);
         } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
             ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
             return null;
         } catch (System.Exception ex4) {
             ex = ex4;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_authorize(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrDomain, _jbyteArray* jSid) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_authorize(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jstrDomain, _jbyteArray* jSid) {
         _jobject* result;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
         System.Exception ex = null;
@@ -1280,11 +1282,11 @@ internal partial class Module1 {
         try {
             // The SID bytes are copied into a managed array before the Java array is released.
             // SecurityIdentifier needs a byte[] that stays valid after the JNI buffer is handed
-            // back. The copy loop runs exactly pf() times, so a zero-length array gives an empty
+            // back. The copy loop runs once per element, so a zero-length array gives an empty
             // byte[]. The SecurityIdentifier constructor then throws on that empty array, and the
             // general handler passes the failure on with code 0.
-            sbyte* ptr = ph(pEnv, jSid, 0);
-            int num = pf(pEnv, (_jarray*)jSid);
+            sbyte* ptr = GetByteArrayElements(pEnv, jSid, 0);
+            int num = GetArrayLength(pEnv, (_jarray*)jSid);
             byte[] array = new byte[num];
             for (int i = 0; i < num; i++) {
                 array[i] = System.Convert.ToByte((byte)ptr[i]);
@@ -1292,7 +1294,7 @@ internal partial class Module1 {
             // Mode 2 is the JNI release mode JNI_ABORT. It frees the element buffer without
             // writing it back, which fits because the bytes were only read. This must stay after
             // the copy loop: once it runs, ptr can no longer be used.
-            pi(pEnv, jSid, ptr, 2);
+            ReleaseByteArrayElements(pEnv, jSid, ptr, 2);
             // Offset 0 means the whole Java array is taken as one binary SID starting at its first
             // byte. The domain is converted only after the SID parses, so a malformed SID fails
             // before any call to the security manager.
@@ -1304,17 +1306,17 @@ internal partial class Module1 {
             result = ((!(null == securityObject)) ? ToJavaSecurityObject(pEnv, securityObject) : null);
         } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
             ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
             return null;
         } catch (System.Exception ex4) {
             ex = ex4;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveAggregateUsers(JNIEnv_* pEnv, _jobject* __unnamed001) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveAggregateUsers(JNIEnv_* pEnv, _jobject* javaThis) {
         _jobject* result;
         System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
@@ -1344,7 +1346,7 @@ internal partial class Module1 {
                 while (enumerator.MoveNext()) {
                     securityObject = enumerator.Current;
                     _jobject* ptr = ToJavaSecurityObject(pEnv, securityObject);
-                    pp(pEnv, javaList, gp, ptr);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, ptr);
                 }
             } finally {
                 disposable = enumerator;
@@ -1355,17 +1357,17 @@ internal partial class Module1 {
             result = javaList;
         } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
             ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
             return null;
         } catch (System.Exception ex4) {
             ex = ex4;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveExplicitGroups(JNIEnv_* pEnv, _jobject* __unnamed001) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveExplicitGroups(JNIEnv_* pEnv, _jobject* javaThis) {
         _jobject* result;
         System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
@@ -1397,7 +1399,7 @@ internal partial class Module1 {
                     // Explicit groups are built with the explicit class and constructor. There is
                     // no null check, unlike the user lists.
                     _jobject* ptr = ToJavaExplicitSecurityObject(pEnv, securityObject);
-                    pp(pEnv, javaList, gp, ptr);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, ptr);
                 }
             } finally {
                 disposable = enumerator;
@@ -1408,17 +1410,17 @@ internal partial class Module1 {
             result = javaList;
         } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
             ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
             return null;
         } catch (System.Exception ex4) {
             ex = ex4;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveExplicitUsers(JNIEnv_* pEnv, _jobject* __unnamed001) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveExplicitUsers(JNIEnv_* pEnv, _jobject* javaThis) {
         _jobject* result;
         System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
@@ -1448,7 +1450,7 @@ internal partial class Module1 {
                 while (enumerator.MoveNext()) {
                     securityObject = enumerator.Current;
                     _jobject* ptr = ToJavaSecurityObject(pEnv, securityObject);
-                    pp(pEnv, javaList, gp, ptr);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, ptr);
                 }
             } finally {
                 disposable = enumerator;
@@ -1459,17 +1461,17 @@ internal partial class Module1 {
             result = javaList;
         } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
             ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
             return null;
         } catch (System.Exception ex4) {
             ex = ex4;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveGroupMembership(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* javaKfsUser) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_retrieveGroupMembership(JNIEnv_* pEnv, _jobject* javaThis, _jobject* javaKfsUser) {
         _jobject* result;
         System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
@@ -1501,11 +1503,11 @@ internal partial class Module1 {
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             securityManager = marshalledInterface.SecurityManager;
-            _jstring* ptr = (_jstring*)pt(pEnv, javaKfsUser, ec);
-            _jstring* ptr3 = (_jstring*)pt(pEnv, javaKfsUser, eb);
-            int num = pu(pEnv, javaKfsUser, ea);
-            byte b = pp(pEnv, javaKfsUser, dy);
-            byte b2 = pp(pEnv, javaKfsUser, dx);
+            _jstring* ptr = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetObjectID);
+            _jstring* ptr3 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetName);
+            int num = CallIntMethod(pEnv, javaKfsUser, SecurityObjectGetProfileID);
+            byte b = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLinked);
+            byte b2 = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLocal);
             domain = JStringToString(pEnv, ptr);
             profileId = JStringToString(pEnv, ptr3);
             userId = string.Format("{0}", num);
@@ -1518,7 +1520,7 @@ internal partial class Module1 {
                 while (enumerator.MoveNext()) {
                     securityObject = enumerator.Current;
                     _jobject* ptr2 = ToJavaExplicitSecurityObject(pEnv, securityObject);
-                    pp(pEnv, javaList, gp, ptr2);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, ptr2);
                 }
             } finally {
                 disposable = enumerator;
@@ -1529,17 +1531,17 @@ internal partial class Module1 {
             result = javaList;
         } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
             ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
             return null;
         } catch (System.Exception ex4) {
             ex = ex4;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_getAdminUser(JNIEnv_* pEnv, _jobject* __unnamed001) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_getAdminUser(JNIEnv_* pEnv, _jobject* javaThis) {
         _jobject* result;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
         System.Exception ex = null;
@@ -1560,17 +1562,17 @@ internal partial class Module1 {
             result = ToJavaSecurityObject(pEnv, securityObject);
         } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
             ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
             return null;
         } catch (System.Exception ex4) {
             ex = ex4;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_resolveUser(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jstrDomain, _jstring* jstrUsername) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_resolveUser(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jstrDomain, _jstring* jstrUsername) {
         _jobject* result;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
         System.Exception ex = null;
@@ -1595,17 +1597,17 @@ internal partial class Module1 {
             result = ToJavaSecurityObject(pEnv, securityObject);
         } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
             ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex2, 1);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
             return null;
         } catch (System.Exception ex4) {
             ex = ex4;
-            JNIExceptionHelper.ThrowJavaException(pEnv, gf, ge, ex, 0);
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_getFieldsToValidate(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* formValidationContext, _jstring* jValidationAssemblyName, _jstring* jSessionID) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_getFieldsToValidate(JNIEnv_* pEnv, _jobject* javaThis, _jobject* formValidationContext, _jstring* jValidationAssemblyName, _jstring* jSessionID) {
         System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo> list = null;
         Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
@@ -1630,16 +1632,16 @@ internal partial class Module1 {
             // IConvertible. A value it cannot convert will throw from inside this catch block.
             if (validationManager != null && ex.Data[(object)"ErrorCode"] != null) {
                 int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, errorCode);
             } else {
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, 0);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, 0);
             }
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_validateField(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* validationInput, _jstring* jValidationAssemblyName, _jstring* jSessionID) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_validateField(JNIEnv_* pEnv, _jobject* javaThis, _jobject* validationInput, _jstring* jValidationAssemblyName, _jstring* jSessionID) {
         System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFieldValidationResult> list = null;
         Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
@@ -1662,16 +1664,16 @@ internal partial class Module1 {
             // never obtained, ErrorCode is ignored even when it is present.
             if (validationManager != null && ex.Data[(object)"ErrorCode"] != null) {
                 int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, errorCode);
             } else {
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, 0);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, 0);
             }
             result = null;
         }
         return result;
     }
 
-    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_validateForm(JNIEnv_* pEnv, _jobject* __unnamed001, _jobject* formValidationInput, _jstring* jValidationAssemblyName, _jstring* jSessionID) {
+    internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_validateForm(JNIEnv_* pEnv, _jobject* javaThis, _jobject* formValidationInput, _jstring* jValidationAssemblyName, _jstring* jSessionID) {
         System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFormValidationResult> list = null;
         Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
@@ -1693,16 +1695,16 @@ internal partial class Module1 {
             // The error code is chosen the same way as in the other validation entry points.
             if ((validationManager != null) && (ex.Data[(object)"ErrorCode"] != null)) {
                 int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, errorCode);
             } else {
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, 0);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, 0);
             }
             result = null;
         }
         return result;
     }
 
-    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_init(JNIEnv_* pEnv, _jobject* __unnamed001, _jstring* jValidationAssemblyName, int jSourceType, _jstring* jSessionID, _jstring* jUserName, _jstring* jLocale) {
+    internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_init(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jValidationAssemblyName, int jSourceType, _jstring* jSessionID, _jstring* jUserName, _jstring* jLocale) {
         Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         marshalledInterface = null;
@@ -1719,23 +1721,23 @@ internal partial class Module1 {
             // Init failed.
             if ((validationManager != null) && (ex.Data[(object)"ErrorCode"] != null)) {
                 int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, errorCode);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, errorCode);
             } else {
-                JNIExceptionHelper.ThrowJavaException(pEnv, ee, ed, ex, 0);
+                JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, 0);
             }
         }
     }
 
     internal static unsafe Galtarix.IKFSLib.Validation.IKFSFormValidationContext initFormValidationContext(JNIEnv_* pEnv, Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager, _jobject* formValidationContext) {
-        _jobjectArray* ptr = (_jobjectArray*)pt(pEnv, formValidationContext, ep);
-        int num = pf(pEnv, (_jarray*)ptr);
+        _jobjectArray* ptr = (_jobjectArray*)CallObjectMethod(pEnv, formValidationContext, FormValidationContextGetIndexFields);
+        int num = GetArrayLength(pEnv, (_jarray*)ptr);
         Galtarix.IKFSLib.Validation.IKFSFormValidationContext kfsFormValidationContext = validationManager.CreateFormValidationContext();
         for (int i = 0; i < num; i++) {
-            _jobject* ptr2 = pg(pEnv, ptr, i);
-            _jstring* ptr3 = (_jstring*)pt(pEnv, ptr2, ev);
-            _jstring* ptr4 = (_jstring*)pt(pEnv, ptr2, ew);
-            // The value field comes first, then the name field. Each pair is read as (ew, ev) and
-            // added as (name, value), matching AddNewIndexField.
+            _jobject* ptr2 = GetObjectArrayElement(pEnv, ptr, i);
+            _jstring* ptr3 = (_jstring*)CallObjectMethod(pEnv, ptr2, ValidationIndexFieldGetValue);
+            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, ptr2, ValidationIndexFieldGetName);
+            // The value field comes first, then the name field. Each pair is added as (name,
+            // value), matching AddNewIndexField.
             kfsFormValidationContext.AddNewIndexField(JStringToString(pEnv, ptr4), JStringToString(pEnv, ptr3));
         }
         return kfsFormValidationContext;
@@ -1745,13 +1747,13 @@ internal partial class Module1 {
         Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo current = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo> enumerator = null;
         current = null;
-        _jobject* ptr = po(pEnv, gr, gq);
+        _jobject* ptr = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
         enumerator = fields.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr2 = oi(pEnv, current.Name);
-                _jstring* ptr3 = oi(pEnv, current.Value);
+                _jstring* ptr2 = NewString(pEnv, current.Name);
+                _jstring* ptr3 = NewString(pEnv, current.Value);
                 int num;
                 if (current.IsReadOnly) {
                     num = 1;
@@ -1775,15 +1777,15 @@ internal partial class Module1 {
                 byte b3 = (byte)num3;
                 // The constructor flags are ordered read-only, validated, select-only. This order
                 // is not the one the values are computed in.
-                _jobject* ptr4 = po(pEnv, em, el, ptr2, ptr3, b, b3, b2);
+                _jobject* ptr4 = NewObject(pEnv, FieldValidationInfoClass, FieldValidationInfoConstructor, ptr2, ptr3, b, b3, b2);
                 System.Collections.Generic.IList<string> suggestedValues = current.SuggestedValues;
                 // Suggested values are added one at a time onto the new Java object after it is
                 // built. An empty list leaves that collection empty.
                 for (int i = 0; i < suggestedValues.Count; i++) {
-                    _jstring* javaValue = oi(pEnv, suggestedValues[i]);
-                    pt(pEnv, ptr4, ek, javaValue);
+                    _jstring* javaValue = NewString(pEnv, suggestedValues[i]);
+                    CallObjectMethod(pEnv, ptr4, FieldValidationInfoAddSuggestedValue, javaValue);
                 }
-                pp(pEnv, ptr, gp, ptr4, b, b3, b2);
+                CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr4, b, b3, b2);
             }
         } finally {
             System.IDisposable disposable = enumerator;
@@ -1795,15 +1797,15 @@ internal partial class Module1 {
     }
 
     internal static unsafe Galtarix.IKFSLib.Validation.IKFSFieldValidationInput initFieldValidationInput(JNIEnv_* pEnv, Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager, _jobject* fieldValidationInput) {
-        _jstring* ptr = (_jstring*)pt(pEnv, fieldValidationInput, fa);
-        _jobjectArray* ptr2 = (_jobjectArray*)pt(pEnv, fieldValidationInput, ez);
-        int num = pf(pEnv, (_jarray*)ptr2);
+        _jstring* ptr = (_jstring*)CallObjectMethod(pEnv, fieldValidationInput, FieldValidationInputGetCurrentIndexFieldName);
+        _jobjectArray* ptr2 = (_jobjectArray*)CallObjectMethod(pEnv, fieldValidationInput, FieldValidationInputGetIndexFields);
+        int num = GetArrayLength(pEnv, (_jarray*)ptr2);
         Galtarix.IKFSLib.Validation.IKFSFieldValidationInput kfsFieldValidationInput = validationManager.CreateFieldValidationInput();
         kfsFieldValidationInput.CurrentIndexFieldName = JStringToString(pEnv, ptr);
         for (int i = 0; i < num; i++) {
-            _jobject* ptr3 = pg(pEnv, ptr2, i);
-            _jstring* ptr4 = (_jstring*)pt(pEnv, ptr3, ev);
-            _jstring* ptr5 = (_jstring*)pt(pEnv, ptr3, ew);
+            _jobject* ptr3 = GetObjectArrayElement(pEnv, ptr2, i);
+            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, ptr3, ValidationIndexFieldGetValue);
+            _jstring* ptr5 = (_jstring*)CallObjectMethod(pEnv, ptr3, ValidationIndexFieldGetName);
             kfsFieldValidationInput.AddNewIndexField(JStringToString(pEnv, ptr5), JStringToString(pEnv, ptr4));
         }
         return kfsFieldValidationInput;
@@ -1813,14 +1815,14 @@ internal partial class Module1 {
         Galtarix.IKFSLib.Validation.IKFSFieldValidationResult current = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Validation.IKFSFieldValidationResult> enumerator = null;
         current = null;
-        _jobject* ptr = po(pEnv, gr, gq);
+        _jobject* ptr = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
         enumerator = results.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr2 = oi(pEnv, current.ErrorDescription);
-                _jstring* ptr3 = oi(pEnv, current.IndexFieldName);
-                _jstring* ptr4 = oi(pEnv, current.IndexFieldValue);
+                _jstring* ptr2 = NewString(pEnv, current.ErrorDescription);
+                _jstring* ptr3 = NewString(pEnv, current.IndexFieldName);
+                _jstring* ptr4 = NewString(pEnv, current.IndexFieldValue);
                 int num;
                 if (current.IsReadOnly) {
                     num = 1;
@@ -1844,13 +1846,13 @@ internal partial class Module1 {
                 byte by = (byte)num3;
                 // Validity is passed first, and the final argument is a fixed 0. Possible values
                 // are appended afterwards, one call per entry.
-                _jobject* ptr5 = po(pEnv, eu, et, by, ptr2, b, ptr3, ptr4, b2, 0);
+                _jobject* ptr5 = NewObject(pEnv, FieldValidationResultClass, FieldValidationResultConstructor, by, ptr2, b, ptr3, ptr4, b2, 0);
                 System.Collections.Generic.IList<string> possibleIndexFieldValues = current.PossibleIndexFieldValues;
                 for (int i = 0; i < possibleIndexFieldValues.Count; i++) {
-                    _jstring* javaValue = oi(pEnv, possibleIndexFieldValues[i]);
-                    pt(pEnv, ptr5, es, javaValue);
+                    _jstring* javaValue = NewString(pEnv, possibleIndexFieldValues[i]);
+                    CallObjectMethod(pEnv, ptr5, FieldValidationResultAddPossibleIndexFieldValue, javaValue);
                 }
-                pp(pEnv, ptr, gp, ptr5);
+                CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr5);
             }
         } finally {
             System.IDisposable disposable = enumerator;
@@ -1862,13 +1864,13 @@ internal partial class Module1 {
     }
 
     internal static unsafe Galtarix.IKFSLib.Validation.IKFSFormValidationInput initFormValidationInput(JNIEnv_* pEnv, Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager, _jobject* formValidationInput) {
-        _jobjectArray* ptr = (_jobjectArray*)pt(pEnv, formValidationInput, eh);
-        int num = pf(pEnv, (_jarray*)ptr);
+        _jobjectArray* ptr = (_jobjectArray*)CallObjectMethod(pEnv, formValidationInput, FormValidationInputGetIndexFields);
+        int num = GetArrayLength(pEnv, (_jarray*)ptr);
         Galtarix.IKFSLib.Validation.IKFSFormValidationInput kfsFormValidationInput = validationManager.CreateFormValidationInput();
         for (int i = 0; i < num; i++) {
-            _jobject* ptr2 = pg(pEnv, ptr, i);
-            _jstring* ptr3 = (_jstring*)pt(pEnv, ptr2, ev);
-            _jstring* ptr4 = (_jstring*)pt(pEnv, ptr2, ew);
+            _jobject* ptr2 = GetObjectArrayElement(pEnv, ptr, i);
+            _jstring* ptr3 = (_jstring*)CallObjectMethod(pEnv, ptr2, ValidationIndexFieldGetValue);
+            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, ptr2, ValidationIndexFieldGetName);
             kfsFormValidationInput.AddNewIndexField(JStringToString(pEnv, ptr4), JStringToString(pEnv, ptr3));
         }
         return kfsFormValidationInput;
@@ -1879,13 +1881,13 @@ internal partial class Module1 {
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Validation.IKFSFormValidationResult> enumerator = null;
         current = null;
         System.IDisposable disposable = null;
-        _jobject* ptr = po(pEnv, gr, gq);
+        _jobject* ptr = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
         enumerator = results.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr2 = oi(pEnv, current.ErrorDescription);
-                _jstring* ptr3 = oi(pEnv, current.IndexFieldName);
+                _jstring* ptr2 = NewString(pEnv, current.ErrorDescription);
+                _jstring* ptr3 = NewString(pEnv, current.IndexFieldName);
                 int num;
                 if (current.IsValid) {
                     num = 1;
@@ -1893,11 +1895,11 @@ internal partial class Module1 {
                     num = 0;
                 }
                 byte by = (byte)num;
-                _jstring* ptr4 = oi(pEnv, current.IndexFieldValue);
+                _jstring* ptr4 = NewString(pEnv, current.IndexFieldValue);
                 // Each form result carries validity, error text, field name and field value, in
                 // that order.
-                _jobject* ptr5 = po(pEnv, eg, ef, by, ptr2, ptr3, ptr4);
-                pp(pEnv, ptr, gp, ptr5);
+                _jobject* ptr5 = NewObject(pEnv, FormValidationResultClass, FormValidationResultConstructor, by, ptr2, ptr3, ptr4);
+                CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr5);
             }
         } finally {
             disposable = enumerator;

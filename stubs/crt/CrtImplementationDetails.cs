@@ -54,48 +54,48 @@ internal partial class Module1
     internal static uint __native_vcclrit_reason = uint.MaxValue;
     internal static __enative_startup_state __native_startup_state;
 
-    /// <summary>Per-process initializers ran (cq), native initializers ran (cs), cleanup is due (cr), _cexit is due (db).</summary>
-    internal static bool cq, cs, cr, db;
+    /// <summary>Per-process initializers ran, native initializers ran, cleanup is due, _cexit is due.</summary>
+    internal static bool InitializedPerProcess, InitializedNative, CleanupRequired, CexitRequired;
 
     /// <summary>Number of app domains that loaded the module.</summary>
-    internal static int ct;
+    internal static int LoadedDomainCount;
 
     /// <summary>The module's at-exit list: capacity, begin and end (encoded pointers).</summary>
-    internal static uint df;
-    internal static unsafe delegate*<void>* dg, dh;
+    internal static uint __exit_list_size;
+    internal static unsafe delegate*<void>* __onexitbegin_m, __onexitend_m;
 
     /// <summary>Whether the module has per-process initializers: none in a managed build.</summary>
-    internal static bool mb() { return false; }
+    internal static bool HasPerProcess() { return false; }
 
     /// <summary>Whether the module has native code to start: none in a managed build.</summary>
-    internal static bool mc() { return false; }
+    internal static bool HasNative() { return false; }
 
     /// <summary>Initializes the default domain's part of the module.</summary>
-    internal static void mf() { cq = true; cs = true; }
+    internal static void InitializeDefaultDomain() { InitializedPerProcess = true; InitializedNative = true; }
 
     /// <summary>Initializes the module in this domain.</summary>
-    internal static unsafe void mt(Interop.LanguageSupport* pT)
+    internal static unsafe void InitializeModule(Interop.LanguageSupport* pT)
     {
         if (ShouldRunStartup()) {
-            ReportAppDomainInitFailure(pT);
+            InitializeDefaultAppDomain(pT);
         }
         ExitPending = 1;
     }
 
     /// <summary>Uninitializes the default domain's part of the module.</summary>
-    internal static void mw() { cq = false; cs = false; }
+    internal static void UninitializeDefaultDomain() { InitializedPerProcess = false; InitializedNative = false; }
 
-    internal static unsafe void ni(object value)
+    internal static unsafe void AllocManagedHandle(object value)
     {
         ManagedHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal static unsafe object nj()
+    internal static unsafe object GetManagedHandleTarget()
     {
         return ManagedHandle == null ? null : GCHandle.FromIntPtr(new IntPtr(ManagedHandle)).Target;
     }
 
-    internal static unsafe void nk()
+    internal static unsafe void FreeManagedHandle()
     {
         if (ManagedHandle != null) {
             GCHandle.FromIntPtr(new IntPtr(ManagedHandle)).Free();
@@ -110,7 +110,7 @@ internal partial class Module1
 
     internal static unsafe void _exit_callback()
     {
-        RunExitList(ref dg, ref dh);
+        RunExitList(ref __onexitbegin_m, ref __onexitend_m);
     }
 
     /// <summary>Calls the registered functions last to first, then frees the list.</summary>
@@ -130,7 +130,7 @@ internal partial class Module1
     }
 
     /// <summary>The C runtime's free.</summary>
-    internal static unsafe void ps(void* pointer)
+    internal static unsafe void free(void* pointer)
     {
         Marshal.FreeHGlobal(new IntPtr(pointer));
     }

@@ -17,7 +17,7 @@ namespace msclr.interop
          // A null pointer means nothing was allocated, so nothing is freed.
          if (_ptr != null)
          {
-            Module1.ps((void*)_ptr);
+            Module1.free((void*)_ptr);
             _ptr = null;
          }
       }
