@@ -160,42 +160,28 @@ internal partial class Module1 {
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsDllMainReasonSet() {
-        int num;
         // uint.MaxValue marks the DllMain reason as not yet recorded. Any other value counts as
         // set.
-        if (__native_dllmain_reason == uint.MaxValue) {
-            num = 0;
-        } else {
-            num = 1;
-        }
-        return (byte)num != 0;
+        return __native_dllmain_reason != uint.MaxValue;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsProcessAttach() {
         // Reason 1 is DLL_PROCESS_ATTACH in the Windows DllMain protocol.
-        byte b = (byte)((__native_dllmain_reason == 1u) ? 1 : 0);
-        return (byte)b != 0;
+        return __native_dllmain_reason == 1u;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsProcessDetach() {
         // Reason 0 is DLL_PROCESS_DETACH in the Windows DllMain protocol.
-        byte b = (byte)((__native_dllmain_reason == 0u) ? 1 : 0);
-        return (byte)b != 0;
+        return __native_dllmain_reason == 0u;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsVcclritReasonSet() {
-        int num;
         // uint.MaxValue marks the vcclrit reason as unset, the same convention as the DllMain
         // reason.
-        if (__native_vcclrit_reason == uint.MaxValue) {
-            num = 0;
-        } else {
-            num = 1;
-        }
-        return (byte)num != 0;
+        return __native_vcclrit_reason != uint.MaxValue;
     }
 
     /// <summary>
@@ -204,37 +190,13 @@ internal partial class Module1 {
     /// </summary>
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsNativeShutdownPending() {
-        int num;
         if (__native_dllmain_reason == uint.MaxValue) {
-            num = 0;
-        } else {
-            num = 1;
-        }
-        if ((byte)num == 0) {
             return true;
         } else {
-            int num2;
-            if (__native_vcclrit_reason == uint.MaxValue) {
-                num2 = 0;
-            } else {
-                num2 = 1;
-            }
-            if ((byte)num2 != 0) {
+            if (__native_vcclrit_reason != uint.MaxValue) {
                 return true;
             } else {
-                byte b = (byte)((__native_dllmain_reason == 1u) ? 1 : 0);
-                int num3;
-                if ((byte)b == 0) {
-                    b = (byte)((__native_dllmain_reason == 0u) ? 1 : 0);
-                    if ((byte)b == 0) {
-                        num3 = 1;
-                    } else {
-                        num3 = 0;
-                    }
-                } else {
-                    num3 = 0;
-                }
-                return (byte)num3 != 0;
+                return __native_dllmain_reason != 1u && __native_dllmain_reason != 0u;
             }
         }
     }
@@ -247,16 +209,10 @@ internal partial class Module1 {
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool ShouldRunStartup() {
-        int num;
         // Startup runs in one of two cases. The first is HasPerProcess() holding while
         // InitializedPerProcess is clear. The second is HasNative() holding while
         // InitializedNative is clear and native startup is still uninitialized.
-        if ((HasPerProcess() && !InitializedPerProcess) || (HasNative() && !InitializedNative && (__native_startup_state == __enative_startup_state.__uninitialized))) {
-            num = 1;
-        } else {
-            num = 0;
-        }
-        return (byte)num != 0;
+        return (HasPerProcess() && !InitializedPerProcess) || (HasNative() && !InitializedNative && (__native_startup_state == __enative_startup_state.__uninitialized));
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
@@ -332,9 +288,9 @@ internal partial class Module1 {
         // app-exit callback always runs. UninitializeDefaultDomain runs only when this decrement
         // brings LoadedDomainCount to exactly zero, meaning the last registered load has now gone.
         if ((ExitPending != 0) && System.Threading.Interlocked.Exchange(ref ExitGuard, 1) == 0) {
-            bool b = ((System.Threading.Interlocked.Decrement(ref LoadedDomainCount) == 0) ? true : false);
+            bool lastLoadGone = System.Threading.Interlocked.Decrement(ref LoadedDomainCount) == 0;
             _app_exit_callback();
-            if ((byte)((b == false) ? 0 : 1) != 0) {
+            if (lastLoadGone) {
                 UninitializeDefaultDomain();
             }
         }
@@ -343,15 +299,15 @@ internal partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough]
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     internal static unsafe void OnLoadFailureCleanup(Interop.LanguageSupport* pT, System.Exception innerException) {
-        bool b;
+        bool lastLoadGone;
         try {
             // This is the cleanup path after a failed load. It undoes the increment made in
             // TryLoadNativeModule with the same decrement-to-zero rule as OnAppDomainUnload. If
             // the cleanup itself fails, both the original load exception and the cleanup exception
             // are carried in a nested load exception.
-            b = ((System.Threading.Interlocked.Decrement(ref LoadedDomainCount) == 0) ? true : false);
+            lastLoadGone = System.Threading.Interlocked.Decrement(ref LoadedDomainCount) == 0;
             InvokeAppExitCallback();
-            if ((byte)((b == false) ? 0 : 1) != 0) {
+            if (lastLoadGone) {
                 UninitializeDefaultDomain();
             }
         } catch (System.Exception failureException) {
@@ -366,7 +322,7 @@ internal partial class Module1 {
     internal static unsafe void TryLoadNativeModule(Interop.LanguageSupport* pT) {
         // The flag records whether LoadedDomainCount was incremented. The failure path then
         // decrements only what was actually added.
-        bool b = false;
+        bool counted = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try {
             // The message is stored in the GC handle before the work starts. If InitializeModule
@@ -376,22 +332,22 @@ internal partial class Module1 {
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             // The increment and the flag are set inside a finally block within a constrained
             // region. A thread abort therefore cannot fall between the two and leave
-            // LoadedDomainCount counted but b false.
+            // LoadedDomainCount counted but the flag false.
             try {
             } finally {
                 System.Threading.Interlocked.Increment(ref LoadedDomainCount);
-                b = true;
+                counted = true;
             }
             InitializeModule(pT);
         } catch (System.Exception innerException) {
-            if (b) {
+            if (counted) {
                 OnLoadFailureCleanup(pT, innerException);
             }
             // Cleanup runs only if the counter was raised. The load exception is thrown either
             // way, with the handle's stored message and the original exception when there is one.
             ThrowModuleLoadException(GetGcHandleTarget((GcHandleSlot*)pT), innerException);
         } catch {
-            if (b) {
+            if (counted) {
                 OnLoadFailureCleanup(pT, null);
             }
             ThrowModuleLoadException(GetGcHandleTarget((GcHandleSlot*)pT), null);
@@ -449,9 +405,9 @@ internal partial class Module1 {
     internal static unsafe System.ValueType GetManagedHandleValue() {
         // A null ManagedHandle means no handle was created, and the method returns null instead of
         // a GCHandle.
-        if (Module1.ManagedHandle != null) {
+        if (ManagedHandle != null) {
             System.IntPtr iPtr = new System.IntPtr(ManagedHandle);
-            return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(iPtr);
+            return System.Runtime.InteropServices.GCHandle.FromIntPtr(iPtr);
         } else {
             return null;
         }
@@ -468,13 +424,7 @@ internal partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool HasManagedHandle() {
-        int num;
-        if (GetManagedHandleTarget() == null) {
-            num = 0;
-        } else {
-            num = 1;
-        }
-        return (byte)num != 0;
+        return GetManagedHandleTarget() != null;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -516,12 +466,12 @@ internal partial class Module1 {
     internal static bool TryEnterLockIfExists() {
         // This enters the monitor only when the sync object exists, and returns whether it did.
         // The caller must call exit only when this returned true.
-        bool flag = false;
+        bool entered = false;
         if (HasManagedHandle()) {
             System.Threading.Monitor.Enter(GetManagedHandleTarget());
-            flag = true;
+            entered = true;
         }
-        return flag;
+        return entered;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -529,12 +479,12 @@ internal partial class Module1 {
     internal static bool TryExitLockIfExists() {
         // The true result means a Monitor.Exit was done. If the sync object is missing, this does
         // nothing and returns false.
-        bool flag = false;
+        bool exited = false;
         if (HasManagedHandle()) {
             System.Threading.Monitor.Exit(GetManagedHandleTarget());
-            flag = true;
+            exited = true;
         }
-        return flag;
+        return exited;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
@@ -556,9 +506,8 @@ internal partial class Module1 {
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_m() {
-        bool flag = true;
-        int num = 0;
-        if (EnsureLockAndCheck() == flag) {
+        int result = 0;
+        if (EnsureLockAndCheck()) {
             // 128 bytes gives room for 32 four-byte entries, which is why the size field is set to
             // 32. The begin and end pointers start out equal, meaning the list is empty. The
             // pointer is stored encoded, so it has to be decoded before use.
@@ -566,15 +515,14 @@ internal partial class Module1 {
             __onexitbegin_m = (delegate*<void>*)_encode_pointer(iPtr.ToPointer());
             __onexitend_m = __onexitbegin_m;
             __exit_list_size = 32u;
-            num = 1;
+            result = 1;
         }
-        return (int)num;
+        return result;
     }
 
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain() {
-        bool flag = true;
-        if (EnsureLockAndCheck() == flag) {
+        if (EnsureLockAndCheck()) {
             // This uses the same layout as _initatexit_m: 128 bytes, or 32 slots of four bytes
             // each, stored encoded, with begin equal to end for an empty list. Unlike that method,
             // it returns 1 even when the lock check fails and nothing is allocated.
@@ -605,20 +553,14 @@ internal partial class Module1 {
     }
 
     internal static unsafe char* ToNativeChars(ushort* javaChars) {
-        char* result;
         // Java chars and .NET chars are both 16-bit UTF-16 units, so the pointer is reinterpreted
         // directly and no conversion happens.
-        char* num = (char*)javaChars;
-        result = num;
-        return result;
+        return (char*)javaChars;
     }
 
     internal static unsafe ushort* ToJavaChars(char* nativeChars) {
-        ushort* result;
         // The reverse cast works for the same reason: both sides use 16-bit code units.
-        ushort* num = (ushort*)nativeChars;
-        result = num;
-        return result;
+        return (ushort*)nativeChars;
     }
 
     [System.Runtime.CompilerServices.SpecialName]
@@ -628,22 +570,19 @@ internal partial class Module1 {
 
     internal static unsafe string JStringToString(JNIEnv_* pEnv, _jstring* javaString) {
         string text = null;
-        text = null;
-        string result;
         // A null jstring becomes a null .NET string, not an empty one. Callers pass that null
         // straight on to the back end.
-        if (!(0 == (nint)javaString)) {
-            int num = GetStringLength(pEnv, javaString);
+        if (javaString != null) {
+            int length = GetStringLength(pEnv, javaString);
             ushort* javaChars = GetStringChars(pEnv, javaString, 0);
-            char* ptr = ToNativeChars(javaChars);
+            char* chars = ToNativeChars(javaChars);
             // The string is built from the reported length, not from a terminator, because JNI
             // string characters are not NUL-terminated. The copy must finish before the characters
             // are released on the next line.
-            text = new string(ptr, 0, num);
+            text = new string(chars, 0, length);
             ReleaseStringChars(pEnv, javaString, javaChars);
         }
-        result = text;
-        return result;
+        return text;
     }
 
     internal static byte BoolToJByte([System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)] bool cbool) {
@@ -659,15 +598,8 @@ internal partial class Module1 {
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool JByteToBool(byte jBool) {
-        int num;
         // Any nonzero byte counts as true, not just 1.
-        if (jBool != 0) {
-            num = 1;
-        } else {
-            num = 0;
-        }
-        bool result = num != 0;
-        return result;
+        return jBool != 0;
     }
 
     internal static unsafe Standard.StringWrapper* InitStringWrapper(Standard.StringWrapper* thisPtr, sbyte* _Ptr) {
@@ -680,15 +612,12 @@ internal partial class Module1 {
     }
 
     internal static unsafe sbyte* GetStringWrapperPointer(Standard.StringWrapper* thisPtr) {
-        sbyte* ptr = *(sbyte**)thisPtr;
-        return ptr;
+        return *(sbyte**)thisPtr;
     }
 
     internal static unsafe sbyte* ReleaseStringWrapperPointer(Standard.StringWrapper* thisPtr) {
-        sbyte* ptr;
-        sbyte* num = *(sbyte**)thisPtr;
+        sbyte* ptr = *(sbyte**)thisPtr;
         *(sbyte**)thisPtr = null;
-        ptr = num;
         return ptr;
     }
 
