@@ -628,21 +628,21 @@ internal partial class Module1 {
         if (null == kfsObject) {
             result = null;
         } else {
-            _jstring* ptr = NewString(pEnv, kfsObject.ObjectID);
-            _jstring* ptr2 = NewString(pEnv, kfsObject.Name);
-            _jstring* ptr3 = NewString(pEnv, kfsObject.Description);
-            byte by = BoolToJByte(kfsObject.IsLinked);
-            byte by2 = BoolToJByte(kfsObject.IsLocal);
-            byte by3 = BoolToJByte(kfsObject.IsAdmin);
-            byte by4 = BoolToJByte(kfsObject.IsAdminUtil);
+            _jstring* objectId = NewString(pEnv, kfsObject.ObjectID);
+            _jstring* name = NewString(pEnv, kfsObject.Name);
+            _jstring* description = NewString(pEnv, kfsObject.Description);
+            byte linked = BoolToJByte(kfsObject.IsLinked);
+            byte local = BoolToJByte(kfsObject.IsLocal);
+            byte admin = BoolToJByte(kfsObject.IsAdmin);
+            byte adminUtil = BoolToJByte(kfsObject.IsAdminUtil);
             // Four flags go to the constructor in a fixed order: linked, local, admin, then
             // admin-util. Profile id and user id are set as fields afterwards, not passed to the
             // constructor.
-            _jobject* ptr4 = NewObject(pEnv, UserClass, Module1.UserConstructor, ptr, ptr2, ptr3, by, by2, by3, by4);
-            _jstring* ptr5 = NewString(pEnv, kfsObject.UserID);
-            CallVoidMethod(pEnv, ptr4, SecurityObjectSetProfileID, kfsObject.ProfileID);
-            CallVoidMethod(pEnv, ptr4, SecurityObjectSetUserID, ptr5);
-            result = ptr4;
+            _jobject* javaObject = NewObject(pEnv, UserClass, UserConstructor, objectId, name, description, linked, local, admin, adminUtil);
+            _jstring* userId = NewString(pEnv, kfsObject.UserID);
+            CallVoidMethod(pEnv, javaObject, SecurityObjectSetProfileID, kfsObject.ProfileID);
+            CallVoidMethod(pEnv, javaObject, SecurityObjectSetUserID, userId);
+            result = javaObject;
         }
         return result;
     }
@@ -651,61 +651,52 @@ internal partial class Module1 {
         // Unlike ToJavaSecurityObject, there is no null check here. A null entry throws a
         // NullReferenceException, which the caller's handler turns into a Java exception with code
         // 0.
-        _jobject* result;
-        _jstring* ptr = NewString(pEnv, kfsObject.ObjectID);
-        _jstring* ptr2 = NewString(pEnv, kfsObject.Name);
-        _jstring* ptr3 = NewString(pEnv, kfsObject.Description);
-        byte by = BoolToJByte(kfsObject.IsLinked);
-        byte by2 = BoolToJByte(kfsObject.IsLocal);
-        byte by3 = BoolToJByte(kfsObject.IsAdmin);
-        byte by4 = BoolToJByte(kfsObject.IsAdminUtil);
-        _jobject* ptr4 = NewObject(pEnv, GroupClass, Module1.GroupConstructor, ptr, ptr2, ptr3, by, by2, by3, by4);
-        _jstring* ptr5 = NewString(pEnv, kfsObject.UserID);
-        CallVoidMethod(pEnv, ptr4, SecurityObjectSetProfileID, kfsObject.ProfileID);
-        CallVoidMethod(pEnv, ptr4, SecurityObjectSetUserID, ptr5);
-        result = ptr4;
-        return result;
+        _jstring* objectId = NewString(pEnv, kfsObject.ObjectID);
+        _jstring* name = NewString(pEnv, kfsObject.Name);
+        _jstring* description = NewString(pEnv, kfsObject.Description);
+        byte linked = BoolToJByte(kfsObject.IsLinked);
+        byte local = BoolToJByte(kfsObject.IsLocal);
+        byte admin = BoolToJByte(kfsObject.IsAdmin);
+        byte adminUtil = BoolToJByte(kfsObject.IsAdminUtil);
+        _jobject* javaObject = NewObject(pEnv, GroupClass, GroupConstructor, objectId, name, description, linked, local, admin, adminUtil);
+        _jstring* userId = NewString(pEnv, kfsObject.UserID);
+        CallVoidMethod(pEnv, javaObject, SecurityObjectSetProfileID, kfsObject.ProfileID);
+        CallVoidMethod(pEnv, javaObject, SecurityObjectSetUserID, userId);
+        return javaObject;
     }
 
     internal static unsafe _jobject* ToJavaFormType(JNIEnv_* pEnv, Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType) {
         Galtarix.IKFSLib.FormTypes.IKFSIndexField current = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSIndexField> enumerator = null;
-        current = null;
         _jobject* result;
-        _jstring* ptr = NewString(pEnv, kfsFormType.FormTypeName);
-        _jstring* ptr2 = NewString(pEnv, kfsFormType.BatchClassName);
-        _jobject* ptr3 = CreateJavaList(pEnv);
-        _jstring* ptr4 = NewString(pEnv, kfsFormType.ValidationAssemblyPath);
+        _jstring* formTypeName = NewString(pEnv, kfsFormType.FormTypeName);
+        _jstring* batchClassName = NewString(pEnv, kfsFormType.BatchClassName);
+        _jobject* indexFields = CreateJavaList(pEnv);
+        _jstring* validationAssemblyPath = NewString(pEnv, kfsFormType.ValidationAssemblyPath);
         enumerator = kfsFormType.IndexFields.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr5 = NewString(pEnv, current.Name);
-                _jstring* ptr6 = NewString(pEnv, current.DefaultValue);
-                byte by = BoolToJByte(current.Required);
-                byte by2 = BoolToJByte(current.Hidden);
-                _jobject* ptr7 = ToJavaFieldType(pEnv, current.FieldType);
-                int num;
+                _jstring* name = NewString(pEnv, current.Name);
+                _jstring* defaultValue = NewString(pEnv, current.DefaultValue);
+                byte required = BoolToJByte(current.Required);
+                byte hidden = BoolToJByte(current.Hidden);
+                _jobject* fieldType = ToJavaFieldType(pEnv, current.FieldType);
                 // The flag is true only for a batch field, and false for document and folder
                 // fields; the release reads it back as isBatchField.
-                if (current.FieldLocation == Galtarix.IKFSLib.FormTypes.KFSIndexFieldLocation.Batch) {
-                    num = 1;
-                } else {
-                    num = 0;
-                }
-                int num2 = (byte)BoolToJByte(num != 0);
-                _jobject* ptr8 = NewObject(pEnv, IndexFieldClass, IndexFieldConstructor, ptr5, ptr6, by, by2, ptr7, (byte)num2);
+                byte batchField = BoolToJByte(current.FieldLocation == Galtarix.IKFSLib.FormTypes.KFSIndexFieldLocation.Batch);
+                _jobject* indexField = NewObject(pEnv, IndexFieldClass, IndexFieldConstructor, name, defaultValue, required, hidden, fieldType, batchField);
                 // The label is set only when it is neither null nor empty. In all other cases the
                 // Java object keeps its default value.
                 if (!string.IsNullOrEmpty(current.DisplayLabel)) {
-                    _jstring* ptr9 = NewString(pEnv, current.DisplayLabel);
-                    CallVoidMethod(pEnv, ptr8, IndexFieldSetDisplayLabel, ptr9);
+                    _jstring* displayLabel = NewString(pEnv, current.DisplayLabel);
+                    CallVoidMethod(pEnv, indexField, IndexFieldSetDisplayLabel, displayLabel);
                 }
-                CallBooleanMethod(pEnv, ptr3, ArrayListAdd, ptr8);
+                CallBooleanMethod(pEnv, indexFields, ArrayListAdd, indexField);
                 // The element is already held by the list, and this happens after every add. Each
                 // iteration does the same, so the number of local references stays bounded however
                 // many fields there are.
-                DeleteLocalRef(pEnv, ptr8);
+                DeleteLocalRef(pEnv, indexField);
             }
         } finally {
             System.IDisposable disposable = enumerator;
@@ -715,35 +706,31 @@ internal partial class Module1 {
         }
         // The constructor takes the batch class name before the form type name. The validation
         // assembly path is assigned afterwards as a field.
-        result = NewObject(pEnv, FormTypeClass, FormTypeConstructor, ptr2, ptr, ptr3);
-        CallVoidMethod(pEnv, result, FormTypeSetValidationAssemblyPath, ptr4);
+        result = NewObject(pEnv, FormTypeClass, FormTypeConstructor, batchClassName, formTypeName, indexFields);
+        CallVoidMethod(pEnv, result, FormTypeSetValidationAssemblyPath, validationAssemblyPath);
         return result;
     }
 
     internal static unsafe _jobject* ToJavaFormTypeName(JNIEnv_* pEnv, Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType) {
-        _jobject* result;
-        _jstring* ptr = NewString(pEnv, kfsFormType.FormTypeName);
-        _jstring* ptr2 = NewString(pEnv, kfsFormType.BatchClassName);
+        _jstring* formTypeName = NewString(pEnv, kfsFormType.FormTypeName);
+        _jstring* batchClassName = NewString(pEnv, kfsFormType.BatchClassName);
         // This uses the same argument order as the full form type: batch class first, then form
         // type name.
-        _jobject* ptr3 = NewObject(pEnv, FormTypeNameClass, FormTypeNameConstructor, ptr2, ptr);
-        result = ptr3;
-        return result;
+        return NewObject(pEnv, FormTypeNameClass, FormTypeNameConstructor, batchClassName, formTypeName);
     }
 
     internal static unsafe _jobject* ToJavaFieldType(JNIEnv_* pEnv, Galtarix.IKFSLib.FormTypes.IKFSFieldType kfsFieldType) {
-        _jobject* result;
-        _jstring* ptr = NewString(pEnv, kfsFieldType.DataType);
-        byte by = BoolToJByte(kfsFieldType.ForceMatch);
-        _jobject* ptr2 = CreateJavaList(pEnv);
+        _jstring* dataType = NewString(pEnv, kfsFieldType.DataType);
+        byte forceMatch = BoolToJByte(kfsFieldType.ForceMatch);
+        _jobject* valuesChoices = CreateJavaList(pEnv);
         System.Collections.Generic.IEnumerator<string> enumerator = null;
         string current = null;
         enumerator = kfsFieldType.ValuesChoices.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr3 = NewString(pEnv, current);
-                CallBooleanMethod(pEnv, ptr2, ArrayListAdd, ptr3);
+                _jstring* choice = NewString(pEnv, current);
+                CallBooleanMethod(pEnv, valuesChoices, ArrayListAdd, choice);
             }
         } finally {
             System.IDisposable disposable = enumerator;
@@ -753,60 +740,33 @@ internal partial class Module1 {
         }
         int width = kfsFieldType.Width;
         int scale = kfsFieldType.Scale;
-        int num = (int)kfsFieldType.LookupType;
+        int lookupType = (int)kfsFieldType.LookupType;
         // Width, scale and lookup type are set as fields after construction. The lookup type enum
         // is passed as its underlying int value.
-        _jobject* ptr4 = NewObject(pEnv, FieldTypeClass, FieldTypeConstructor, ptr, ptr2, by);
-        CallVoidMethod(pEnv, ptr4, FieldTypeSetWidth, width);
-        CallVoidMethod(pEnv, ptr4, FieldTypeSetScale, scale);
-        CallVoidMethod(pEnv, ptr4, FieldTypeSetLookupType, num);
-        result = ptr4;
-        return result;
+        _jobject* fieldType = NewObject(pEnv, FieldTypeClass, FieldTypeConstructor, dataType, valuesChoices, forceMatch);
+        CallVoidMethod(pEnv, fieldType, FieldTypeSetWidth, width);
+        CallVoidMethod(pEnv, fieldType, FieldTypeSetScale, scale);
+        CallVoidMethod(pEnv, fieldType, FieldTypeSetLookupType, lookupType);
+        return fieldType;
     }
 
     internal static unsafe _jobject* CreateJavaList(JNIEnv_* pEnv) {
-        _jobject* result;
-        _jobject* ptr = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
-        result = ptr;
-        return result;
+        return NewObject(pEnv, ArrayListClass, ArrayListConstructor);
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool TryFindJavaClass(JNIEnv_* pEnv, _jclass** javaRef, sbyte* className) {
-        *javaRef = (_jclass*)FindClass(pEnv, className);
-        int num;
+        *javaRef = FindClass(pEnv, className);
         if (null != *javaRef) {
-            num = 1;
-        } else {
-            num = 0;
+            *javaRef = NewGlobalRef(pEnv, *javaRef);
         }
-        bool flag = num != 0;
-        if (flag) {
-            *javaRef = (_jclass*)NewGlobalRef(pEnv, *javaRef);
-        }
-        int num2;
-        if (null != *javaRef) {
-            num2 = 1;
-        } else {
-            num2 = 0;
-        }
-        flag = num2 != 0;
-        bool result = flag;
-        return result;
+        return null != *javaRef;
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool TryGetJavaMethodId(JNIEnv_* pEnv, _jclass* javaClass, _jmethodID** javaRef, sbyte* methodName, sbyte* methodDescriptor) {
-        *javaRef = (_jmethodID*)GetMethodID(pEnv, javaClass, methodName, methodDescriptor);
-        int num;
-        if (null != *javaRef) {
-            num = 1;
-        } else {
-            num = 0;
-        }
-        bool flag = num != 0;
-        bool result = flag;
-        return result;
+        *javaRef = GetMethodID(pEnv, javaClass, methodName, methodDescriptor);
+        return null != *javaRef;
     }
 
     /// <summary>
