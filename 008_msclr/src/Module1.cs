@@ -776,14 +776,11 @@ internal partial class Module1 {
     internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypes(JNIEnv_* pEnv, _jobject* javaThis) {
         System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
-        list = null;
-        enumerator = null;
         _jobject* result;
         _jobject* ptr;
         Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType;
         System.IDisposable disposable;
         _jobject* ptr3;
-        System.Exception ex = null;
         try {
             ptr = CreateJavaList(pEnv);
             kfsFormType = null;
@@ -807,8 +804,7 @@ internal partial class Module1 {
                 }
             }
             result = ptr;
-        } catch (System.Exception ex2) {
-            ex = ex2;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = null;
         }
@@ -818,8 +814,6 @@ internal partial class Module1 {
     internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypesAccessibleToUser(JNIEnv_* pEnv, _jobject* javaThis, _jobject* javaKfsUser) {
         System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
-        list = null;
-        enumerator = null;
         _jobject* result;
         _jobject* ptr;
         string text;
@@ -828,7 +822,6 @@ internal partial class Module1 {
         Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType;
         System.IDisposable disposable;
         _jobject* ptr3;
-        System.Exception ex = null;
         try {
             ptr = CreateJavaList(pEnv);
             text3 = null;
@@ -870,8 +863,7 @@ internal partial class Module1 {
                 }
             }
             result = ptr;
-        } catch (System.Exception ex2) {
-            ex = ex2;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = null;
         }
@@ -881,8 +873,6 @@ internal partial class Module1 {
     internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_retrieveAllFormTypeNamesAccessibleToUser(JNIEnv_* pEnv, _jobject* javaThis, _jobject* javaKfsUser) {
         System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
-        list = null;
-        enumerator = null;
         _jobject* result;
         _jobject* ptr;
         string text;
@@ -891,7 +881,6 @@ internal partial class Module1 {
         Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType;
         System.IDisposable disposable;
         _jobject* ptr3;
-        System.Exception ex = null;
         try {
             ptr = CreateJavaList(pEnv);
             text3 = null;
@@ -930,8 +919,7 @@ internal partial class Module1 {
                 }
             }
             result = ptr;
-        } catch (System.Exception ex2) {
-            ex = ex2;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = null;
         }
@@ -940,7 +928,6 @@ internal partial class Module1 {
 
     internal static unsafe long Java_com_galtarix_avalin_library_kfsnative_formtypes_KFSFormTypeManager_getLastUpdateTime(JNIEnv_* pEnv, _jobject* javaThis) {
         Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = null;
-        formTypeManager = null;
         long result;
         try {
             Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
@@ -1028,7 +1015,6 @@ internal partial class Module1 {
 
     internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_release_KFSReleaseManager_doNativeShutdown(JNIEnv_* pEnv, _jobject* javaThis) {
         Galtarix.IKFSLib.Release.IKFSReleaseManager releaseManager = null;
-        releaseManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         // This follows the same rule as the licence shutdown: any failure is ignored and nothing
         // is raised into Java.
@@ -1049,15 +1035,13 @@ internal partial class Module1 {
         Galtarix.IKFSLib.Release.IKFSReleaseManager releaseManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType = null;
-        System.Exception ex = null;
         int result;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             releaseManager = marshalledInterface.ReleaseManager;
             kfsFormType = javaFormTypeToNative(pEnv, jKfsFormType, marshalledInterface.FormTypeManager);
             result = releaseManager.Release(kfsFormType, JStringToString(pEnv, jReservedMetadata), JStringToString(pEnv, jBatchName));
-        } catch (System.Exception ex2) {
-            ex = ex2;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, ReleaseExceptionClass, ReleaseExceptionConstructor, ex);
             result = 0;
         }
@@ -1117,21 +1101,11 @@ internal partial class Module1 {
     internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_authenticate(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jstrDomain, _jstring* jstrUserID, _jstring* jstrPassword) {
         _jobject* result;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
-        System.Exception ex = null;
-        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
         Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         string userName = null;
         string password = null;
         string domain = null;
-        marshalledInterface = null;
-        securityManager = null;
-        domain = null;
-        password = null;
-        userName = null;
-        securityObject = null;
-        ex2 = null;
-        ex = null;
         try {
             domain = JStringToString(pEnv, jstrDomain);
             userName = JStringToString(pEnv, jstrUserID);
@@ -1141,13 +1115,11 @@ internal partial class Module1 {
             securityObject = securityManager.Authenticate(domain, userName, password);
             // A null result from Authenticate returns a Java null with no exception, which means
             // the user was not authenticated.
-            result = ((!(null == securityObject)) ? ToJavaSecurityObject(pEnv, securityObject) : null);
-        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
-            ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
+            result = null != securityObject ? ToJavaSecurityObject(pEnv, securityObject) : null;
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex) {
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 1);
             return null;
-        } catch (System.Exception ex4) {
-            ex = ex4;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
@@ -1157,17 +1129,10 @@ internal partial class Module1 {
     internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_authorize(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jstrDomain, _jbyteArray* jSid) {
         _jobject* result;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
-        System.Exception ex = null;
-        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
         Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         System.Security.Principal.SecurityIdentifier securityIdentifier = null;
-        marshalledInterface = null;
-        securityManager = null;
         string domain = null;
-        securityObject = null;
-        ex2 = null;
-        ex = null;
         try {
             // The SID bytes are copied into a managed array before the Java array is released.
             // SecurityIdentifier needs a byte[] that stays valid after the JNI buffer is handed
@@ -1192,13 +1157,11 @@ internal partial class Module1 {
             securityManager = marshalledInterface.SecurityManager;
             domain = JStringToString(pEnv, jstrDomain);
             securityObject = securityManager.Authorize(domain, securityIdentifier.Value);
-            result = ((!(null == securityObject)) ? ToJavaSecurityObject(pEnv, securityObject) : null);
-        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
-            ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
+            result = null != securityObject ? ToJavaSecurityObject(pEnv, securityObject) : null;
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex) {
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 1);
             return null;
-        } catch (System.Exception ex4) {
-            ex = ex4;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
@@ -1209,22 +1172,10 @@ internal partial class Module1 {
         _jobject* result;
         System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
-        list = null;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
-        enumerator = null;
-        System.Exception ex = null;
-        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
         System.IDisposable disposable = null;
         Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
-        marshalledInterface = null;
-        securityManager = null;
-        securityObject = null;
-        enumerator = null;
-        list = null;
-        ex2 = null;
-        disposable = null;
-        ex = null;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             securityManager = marshalledInterface.SecurityManager;
@@ -1244,12 +1195,10 @@ internal partial class Module1 {
                 }
             }
             result = javaList;
-        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
-            ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex) {
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 1);
             return null;
-        } catch (System.Exception ex4) {
-            ex = ex4;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
@@ -1260,22 +1209,10 @@ internal partial class Module1 {
         _jobject* result;
         System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
-        list = null;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
-        enumerator = null;
-        System.Exception ex = null;
-        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
         System.IDisposable disposable = null;
         Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
-        marshalledInterface = null;
-        securityManager = null;
-        securityObject = null;
-        enumerator = null;
-        list = null;
-        ex2 = null;
-        disposable = null;
-        ex = null;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             securityManager = marshalledInterface.SecurityManager;
@@ -1297,12 +1234,10 @@ internal partial class Module1 {
                 }
             }
             result = javaList;
-        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
-            ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex) {
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 1);
             return null;
-        } catch (System.Exception ex4) {
-            ex = ex4;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
@@ -1313,22 +1248,10 @@ internal partial class Module1 {
         _jobject* result;
         System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
-        list = null;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
-        enumerator = null;
-        System.Exception ex = null;
-        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
         System.IDisposable disposable = null;
         Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
-        marshalledInterface = null;
-        securityManager = null;
-        securityObject = null;
-        enumerator = null;
-        list = null;
-        ex2 = null;
-        disposable = null;
-        ex = null;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             securityManager = marshalledInterface.SecurityManager;
@@ -1348,12 +1271,10 @@ internal partial class Module1 {
                 }
             }
             result = javaList;
-        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
-            ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex) {
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 1);
             return null;
-        } catch (System.Exception ex4) {
-            ex = ex4;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
@@ -1364,7 +1285,6 @@ internal partial class Module1 {
         _jobject* result;
         System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
-        list = null;
         string userId = null;
         // The Java user object's domain, profile and integer id fields are read and passed on
         // here. The int field is turned into a decimal string with no padding, for example 42
@@ -1372,23 +1292,9 @@ internal partial class Module1 {
         string profileId = null;
         string domain = null;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
-        enumerator = null;
-        System.Exception ex = null;
-        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
         System.IDisposable disposable = null;
         Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
-        marshalledInterface = null;
-        securityManager = null;
-        domain = null;
-        profileId = null;
-        userId = null;
-        securityObject = null;
-        enumerator = null;
-        list = null;
-        ex2 = null;
-        disposable = null;
-        ex = null;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             securityManager = marshalledInterface.SecurityManager;
@@ -1418,12 +1324,10 @@ internal partial class Module1 {
                 }
             }
             result = javaList;
-        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
-            ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex) {
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 1);
             return null;
-        } catch (System.Exception ex4) {
-            ex = ex4;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
@@ -1433,15 +1337,8 @@ internal partial class Module1 {
     internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_getAdminUser(JNIEnv_* pEnv, _jobject* javaThis) {
         _jobject* result;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
-        System.Exception ex = null;
-        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
         Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
-        marshalledInterface = null;
-        securityManager = null;
-        securityObject = null;
-        ex2 = null;
-        ex = null;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             securityManager = marshalledInterface.SecurityManager;
@@ -1449,12 +1346,10 @@ internal partial class Module1 {
             // This converts the Administrator object through the null-tolerant path, so a missing
             // administrator returns a Java null.
             result = ToJavaSecurityObject(pEnv, securityObject);
-        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
-            ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex) {
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 1);
             return null;
-        } catch (System.Exception ex4) {
-            ex = ex4;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
@@ -1464,19 +1359,10 @@ internal partial class Module1 {
     internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_resolveUser(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jstrDomain, _jstring* jstrUsername) {
         _jobject* result;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
-        System.Exception ex = null;
-        Galtarix.IKFSLib.KFSUserProfilesDisabledException ex2 = null;
         Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         string domainName = null;
         string username = null;
-        marshalledInterface = null;
-        securityManager = null;
-        domainName = null;
-        username = null;
-        securityObject = null;
-        ex2 = null;
-        ex = null;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             securityManager = marshalledInterface.SecurityManager;
@@ -1484,12 +1370,10 @@ internal partial class Module1 {
             username = JStringToString(pEnv, jstrUsername);
             securityObject = securityManager.ResolveUser(domainName, username);
             result = ToJavaSecurityObject(pEnv, securityObject);
-        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex3) {
-            ex2 = ex3;
-            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex2, 1);
+        } catch (Galtarix.IKFSLib.KFSUserProfilesDisabledException ex) {
+            JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 1);
             return null;
-        } catch (System.Exception ex4) {
-            ex = ex4;
+        } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, SecurityExceptionClass, SecurityExceptionConstructor, ex, 0);
             result = null;
         }
@@ -1501,11 +1385,6 @@ internal partial class Module1 {
         Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         Galtarix.IKFSLib.Validation.IKFSFormValidationContext kfsValidationContext = null;
-        marshalledInterface = null;
-        validationManager = null;
-        kfsValidationContext = null;
-        list = null;
-        System.Exception ex = null;
         _jobject* result;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
@@ -1513,14 +1392,13 @@ internal partial class Module1 {
             kfsValidationContext = initFormValidationContext(pEnv, validationManager, formValidationContext);
             list = validationManager.GetFieldsToValidate(kfsValidationContext, JStringToString(pEnv, jValidationAssemblyName), JStringToString(pEnv, jSessionID));
             result = initFieldValidationInfo(pEnv, list);
-        } catch (System.Exception ex2) {
-            ex = ex2;
+        } catch (System.Exception ex) {
             // A numeric error code is passed to Java only when the validation manager was obtained
             // and the exception carries a non-null Data["ErrorCode"]. Otherwise the code is 0, as
             // the constructor takes one. Convert.ToInt32 accepts an int, a numeric string or any
             // IConvertible. A value it cannot convert will throw from inside this catch block.
-            if (validationManager != null && ex.Data[(object)"ErrorCode"] != null) {
-                int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
+            if (validationManager != null && ex.Data["ErrorCode"] != null) {
+                int errorCode = System.Convert.ToInt32(ex.Data["ErrorCode"]);
                 JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, errorCode);
             } else {
                 JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, 0);
@@ -1535,11 +1413,6 @@ internal partial class Module1 {
         Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         Galtarix.IKFSLib.Validation.IKFSFieldValidationInput kfsFieldInput = null;
-        marshalledInterface = null;
-        validationManager = null;
-        kfsFieldInput = null;
-        list = null;
-        System.Exception ex = null;
         _jobject* result;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
@@ -1547,12 +1420,11 @@ internal partial class Module1 {
             kfsFieldInput = initFieldValidationInput(pEnv, validationManager, validationInput);
             list = validationManager.ValidateField(kfsFieldInput, JStringToString(pEnv, jValidationAssemblyName), JStringToString(pEnv, jSessionID));
             result = initFieldValidationResult(pEnv, list);
-        } catch (System.Exception ex2) {
-            ex = ex2;
+        } catch (System.Exception ex) {
             // The error code is chosen the same way as in getFieldsToValidate. If the manager was
             // never obtained, ErrorCode is ignored even when it is present.
-            if (validationManager != null && ex.Data[(object)"ErrorCode"] != null) {
-                int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
+            if (validationManager != null && ex.Data["ErrorCode"] != null) {
+                int errorCode = System.Convert.ToInt32(ex.Data["ErrorCode"]);
                 JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, errorCode);
             } else {
                 JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, 0);
@@ -1567,11 +1439,6 @@ internal partial class Module1 {
         Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
         Galtarix.IKFSLib.Validation.IKFSFormValidationInput kfsValidationInput = null;
-        marshalledInterface = null;
-        validationManager = null;
-        kfsValidationInput = null;
-        list = null;
-        System.Exception ex = null;
         _jobject* result;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
@@ -1579,11 +1446,10 @@ internal partial class Module1 {
             kfsValidationInput = initFormValidationInput(pEnv, validationManager, formValidationInput);
             list = validationManager.ValidateForm(kfsValidationInput, JStringToString(pEnv, jValidationAssemblyName), JStringToString(pEnv, jSessionID));
             result = initFormValidationResult(pEnv, list);
-        } catch (System.Exception ex2) {
-            ex = ex2;
+        } catch (System.Exception ex) {
             // The error code is chosen the same way as in the other validation entry points.
-            if ((validationManager != null) && (ex.Data[(object)"ErrorCode"] != null)) {
-                int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
+            if ((validationManager != null) && (ex.Data["ErrorCode"] != null)) {
+                int errorCode = System.Convert.ToInt32(ex.Data["ErrorCode"]);
                 JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, errorCode);
             } else {
                 JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, 0);
@@ -1596,20 +1462,16 @@ internal partial class Module1 {
     internal static unsafe void Java_com_galtarix_avalin_library_kfsnative_validation_KFSValidationManager_init(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jValidationAssemblyName, int jSourceType, _jstring* jSessionID, _jstring* jUserName, _jstring* jLocale) {
         Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager = null;
         Galtarix.IKFSLib.IKFSInterface marshalledInterface = null;
-        marshalledInterface = null;
-        validationManager = null;
-        System.Exception ex = null;
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             validationManager = marshalledInterface.ValidationManager;
             validationManager.Init(JStringToString(pEnv, jValidationAssemblyName), jSourceType, JStringToString(pEnv, jSessionID), JStringToString(pEnv, jUserName), JStringToString(pEnv, jLocale));
-        } catch (System.Exception ex2) {
-            ex = ex2;
+        } catch (System.Exception ex) {
             // A failure inside Init is reported with the same error-code rule as the validation
             // calls. Nothing is returned, so the pending Java exception is the only signal that
             // Init failed.
-            if ((validationManager != null) && (ex.Data[(object)"ErrorCode"] != null)) {
-                int errorCode = System.Convert.ToInt32(ex.Data[(object)"ErrorCode"]);
+            if ((validationManager != null) && (ex.Data["ErrorCode"] != null)) {
+                int errorCode = System.Convert.ToInt32(ex.Data["ErrorCode"]);
                 JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, errorCode);
             } else {
                 JNIExceptionHelper.ThrowJavaException(pEnv, ValidationExceptionClass, ValidationExceptionConstructor, ex, 0);
