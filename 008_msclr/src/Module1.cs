@@ -777,13 +777,12 @@ internal partial class Module1 {
         System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
         _jobject* result;
-        _jobject* ptr;
+        _jobject* javaList;
         Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType;
         System.IDisposable disposable;
-        _jobject* ptr3;
+        _jobject* javaFormType;
         try {
-            ptr = CreateJavaList(pEnv);
-            kfsFormType = null;
+            javaList = CreateJavaList(pEnv);
             Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = marshalledInterface.FormTypeManager;
             list = formTypeManager.RetrieveAllFormTypes();
@@ -791,11 +790,11 @@ internal partial class Module1 {
             try {
                 while (enumerator.MoveNext()) {
                     kfsFormType = enumerator.Current;
-                    ptr3 = ToJavaFormType(pEnv, kfsFormType);
-                    CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr3);
+                    javaFormType = ToJavaFormType(pEnv, kfsFormType);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaFormType);
                     // The element reference is dropped after it is added to the list. That keeps
                     // local references bounded for large lists.
-                    DeleteLocalRef(pEnv, ptr3);
+                    DeleteLocalRef(pEnv, javaFormType);
                 }
             } finally {
                 disposable = enumerator;
@@ -803,7 +802,7 @@ internal partial class Module1 {
                     disposable.Dispose();
                 }
             }
-            result = ptr;
+            result = javaList;
         } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = null;
@@ -815,46 +814,42 @@ internal partial class Module1 {
         System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
         _jobject* result;
-        _jobject* ptr;
-        string text;
-        string text2;
-        string text3;
+        _jobject* javaList;
+        string name;
+        string userId;
+        string objectId;
         Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType;
         System.IDisposable disposable;
-        _jobject* ptr3;
+        _jobject* javaFormType;
         try {
-            ptr = CreateJavaList(pEnv);
-            text3 = null;
-            text2 = null;
-            text = null;
-            kfsFormType = null;
+            javaList = CreateJavaList(pEnv);
             Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = marshalledInterface.FormTypeManager;
             // These field reads take the Java user object as given, with no null check on
             // javaKfsUser itself.
-            _jstring* ptr2 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetObjectID);
-            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetUserID);
-            _jstring* ptr5 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetName);
-            int num = CallIntMethod(pEnv, javaKfsUser, SecurityObjectGetProfileID);
-            byte b = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLinked);
-            byte b2 = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLocal);
-            text3 = JStringToString(pEnv, ptr2);
-            text2 = JStringToString(pEnv, ptr4);
-            text = JStringToString(pEnv, ptr5);
-            // The integer user id is sent to RetrieveAccessibleFormTypes as a plain decimal
+            _jstring* javaObjectId = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetObjectID);
+            _jstring* javaUserId = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetUserID);
+            _jstring* javaName = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetName);
+            int javaProfileId = CallIntMethod(pEnv, javaKfsUser, SecurityObjectGetProfileID);
+            byte javaLinked = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLinked);
+            byte javaLocal = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLocal);
+            objectId = JStringToString(pEnv, javaObjectId);
+            userId = JStringToString(pEnv, javaUserId);
+            name = JStringToString(pEnv, javaName);
+            // The integer profile id is sent to RetrieveAccessibleFormTypes as a plain decimal
             // string. For example, 7 becomes "7" and -1 becomes "-1", so the receiving side must
             // accept signed text.
-            string text4 = string.Format("{0}", num);
-            bool flag = JByteToBool(b);
-            bool flag2 = JByteToBool(b2);
-            list = formTypeManager.RetrieveAccessibleFormTypes(text3, text2, text, text4, flag, flag2);
+            string profileId = string.Format("{0}", javaProfileId);
+            bool isLinked = JByteToBool(javaLinked);
+            bool isLocal = JByteToBool(javaLocal);
+            list = formTypeManager.RetrieveAccessibleFormTypes(objectId, userId, name, profileId, isLinked, isLocal);
             enumerator = list.GetEnumerator();
             try {
                 while (enumerator.MoveNext()) {
                     kfsFormType = enumerator.Current;
-                    ptr3 = ToJavaFormType(pEnv, kfsFormType);
-                    CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr3);
-                    DeleteLocalRef(pEnv, ptr3);
+                    javaFormType = ToJavaFormType(pEnv, kfsFormType);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaFormType);
+                    DeleteLocalRef(pEnv, javaFormType);
                 }
             } finally {
                 disposable = enumerator;
@@ -862,7 +857,7 @@ internal partial class Module1 {
                     disposable.Dispose();
                 }
             }
-            result = ptr;
+            result = javaList;
         } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = null;
@@ -874,43 +869,39 @@ internal partial class Module1 {
         System.Collections.Generic.IList<Galtarix.IKFSLib.FormTypes.IKFSFormType> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.FormTypes.IKFSFormType> enumerator = null;
         _jobject* result;
-        _jobject* ptr;
-        string text;
-        string text2;
-        string text3;
+        _jobject* javaList;
+        string name;
+        string userId;
+        string objectId;
         Galtarix.IKFSLib.FormTypes.IKFSFormType kfsFormType;
         System.IDisposable disposable;
-        _jobject* ptr3;
+        _jobject* javaFormTypeName;
         try {
-            ptr = CreateJavaList(pEnv);
-            text3 = null;
-            text2 = null;
-            text = null;
-            kfsFormType = null;
+            javaList = CreateJavaList(pEnv);
             Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager = marshalledInterface.FormTypeManager;
-            _jstring* ptr2 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetObjectID);
-            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetUserID);
-            _jstring* ptr5 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetName);
-            int num = CallIntMethod(pEnv, javaKfsUser, SecurityObjectGetProfileID);
-            byte b = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLinked);
-            byte b2 = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLocal);
-            text3 = JStringToString(pEnv, ptr2);
-            text2 = JStringToString(pEnv, ptr4);
-            text = JStringToString(pEnv, ptr5);
-            string text4 = string.Format("{0}", num);
-            bool flag = JByteToBool(b);
-            bool flag2 = JByteToBool(b2);
-            list = formTypeManager.RetrieveAccessibleFormTypes(text3, text2, text, text4, flag, flag2);
+            _jstring* javaObjectId = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetObjectID);
+            _jstring* javaUserId = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetUserID);
+            _jstring* javaName = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetName);
+            int javaProfileId = CallIntMethod(pEnv, javaKfsUser, SecurityObjectGetProfileID);
+            byte javaLinked = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLinked);
+            byte javaLocal = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLocal);
+            objectId = JStringToString(pEnv, javaObjectId);
+            userId = JStringToString(pEnv, javaUserId);
+            name = JStringToString(pEnv, javaName);
+            string profileId = string.Format("{0}", javaProfileId);
+            bool isLinked = JByteToBool(javaLinked);
+            bool isLocal = JByteToBool(javaLocal);
+            list = formTypeManager.RetrieveAccessibleFormTypes(objectId, userId, name, profileId, isLinked, isLocal);
             enumerator = list.GetEnumerator();
             try {
                 while (enumerator.MoveNext()) {
                     kfsFormType = enumerator.Current;
-                    ptr3 = ToJavaFormTypeName(pEnv, kfsFormType);
+                    javaFormTypeName = ToJavaFormTypeName(pEnv, kfsFormType);
                     // Only form type and batch class names are sent to Java here, not the index
                     // fields.
-                    CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr3);
-                    DeleteLocalRef(pEnv, ptr3);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaFormTypeName);
+                    DeleteLocalRef(pEnv, javaFormTypeName);
                 }
             } finally {
                 disposable = enumerator;
@@ -918,7 +909,7 @@ internal partial class Module1 {
                     disposable.Dispose();
                 }
             }
-            result = ptr;
+            result = javaList;
         } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = null;
@@ -932,9 +923,7 @@ internal partial class Module1 {
         try {
             Galtarix.IKFSLib.IKFSInterface marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             formTypeManager = marshalledInterface.FormTypeManager;
-            long num = formTypeManager.GetBatchCatXmlLastUpdateTime();
-            long num2 = num;
-            result = num2;
+            result = formTypeManager.GetBatchCatXmlLastUpdateTime();
         } catch (System.Exception ex) {
             JNIExceptionHelper.ThrowJavaException(pEnv, FormTypeExceptionClass, FormTypeExceptionConstructor, ex);
             result = 0;
