@@ -1038,36 +1038,34 @@ internal partial class Module1 {
     }
 
     internal static unsafe Galtarix.IKFSLib.FormTypes.IKFSFormType javaFormTypeToNative(JNIEnv_* pEnv, _jobject* jKfsFormType, Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager) {
-        string text = null;
-        string text2 = null;
-        text = null;
-        text2 = null;
+        string batchClassName = null;
+        string name = null;
         Galtarix.IKFSLib.FormTypes.IKFSFormType result;
-        _jstring* ptr = (_jstring*)CallObjectMethod(pEnv, jKfsFormType, FormTypeGetBatchClassName);
-        _jstring* ptr2 = (_jstring*)CallObjectMethod(pEnv, jKfsFormType, FormTypeGetFormTypeName);
-        _jobject* ptr3 = CallObjectMethod(pEnv, jKfsFormType, FormTypeGetPages);
+        _jstring* javaBatchClassName = (_jstring*)CallObjectMethod(pEnv, jKfsFormType, FormTypeGetBatchClassName);
+        _jstring* javaFormTypeName = (_jstring*)CallObjectMethod(pEnv, jKfsFormType, FormTypeGetFormTypeName);
+        _jobject* javaPageList = CallObjectMethod(pEnv, jKfsFormType, FormTypeGetPages);
         // Pages and index fields are each read from a member of the Java object as an object
         // array. A null wrapper or a null array makes the JNI calls fail.
-        _jobjectArray* ptr4 = (_jobjectArray*)CallObjectMethod(pEnv, ptr3, ArrayListToArray);
-        _jobject* ptr5 = CallObjectMethod(pEnv, jKfsFormType, FormTypeGetIndexFields);
-        _jobjectArray* ptr6 = (_jobjectArray*)CallObjectMethod(pEnv, ptr5, ArrayListToArray);
-        text = JStringToString(pEnv, ptr);
-        text2 = JStringToString(pEnv, ptr2);
+        _jobjectArray* pages = (_jobjectArray*)CallObjectMethod(pEnv, javaPageList, ArrayListToArray);
+        _jobject* javaIndexFieldList = CallObjectMethod(pEnv, jKfsFormType, FormTypeGetIndexFields);
+        _jobjectArray* indexFields = (_jobjectArray*)CallObjectMethod(pEnv, javaIndexFieldList, ArrayListToArray);
+        batchClassName = JStringToString(pEnv, javaBatchClassName);
+        name = JStringToString(pEnv, javaFormTypeName);
         // The second string holds the form type name only until it is reused for each page name
         // below.
-        result = formTypeManager.CreateKFSFormType(text, text2);
-        int num = GetArrayLength(pEnv, (_jarray*)ptr4);
-        for (int i = 0; i < num; i++) {
-            _jstring* ptr7 = (_jstring*)GetObjectArrayElement(pEnv, ptr4, i);
-            text2 = JStringToString(pEnv, ptr7);
-            result.AddPage(text2);
+        result = formTypeManager.CreateKFSFormType(batchClassName, name);
+        int pageCount = GetArrayLength(pEnv, (_jarray*)pages);
+        for (int i = 0; i < pageCount; i++) {
+            _jstring* javaPage = (_jstring*)GetObjectArrayElement(pEnv, pages, i);
+            name = JStringToString(pEnv, javaPage);
+            result.AddPage(name);
         }
         // This releases the local reference to the page array once all of its pages have been
         // added.
-        DeleteLocalRef(pEnv, (_jobject*)ptr4);
-        int num2 = GetArrayLength(pEnv, (_jarray*)ptr6);
-        for (int j = 0; j < num2; j++) {
-            _jobject* jKfsIndexField = GetObjectArrayElement(pEnv, ptr6, j);
+        DeleteLocalRef(pEnv, (_jobject*)pages);
+        int indexFieldCount = GetArrayLength(pEnv, (_jarray*)indexFields);
+        for (int j = 0; j < indexFieldCount; j++) {
+            _jobject* jKfsIndexField = GetObjectArrayElement(pEnv, indexFields, j);
             Galtarix.IKFSLib.FormTypes.IKFSIndexField kfsIndexField = javaIndexFieldToNative(pEnv, jKfsIndexField, formTypeManager);
             result.AddIndexField(kfsIndexField);
         }
@@ -1075,16 +1073,14 @@ internal partial class Module1 {
     }
 
     internal static unsafe Galtarix.IKFSLib.FormTypes.IKFSIndexField javaIndexFieldToNative(JNIEnv_* pEnv, _jobject* jKfsIndexField, Galtarix.IKFSLib.FormTypes.IKFSFormTypeManager formTypeManager) {
-        Galtarix.IKFSLib.FormTypes.IKFSIndexField result;
-        _jstring* ptr = (_jstring*)CallObjectMethod(pEnv, jKfsIndexField, IndexFieldGetName);
-        _jstring* ptr2 = (_jstring*)CallObjectMethod(pEnv, jKfsIndexField, IndexFieldGetValue);
-        byte b = CallBooleanMethod(pEnv, jKfsIndexField, IndexFieldIsBatchField);
-        string name = JStringToString(pEnv, ptr);
-        string value = JStringToString(pEnv, ptr2);
-        bool flag = JByteToBool(b);
+        _jstring* javaName = (_jstring*)CallObjectMethod(pEnv, jKfsIndexField, IndexFieldGetName);
+        _jstring* javaValue = (_jstring*)CallObjectMethod(pEnv, jKfsIndexField, IndexFieldGetValue);
+        byte javaBatchField = CallBooleanMethod(pEnv, jKfsIndexField, IndexFieldIsBatchField);
+        string name = JStringToString(pEnv, javaName);
+        string value = JStringToString(pEnv, javaValue);
+        bool isBatchField = JByteToBool(javaBatchField);
         // This passes the name, the value and the batch-field flag read from the Java index field.
-        result = formTypeManager.CreateKFSIndexField(name, value, flag);
-        return result;
+        return formTypeManager.CreateKFSIndexField(name, value, isBatchField);
     }
 
     internal static unsafe _jobject* Java_com_galtarix_avalin_library_kfsnative_security_KFSSecurityManager_authenticate(JNIEnv_* pEnv, _jobject* javaThis, _jstring* jstrDomain, _jstring* jstrUserID, _jstring* jstrPassword) {
@@ -1128,20 +1124,20 @@ internal partial class Module1 {
             // back. The copy loop runs once per element, so a zero-length array gives an empty
             // byte[]. The SecurityIdentifier constructor then throws on that empty array, and the
             // general handler passes the failure on with code 0.
-            sbyte* ptr = GetByteArrayElements(pEnv, jSid, 0);
-            int num = GetArrayLength(pEnv, (_jarray*)jSid);
-            byte[] array = new byte[num];
-            for (int i = 0; i < num; i++) {
-                array[i] = System.Convert.ToByte((byte)ptr[i]);
+            sbyte* sidElements = GetByteArrayElements(pEnv, jSid, 0);
+            int length = GetArrayLength(pEnv, (_jarray*)jSid);
+            byte[] sid = new byte[length];
+            for (int i = 0; i < length; i++) {
+                sid[i] = (byte)sidElements[i];
             }
             // Mode 2 is the JNI release mode JNI_ABORT. It frees the element buffer without
             // writing it back, which fits because the bytes were only read. This must stay after
-            // the copy loop: once it runs, ptr can no longer be used.
-            ReleaseByteArrayElements(pEnv, jSid, ptr, 2);
+            // the copy loop: once it runs, sidElements can no longer be used.
+            ReleaseByteArrayElements(pEnv, jSid, sidElements, 2);
             // Offset 0 means the whole Java array is taken as one binary SID starting at its first
             // byte. The domain is converted only after the SID parses, so a malformed SID fails
             // before any call to the security manager.
-            securityIdentifier = new System.Security.Principal.SecurityIdentifier(array, 0);
+            securityIdentifier = new System.Security.Principal.SecurityIdentifier(sid, 0);
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             securityManager = marshalledInterface.SecurityManager;
             domain = JStringToString(pEnv, jstrDomain);
@@ -1174,8 +1170,8 @@ internal partial class Module1 {
             try {
                 while (enumerator.MoveNext()) {
                     securityObject = enumerator.Current;
-                    _jobject* ptr = ToJavaSecurityObject(pEnv, securityObject);
-                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, ptr);
+                    _jobject* javaObject = ToJavaSecurityObject(pEnv, securityObject);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaObject);
                 }
             } finally {
                 disposable = enumerator;
@@ -1213,8 +1209,8 @@ internal partial class Module1 {
                     securityObject = enumerator.Current;
                     // Explicit groups are built with the explicit class and constructor. There is
                     // no null check, unlike the user lists.
-                    _jobject* ptr = ToJavaExplicitSecurityObject(pEnv, securityObject);
-                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, ptr);
+                    _jobject* javaObject = ToJavaExplicitSecurityObject(pEnv, securityObject);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaObject);
                 }
             } finally {
                 disposable = enumerator;
@@ -1250,8 +1246,8 @@ internal partial class Module1 {
             try {
                 while (enumerator.MoveNext()) {
                     securityObject = enumerator.Current;
-                    _jobject* ptr = ToJavaSecurityObject(pEnv, securityObject);
-                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, ptr);
+                    _jobject* javaObject = ToJavaSecurityObject(pEnv, securityObject);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaObject);
                 }
             } finally {
                 disposable = enumerator;
@@ -1274,12 +1270,12 @@ internal partial class Module1 {
         _jobject* result;
         System.Collections.Generic.IList<Galtarix.IKFSLib.Security.IKFSSecurityObject> list = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Security.IKFSSecurityObject> enumerator = null;
-        string userId = null;
-        // The Java user object's domain, profile and integer id fields are read and passed on
-        // here. The int field is turned into a decimal string with no padding, for example 42
-        // becomes "42". That is the form RetrieveGroupMembership takes for its user id.
         string profileId = null;
-        string domain = null;
+        // The Java user object's object id, name and integer profile id are read and passed on
+        // here. The int is turned into a decimal string with no padding, for example 42 becomes
+        // "42". That is the form RetrieveGroupMembership takes for its profile id.
+        string name = null;
+        string objectId = null;
         Galtarix.IKFSLib.Security.IKFSSecurityObject securityObject = null;
         System.IDisposable disposable = null;
         Galtarix.IKFSLib.Security.IKFSSecurityManager securityManager = null;
@@ -1287,24 +1283,24 @@ internal partial class Module1 {
         try {
             marshalledInterface = Galtarix.KFSNative.AppDomainMarshaller.GetMarshalledInterface();
             securityManager = marshalledInterface.SecurityManager;
-            _jstring* ptr = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetObjectID);
-            _jstring* ptr3 = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetName);
-            int num = CallIntMethod(pEnv, javaKfsUser, SecurityObjectGetProfileID);
-            byte b = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLinked);
-            byte b2 = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLocal);
-            domain = JStringToString(pEnv, ptr);
-            profileId = JStringToString(pEnv, ptr3);
-            userId = string.Format("{0}", num);
-            bool flag = JByteToBool(b);
-            bool flag2 = JByteToBool(b2);
-            list = securityManager.RetrieveGroupMembership(domain, profileId, userId, flag, flag2);
+            _jstring* javaObjectId = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetObjectID);
+            _jstring* javaName = (_jstring*)CallObjectMethod(pEnv, javaKfsUser, SecurityObjectGetName);
+            int javaProfileId = CallIntMethod(pEnv, javaKfsUser, SecurityObjectGetProfileID);
+            byte javaLinked = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLinked);
+            byte javaLocal = CallBooleanMethod(pEnv, javaKfsUser, SecurityObjectIsLocal);
+            objectId = JStringToString(pEnv, javaObjectId);
+            name = JStringToString(pEnv, javaName);
+            profileId = string.Format("{0}", javaProfileId);
+            bool isLinked = JByteToBool(javaLinked);
+            bool isLocal = JByteToBool(javaLocal);
+            list = securityManager.RetrieveGroupMembership(objectId, name, profileId, isLinked, isLocal);
             _jobject* javaList = CreateJavaList(pEnv);
             enumerator = list.GetEnumerator();
             try {
                 while (enumerator.MoveNext()) {
                     securityObject = enumerator.Current;
-                    _jobject* ptr2 = ToJavaExplicitSecurityObject(pEnv, securityObject);
-                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, ptr2);
+                    _jobject* javaObject = ToJavaExplicitSecurityObject(pEnv, securityObject);
+                    CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaObject);
                 }
             } finally {
                 disposable = enumerator;
