@@ -1465,16 +1465,16 @@ internal partial class Module1 {
     }
 
     internal static unsafe Galtarix.IKFSLib.Validation.IKFSFormValidationContext initFormValidationContext(JNIEnv_* pEnv, Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager, _jobject* formValidationContext) {
-        _jobjectArray* ptr = (_jobjectArray*)CallObjectMethod(pEnv, formValidationContext, FormValidationContextGetIndexFields);
-        int num = GetArrayLength(pEnv, (_jarray*)ptr);
+        _jobjectArray* indexFields = (_jobjectArray*)CallObjectMethod(pEnv, formValidationContext, FormValidationContextGetIndexFields);
+        int count = GetArrayLength(pEnv, (_jarray*)indexFields);
         Galtarix.IKFSLib.Validation.IKFSFormValidationContext kfsFormValidationContext = validationManager.CreateFormValidationContext();
-        for (int i = 0; i < num; i++) {
-            _jobject* ptr2 = GetObjectArrayElement(pEnv, ptr, i);
-            _jstring* ptr3 = (_jstring*)CallObjectMethod(pEnv, ptr2, ValidationIndexFieldGetValue);
-            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, ptr2, ValidationIndexFieldGetName);
+        for (int i = 0; i < count; i++) {
+            _jobject* indexField = GetObjectArrayElement(pEnv, indexFields, i);
+            _jstring* value = (_jstring*)CallObjectMethod(pEnv, indexField, ValidationIndexFieldGetValue);
+            _jstring* name = (_jstring*)CallObjectMethod(pEnv, indexField, ValidationIndexFieldGetName);
             // The value field comes first, then the name field. Each pair is added as (name,
             // value), matching AddNewIndexField.
-            kfsFormValidationContext.AddNewIndexField(JStringToString(pEnv, ptr4), JStringToString(pEnv, ptr3));
+            kfsFormValidationContext.AddNewIndexField(JStringToString(pEnv, name), JStringToString(pEnv, value));
         }
         return kfsFormValidationContext;
     }
@@ -1482,46 +1482,27 @@ internal partial class Module1 {
     internal static unsafe _jobject* initFieldValidationInfo(JNIEnv_* pEnv, System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo> fields) {
         Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo current = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Validation.IKFSFieldValidationInfo> enumerator = null;
-        current = null;
-        _jobject* ptr = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
+        _jobject* javaList = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
         enumerator = fields.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr2 = NewString(pEnv, current.Name);
-                _jstring* ptr3 = NewString(pEnv, current.Value);
-                int num;
-                if (current.IsReadOnly) {
-                    num = 1;
-                } else {
-                    num = 0;
-                }
-                byte b = (byte)num;
-                int num2;
-                if (current.IsSelectOnly) {
-                    num2 = 1;
-                } else {
-                    num2 = 0;
-                }
-                byte b2 = (byte)num2;
-                int num3;
-                if (current.IsValidated) {
-                    num3 = 1;
-                } else {
-                    num3 = 0;
-                }
-                byte b3 = (byte)num3;
+                _jstring* name = NewString(pEnv, current.Name);
+                _jstring* value = NewString(pEnv, current.Value);
+                byte readOnly = BoolToJByte(current.IsReadOnly);
+                byte selectOnly = BoolToJByte(current.IsSelectOnly);
+                byte validated = BoolToJByte(current.IsValidated);
                 // The constructor flags are ordered read-only, validated, select-only. This order
                 // is not the one the values are computed in.
-                _jobject* ptr4 = NewObject(pEnv, FieldValidationInfoClass, FieldValidationInfoConstructor, ptr2, ptr3, b, b3, b2);
+                _jobject* javaInfo = NewObject(pEnv, FieldValidationInfoClass, FieldValidationInfoConstructor, name, value, readOnly, validated, selectOnly);
                 System.Collections.Generic.IList<string> suggestedValues = current.SuggestedValues;
                 // Suggested values are added one at a time onto the new Java object after it is
                 // built. An empty list leaves that collection empty.
                 for (int i = 0; i < suggestedValues.Count; i++) {
                     _jstring* javaValue = NewString(pEnv, suggestedValues[i]);
-                    CallObjectMethod(pEnv, ptr4, FieldValidationInfoAddSuggestedValue, javaValue);
+                    CallObjectMethod(pEnv, javaInfo, FieldValidationInfoAddSuggestedValue, javaValue);
                 }
-                CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr4, b, b3, b2);
+                CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaInfo);
             }
         } finally {
             System.IDisposable disposable = enumerator;
@@ -1529,20 +1510,20 @@ internal partial class Module1 {
                 disposable.Dispose();
             }
         }
-        return ptr;
+        return javaList;
     }
 
     internal static unsafe Galtarix.IKFSLib.Validation.IKFSFieldValidationInput initFieldValidationInput(JNIEnv_* pEnv, Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager, _jobject* fieldValidationInput) {
-        _jstring* ptr = (_jstring*)CallObjectMethod(pEnv, fieldValidationInput, FieldValidationInputGetCurrentIndexFieldName);
-        _jobjectArray* ptr2 = (_jobjectArray*)CallObjectMethod(pEnv, fieldValidationInput, FieldValidationInputGetIndexFields);
-        int num = GetArrayLength(pEnv, (_jarray*)ptr2);
+        _jstring* currentIndexFieldName = (_jstring*)CallObjectMethod(pEnv, fieldValidationInput, FieldValidationInputGetCurrentIndexFieldName);
+        _jobjectArray* indexFields = (_jobjectArray*)CallObjectMethod(pEnv, fieldValidationInput, FieldValidationInputGetIndexFields);
+        int count = GetArrayLength(pEnv, (_jarray*)indexFields);
         Galtarix.IKFSLib.Validation.IKFSFieldValidationInput kfsFieldValidationInput = validationManager.CreateFieldValidationInput();
-        kfsFieldValidationInput.CurrentIndexFieldName = JStringToString(pEnv, ptr);
-        for (int i = 0; i < num; i++) {
-            _jobject* ptr3 = GetObjectArrayElement(pEnv, ptr2, i);
-            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, ptr3, ValidationIndexFieldGetValue);
-            _jstring* ptr5 = (_jstring*)CallObjectMethod(pEnv, ptr3, ValidationIndexFieldGetName);
-            kfsFieldValidationInput.AddNewIndexField(JStringToString(pEnv, ptr5), JStringToString(pEnv, ptr4));
+        kfsFieldValidationInput.CurrentIndexFieldName = JStringToString(pEnv, currentIndexFieldName);
+        for (int i = 0; i < count; i++) {
+            _jobject* indexField = GetObjectArrayElement(pEnv, indexFields, i);
+            _jstring* value = (_jstring*)CallObjectMethod(pEnv, indexField, ValidationIndexFieldGetValue);
+            _jstring* name = (_jstring*)CallObjectMethod(pEnv, indexField, ValidationIndexFieldGetName);
+            kfsFieldValidationInput.AddNewIndexField(JStringToString(pEnv, name), JStringToString(pEnv, value));
         }
         return kfsFieldValidationInput;
     }
@@ -1550,45 +1531,26 @@ internal partial class Module1 {
     internal static unsafe _jobject* initFieldValidationResult(JNIEnv_* pEnv, System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFieldValidationResult> results) {
         Galtarix.IKFSLib.Validation.IKFSFieldValidationResult current = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Validation.IKFSFieldValidationResult> enumerator = null;
-        current = null;
-        _jobject* ptr = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
+        _jobject* javaList = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
         enumerator = results.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr2 = NewString(pEnv, current.ErrorDescription);
-                _jstring* ptr3 = NewString(pEnv, current.IndexFieldName);
-                _jstring* ptr4 = NewString(pEnv, current.IndexFieldValue);
-                int num;
-                if (current.IsReadOnly) {
-                    num = 1;
-                } else {
-                    num = 0;
-                }
-                byte b = (byte)num;
-                int num2;
-                if (current.IsSelectOnly) {
-                    num2 = 1;
-                } else {
-                    num2 = 0;
-                }
-                byte b2 = (byte)num2;
-                int num3;
-                if (current.IsValid) {
-                    num3 = 1;
-                } else {
-                    num3 = 0;
-                }
-                byte by = (byte)num3;
+                _jstring* errorDescription = NewString(pEnv, current.ErrorDescription);
+                _jstring* indexFieldName = NewString(pEnv, current.IndexFieldName);
+                _jstring* indexFieldValue = NewString(pEnv, current.IndexFieldValue);
+                byte readOnly = BoolToJByte(current.IsReadOnly);
+                byte selectOnly = BoolToJByte(current.IsSelectOnly);
+                byte valid = BoolToJByte(current.IsValid);
                 // Validity is passed first, and the final argument is a fixed 0. Possible values
                 // are appended afterwards, one call per entry.
-                _jobject* ptr5 = NewObject(pEnv, FieldValidationResultClass, FieldValidationResultConstructor, by, ptr2, b, ptr3, ptr4, b2, 0);
+                _jobject* javaResult = NewObject(pEnv, FieldValidationResultClass, FieldValidationResultConstructor, valid, errorDescription, readOnly, indexFieldName, indexFieldValue, selectOnly, 0);
                 System.Collections.Generic.IList<string> possibleIndexFieldValues = current.PossibleIndexFieldValues;
                 for (int i = 0; i < possibleIndexFieldValues.Count; i++) {
                     _jstring* javaValue = NewString(pEnv, possibleIndexFieldValues[i]);
-                    CallObjectMethod(pEnv, ptr5, FieldValidationResultAddPossibleIndexFieldValue, javaValue);
+                    CallObjectMethod(pEnv, javaResult, FieldValidationResultAddPossibleIndexFieldValue, javaValue);
                 }
-                CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr5);
+                CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaResult);
             }
         } finally {
             System.IDisposable disposable = enumerator;
@@ -1596,18 +1558,18 @@ internal partial class Module1 {
                 disposable.Dispose();
             }
         }
-        return ptr;
+        return javaList;
     }
 
     internal static unsafe Galtarix.IKFSLib.Validation.IKFSFormValidationInput initFormValidationInput(JNIEnv_* pEnv, Galtarix.IKFSLib.Validation.IKFSValidationManager validationManager, _jobject* formValidationInput) {
-        _jobjectArray* ptr = (_jobjectArray*)CallObjectMethod(pEnv, formValidationInput, FormValidationInputGetIndexFields);
-        int num = GetArrayLength(pEnv, (_jarray*)ptr);
+        _jobjectArray* indexFields = (_jobjectArray*)CallObjectMethod(pEnv, formValidationInput, FormValidationInputGetIndexFields);
+        int count = GetArrayLength(pEnv, (_jarray*)indexFields);
         Galtarix.IKFSLib.Validation.IKFSFormValidationInput kfsFormValidationInput = validationManager.CreateFormValidationInput();
-        for (int i = 0; i < num; i++) {
-            _jobject* ptr2 = GetObjectArrayElement(pEnv, ptr, i);
-            _jstring* ptr3 = (_jstring*)CallObjectMethod(pEnv, ptr2, ValidationIndexFieldGetValue);
-            _jstring* ptr4 = (_jstring*)CallObjectMethod(pEnv, ptr2, ValidationIndexFieldGetName);
-            kfsFormValidationInput.AddNewIndexField(JStringToString(pEnv, ptr4), JStringToString(pEnv, ptr3));
+        for (int i = 0; i < count; i++) {
+            _jobject* indexField = GetObjectArrayElement(pEnv, indexFields, i);
+            _jstring* value = (_jstring*)CallObjectMethod(pEnv, indexField, ValidationIndexFieldGetValue);
+            _jstring* name = (_jstring*)CallObjectMethod(pEnv, indexField, ValidationIndexFieldGetName);
+            kfsFormValidationInput.AddNewIndexField(JStringToString(pEnv, name), JStringToString(pEnv, value));
         }
         return kfsFormValidationInput;
     }
@@ -1615,27 +1577,20 @@ internal partial class Module1 {
     internal static unsafe _jobject* initFormValidationResult(JNIEnv_* pEnv, System.Collections.Generic.IList<Galtarix.IKFSLib.Validation.IKFSFormValidationResult> results) {
         Galtarix.IKFSLib.Validation.IKFSFormValidationResult current = null;
         System.Collections.Generic.IEnumerator<Galtarix.IKFSLib.Validation.IKFSFormValidationResult> enumerator = null;
-        current = null;
         System.IDisposable disposable = null;
-        _jobject* ptr = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
+        _jobject* javaList = NewObject(pEnv, ArrayListClass, ArrayListConstructor);
         enumerator = results.GetEnumerator();
         try {
             while (enumerator.MoveNext()) {
                 current = enumerator.Current;
-                _jstring* ptr2 = NewString(pEnv, current.ErrorDescription);
-                _jstring* ptr3 = NewString(pEnv, current.IndexFieldName);
-                int num;
-                if (current.IsValid) {
-                    num = 1;
-                } else {
-                    num = 0;
-                }
-                byte by = (byte)num;
-                _jstring* ptr4 = NewString(pEnv, current.IndexFieldValue);
+                _jstring* errorDescription = NewString(pEnv, current.ErrorDescription);
+                _jstring* indexFieldName = NewString(pEnv, current.IndexFieldName);
+                byte valid = BoolToJByte(current.IsValid);
+                _jstring* indexFieldValue = NewString(pEnv, current.IndexFieldValue);
                 // Each form result carries validity, error text, field name and field value, in
                 // that order.
-                _jobject* ptr5 = NewObject(pEnv, FormValidationResultClass, FormValidationResultConstructor, by, ptr2, ptr3, ptr4);
-                CallBooleanMethod(pEnv, ptr, ArrayListAdd, ptr5);
+                _jobject* javaResult = NewObject(pEnv, FormValidationResultClass, FormValidationResultConstructor, valid, errorDescription, indexFieldName, indexFieldValue);
+                CallBooleanMethod(pEnv, javaList, ArrayListAdd, javaResult);
             }
         } finally {
             disposable = enumerator;
@@ -1643,6 +1598,6 @@ internal partial class Module1 {
                 disposable.Dispose();
             }
         }
-        return ptr;
+        return javaList;
     }
 }
