@@ -13,7 +13,7 @@ internal static class JNIExceptionHelper
     /// </summary>
     public static unsafe void SetNativeStack(JNIEnv_* pEnv, _jobject* jThrowable, Exception e)
     {
-        _jobject* exceptionClass = Module1.CreateJavaList(pEnv);
+        _jobject* frameList = Module1.CreateJavaList(pEnv);
         var kfse = e as KFSException;
 
         // A KFSException carries frames recorded where it was raised, so those are copied as they
@@ -30,7 +30,7 @@ internal static class JNIExceptionHelper
 
                 _jthrowable* exceptionFrame = (_jthrowable*)Module1.NewObject(pEnv, Module1.StackFrameClass, Module1.StackFrameConstructor, javaType, javaMethod, javaFile, javaLineNumber);
 
-                Module1.CallBooleanMethod(pEnv, exceptionClass, Module1.ArrayListAdd, (_jobject*)exceptionFrame);
+                Module1.CallBooleanMethod(pEnv, frameList, Module1.ArrayListAdd, (_jobject*)exceptionFrame);
 
                 // Each frame object and its strings are released after it is added, so a long trace
                 // does not use up the JNI local reference table.
@@ -63,7 +63,7 @@ internal static class JNIExceptionHelper
                 int javaLineNumber = sf.GetFileLineNumber();
                 _jthrowable* exceptionFrame = (_jthrowable*)Module1.NewObject(pEnv, Module1.StackFrameClass, Module1.StackFrameConstructor, javaType, javaMethod, javaFile, javaLineNumber);
 
-                Module1.CallBooleanMethod(pEnv, exceptionClass, Module1.ArrayListAdd, (_jobject*)exceptionFrame);
+                Module1.CallBooleanMethod(pEnv, frameList, Module1.ArrayListAdd, (_jobject*)exceptionFrame);
                 Module1.DeleteLocalRef(pEnv, (_jobject*)exceptionFrame);
                 Module1.DeleteLocalRef(pEnv, (_jobject*)javaType);
                 Module1.DeleteLocalRef(pEnv, (_jobject*)javaMethod);
@@ -72,7 +72,7 @@ internal static class JNIExceptionHelper
         }
 
         // The list is attached only after every frame is added.
-        Module1.CallVoidMethod(pEnv, jThrowable, Module1.NativeExceptionSetNativeStack, exceptionClass);
+        Module1.CallVoidMethod(pEnv, jThrowable, Module1.NativeExceptionSetNativeStack, frameList);
     }
 
     public static unsafe void ThrowJavaException(JNIEnv_* pEnv, _jclass* javaExceptionClass, _jmethodID* javaExceptionConstructor, Exception cliException, int errorCode)
