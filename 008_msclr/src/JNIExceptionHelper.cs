@@ -20,13 +20,13 @@ internal static class JNIExceptionHelper
         // are instead of walking the local trace.
         if (kfse != null)
         {
-            foreach (var InitializeDefaultDomain in kfse.Frames)
+            foreach (var frame in kfse.Frames)
             {
-                _jstring* javaType = Module1.NewString(pEnv, InitializeDefaultDomain.Type);
-                _jstring* javaMethod = Module1.NewString(pEnv, InitializeDefaultDomain.Method);
-                _jstring* javaFile = Module1.NewString(pEnv, InitializeDefaultDomain.File);
+                _jstring* javaType = Module1.NewString(pEnv, frame.Type);
+                _jstring* javaMethod = Module1.NewString(pEnv, frame.Method);
+                _jstring* javaFile = Module1.NewString(pEnv, frame.File);
 
-                int javaLineNumber = InitializeDefaultDomain.Line;
+                int javaLineNumber = frame.Line;
 
                 _jthrowable* exceptionFrame = (_jthrowable*)Module1.NewObject(pEnv, Module1.StackFrameClass, Module1.StackFrameConstructor, javaType, javaMethod, javaFile, javaLineNumber);
 
