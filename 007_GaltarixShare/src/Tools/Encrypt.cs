@@ -220,19 +220,12 @@ namespace Galtarix.Share.Tools
 		/// <returns>byte[]</returns>
 		public static byte[] GetFile(string strFileName)
 		{
-			try
-			{
-				// Read file contents
-				FileStream fsIn = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
-				byte [] byFileContents = new byte[fsIn.Length];
-				fsIn.Read(byFileContents, 0, (int)fsIn.Length);
-				fsIn.Close();
-				return byFileContents;
-			}
-			catch (Exception)
-			{
-				throw;
-			}
+			// Read file contents
+			FileStream fsIn = new FileStream(strFileName, FileMode.Open, FileAccess.Read);
+			byte [] byFileContents = new byte[fsIn.Length];
+			fsIn.Read(byFileContents, 0, (int)fsIn.Length);
+			fsIn.Close();
+			return byFileContents;
 		}
 
 		/// <summary>
@@ -242,16 +235,9 @@ namespace Galtarix.Share.Tools
 		/// <param name="byFileContent">Array of bytes to write</param>
 		public static void WriteToFile(string strOutputFileName, byte[] byFileContent)
 		{
-			try 
-			{
-				FileStream fsOut = File.Create(strOutputFileName);
-				fsOut.Write(byFileContent, 0, byFileContent.Length);
-				fsOut.Close();
-			}
-			catch(Exception) 
-			{
-				throw;
-			}
+			FileStream fsOut = File.Create(strOutputFileName);
+			fsOut.Write(byFileContent, 0, byFileContent.Length);
+			fsOut.Close();
 		}
 		#endregion
 	}
