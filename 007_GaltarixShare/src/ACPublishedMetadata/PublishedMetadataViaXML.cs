@@ -144,7 +144,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 				foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
 				{
 					//only active&published batch classes are loaded.
-					if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !ACConstant.cm_True.Equals(oBatchClassID.Deleted))
+					if (IsActiveAndPublished(oBatchClassID))
 					{
 						oBatchClassSetup = LoadABatchClassSetup(oBatchClassID.BatchDefID);
 						// Keys are upper-cased so lookups by name ignore case. Two published batch
@@ -491,9 +491,8 @@ namespace Galtarix.Share.ACPublishedMetadata
 
 				foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
 				{
-					// Same published filter as the load: LastPublished is non-empty and Deleted is
-					// not "1".
-					if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !ACConstant.cm_True.Equals(oBatchClassID.Deleted))
+					// Same published filter as the load.
+					if (IsActiveAndPublished(oBatchClassID))
 					{
 						oBatchClassItem = new BatchClassItem();
 						oBatchClassItem.ID = oBatchClassID.BatchDefID;
@@ -771,7 +770,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 						// batch classes have a publish file to load.
 						foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
 						{
-							if ((oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !ACConstant.cm_True.Equals(oBatchClassID.Deleted) && (this.m_colBatchClassSetup[oBatchClassID.Name] == null))
+							if (IsActiveAndPublished(oBatchClassID) && (this.m_colBatchClassSetup[oBatchClassID.Name] == null))
 							{
 								oBatchClassSetup = LoadABatchClassSetup(oBatchClassID.BatchDefID);
 								this.m_colBatchClassSetup.Add(oBatchClassID.Name, oBatchClassSetup);
@@ -1366,9 +1365,7 @@ namespace Galtarix.Share.ACPublishedMetadata
 						foreach (BatchClassID oBatchClassID in this.m_oCatalog.BatchClassIDs)
 						{
 							if (oBatchClassID.BatchDefID.Equals(oRelationship.RightTablePrimaryKey) &&
-								(oBatchClassID.LastPublished != null) &&
-								(oBatchClassID.LastPublished != String.Empty) &&
-								!ACConstant.cm_True.Equals(oBatchClassID.Deleted))
+								IsActiveAndPublished(oBatchClassID))
 							{
 								oBatchClassItem = new BatchClassItem();
 								oBatchClassItem.ID = oBatchClassID.BatchDefID;
@@ -1481,6 +1478,15 @@ namespace Galtarix.Share.ACPublishedMetadata
 			}
 
 			return oUserData;
+		}
+
+		/// <summary>
+		/// Only active and published batch classes have a publish file: LastPublished is set and
+		/// Deleted is not "1".
+		/// </summary>
+		private static bool IsActiveAndPublished(BatchClassID oBatchClassID)
+		{
+			return (oBatchClassID.LastPublished != null) && (oBatchClassID.LastPublished != String.Empty) && !ACConstant.cm_True.Equals(oBatchClassID.Deleted);
 		}
 
 		private BatchClassSetup LoadABatchClassSetup(string strBatchID)
