@@ -22,22 +22,7 @@ internal static class JNIExceptionHelper
         {
             foreach (var frame in kfse.Frames)
             {
-                _jstring* javaType = Module1.NewString(pEnv, frame.Type);
-                _jstring* javaMethod = Module1.NewString(pEnv, frame.Method);
-                _jstring* javaFile = Module1.NewString(pEnv, frame.File);
-
-                int javaLineNumber = frame.Line;
-
-                _jthrowable* exceptionFrame = (_jthrowable*)Module1.NewObject(pEnv, Module1.StackFrameClass, Module1.StackFrameConstructor, javaType, javaMethod, javaFile, javaLineNumber);
-
-                Module1.CallBooleanMethod(pEnv, frameList, Module1.ArrayListAdd, (_jobject*)exceptionFrame);
-
-                // Each frame object and its strings are released after it is added, so a long trace
-                // does not use up the JNI local reference table.
-                Module1.DeleteLocalRef(pEnv, (_jobject*)exceptionFrame);
-                Module1.DeleteLocalRef(pEnv, (_jobject*)javaType);
-                Module1.DeleteLocalRef(pEnv, (_jobject*)javaMethod);
-                Module1.DeleteLocalRef(pEnv, (_jobject*)javaFile);
+                AddFrame(pEnv, frameList, frame.Type, frame.Method, frame.File, frame.Line);
             }
         }
         else
@@ -55,24 +40,35 @@ internal static class JNIExceptionHelper
                 // (as Mono gives for a trace that crossed from another AppDomain) get empty names.
                 var method = sf.GetMethod();
                 String cliType = method == null || method.DeclaringType == null ? "" : method.DeclaringType.FullName;
-                _jstring* javaType = Module1.NewString(pEnv, cliType);
-                _jstring* javaMethod = Module1.NewString(pEnv, method == null ? "" : method.Name);
                 // Only the file name is kept, so the Java trace does not show the build machine's
                 // folders.
-                _jstring* javaFile = Module1.NewString(pEnv, Path.GetFileName(sf.GetFileName()));
-                int javaLineNumber = sf.GetFileLineNumber();
-                _jthrowable* exceptionFrame = (_jthrowable*)Module1.NewObject(pEnv, Module1.StackFrameClass, Module1.StackFrameConstructor, javaType, javaMethod, javaFile, javaLineNumber);
-
-                Module1.CallBooleanMethod(pEnv, frameList, Module1.ArrayListAdd, (_jobject*)exceptionFrame);
-                Module1.DeleteLocalRef(pEnv, (_jobject*)exceptionFrame);
-                Module1.DeleteLocalRef(pEnv, (_jobject*)javaType);
-                Module1.DeleteLocalRef(pEnv, (_jobject*)javaMethod);
-                Module1.DeleteLocalRef(pEnv, (_jobject*)javaFile);
+                AddFrame(pEnv, frameList, cliType, method == null ? "" : method.Name, Path.GetFileName(sf.GetFileName()), sf.GetFileLineNumber());
             }
         }
 
         // The list is attached only after every frame is added.
         Module1.CallVoidMethod(pEnv, jThrowable, Module1.NativeExceptionSetNativeStack, frameList);
+    }
+
+    /// <summary>
+    /// Adds one Java stack frame to the frame list.
+    /// </summary>
+    private static unsafe void AddFrame(JNIEnv_* pEnv, _jobject* frameList, string type, string method, string file, int line)
+    {
+        _jstring* javaType = Module1.NewString(pEnv, type);
+        _jstring* javaMethod = Module1.NewString(pEnv, method);
+        _jstring* javaFile = Module1.NewString(pEnv, file);
+
+        _jthrowable* exceptionFrame = (_jthrowable*)Module1.NewObject(pEnv, Module1.StackFrameClass, Module1.StackFrameConstructor, javaType, javaMethod, javaFile, line);
+
+        Module1.CallBooleanMethod(pEnv, frameList, Module1.ArrayListAdd, (_jobject*)exceptionFrame);
+
+        // Each frame object and its strings are released after it is added, so a long trace
+        // does not use up the JNI local reference table.
+        Module1.DeleteLocalRef(pEnv, (_jobject*)exceptionFrame);
+        Module1.DeleteLocalRef(pEnv, (_jobject*)javaType);
+        Module1.DeleteLocalRef(pEnv, (_jobject*)javaMethod);
+        Module1.DeleteLocalRef(pEnv, (_jobject*)javaFile);
     }
 
     public static unsafe void ThrowJavaException(JNIEnv_* pEnv, _jclass* javaExceptionClass, _jmethodID* javaExceptionConstructor, Exception cliException, int errorCode)
